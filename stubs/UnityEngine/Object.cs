@@ -1,0 +1,595 @@
+// Stand-in for the Unity engine (UnityEngine): the object model, the scene and the MonoBehaviour
+// lifecycle, plain and without drawing. See README.md and DESIGN.md.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("Player")]
+[assembly: InternalsVisibleTo("Game.Tests")]
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        internal bool destroyed;
+        string objectName = "";
+
+        public virtual string name { get { return objectName; } set { objectName = value; } }
+
+        public static bool operator ==(Object a, Object b)
+        {
+            bool aNull = (object)a == null || a.destroyed;
+            bool bNull = (object)b == null || b.destroyed;
+            if (aNull || bNull) { return aNull && bNull; }
+            return ReferenceEquals(a, b);
+        }
+
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+        public static implicit operator bool(Object o) { return o != null; }
+
+        public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
+
+        public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
+
+        public override string ToString() { return name; }
+
+        public static Object Instantiate(Object original) { return Clone(original, null, null); }
+
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
+
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, null); }
+
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone(original, position, rotation); }
+
+        /// <summary>Takes effect at the end of the frame.</summary>
+        public static void Destroy(Object o)
+        {
+            if (o != null) { PlayerLoop.pendingDestroy.Add(o); }
+        }
+
+        public static void DestroyImmediate(Object o)
+        {
+            if (o != null) { o.DestroyNow(); }
+        }
+
+        internal virtual void DestroyNow() { destroyed = true; }
+
+        static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+        {
+            if (original == null) { throw new ArgumentException("The Object you want to instantiate is null."); }
+            GameObject source = original as GameObject ?? (original as Component)?.gameObject;
+            if (source == null)
+            {
+                Object copy = (Object)original.MemberwiseClone();
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var map = new Dictionary<Object, Object>();
+            GameObject clone = source.CloneTree(null, map);
+            clone.name = source.name + "(Clone)";
+            if (position.HasValue) { clone.transform.position = position.Value; }
+            if (rotation.HasValue) { clone.transform.rotation = rotation.Value; }
+            foreach (Component c in map.Values.OfType<Component>().ToList()) { c.RemapReferences(map); }
+            PlayerLoop.AddToScene(clone);
+            clone.Activate();
+            return original is GameObject ? clone : map[original];
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool template;
+        bool active = true;
+        public int layer;
+        internal string tag = "Untagged";
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, false) { }
+
+        internal GameObject(string name, bool template)
+        {
+            this.name = name;
+            this.template = template;
+            AddComponentInternal(typeof(Transform));
+            if (!template) { PlayerLoop.roots.Add(this); }
+        }
+
+        public GameObject gameObject { get { return this; } }
+
+        public Transform transform { get { return (Transform)components[0]; } }
+
+        public bool activeSelf { get { return active; } }
+
+        public bool activeInHierarchy
+        {
+            get { return !destroyed && !template && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+        }
+
+        /// <summary>
+        /// Finds an active scene object by name. The scene stand-in creates an object the scene does not
+        /// hold, so each named scene object exists once; an inactive one of that name is returned.
+        /// </summary>
+        public static GameObject Find(string name)
+        {
+            GameObject inactive = null;
+            foreach (GameObject root in PlayerLoop.roots.ToList())
+            {
+                foreach (GameObject o in root.SelfAndDescendants())
+                {
+                    if (o.name != name || o.destroyed) { continue; }
+                    if (o.activeInHierarchy) { return o; }
+                    inactive = inactive ?? o;
+                }
+            }
+            return inactive ?? new GameObject(name);
+        }
+
+        internal IEnumerable<GameObject> SelfAndDescendants()
+        {
+            yield return this;
+            foreach (Transform child in transform.children.ToList())
+            {
+                foreach (GameObject o in child.gameObject.SelfAndDescendants()) { yield return o; }
+            }
+        }
+
+        public void SetActive(bool value)
+        {
+            if (active == value) { return; }
+            bool was = activeInHierarchy;
+            active = value;
+            if (!was && activeInHierarchy) { Activate(); }
+            else if (was && !activeInHierarchy) { PlayerLoop.Send(SelfAndDescendants().ToList(), "OnDisable"); }
+        }
+
+        internal void Activate()
+        {
+            foreach (GameObject o in SelfAndDescendants().ToList())
+            {
+                if (!o.activeInHierarchy) { continue; }
+                foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) { b.Awaken(); }
+            }
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        internal Component AddComponent(Type type)
+        {
+            Component c = AddComponentInternal(type);
+            if (c is MonoBehaviour b)
+            {
+                b.FillInspectorFields();
+                if (activeInHierarchy) { b.Awaken(); }
+            }
+            return c;
+        }
+
+        Component AddComponentInternal(Type type)
+        {
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.owner = this;
+            components.Add(c);
+            c.Attached();
+            return c;
+        }
+
+        /// <summary>Finds a component of the type; the scene stand-in adds one the object lacks.</summary>
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in components)
+            {
+                if (type.IsInstanceOfType(c) && !c.destroyed) { return c; }
+            }
+            if (destroyed) { return null; }
+            return AddComponent(PlayerLoop.ConcreteType(type));
+        }
+
+        internal Component FindComponent(Type type)
+        {
+            return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            foreach (GameObject o in SelfAndDescendants())
+            {
+                if (o.activeInHierarchy && o.FindComponent(typeof(T)) is Component c) { return (T)(object)c; }
+            }
+            return GetComponent<T>();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                if (t.gameObject.FindComponent(typeof(T)) is Component c) { return (T)(object)c; }
+            }
+            return GetComponent<T>();
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList())
+            {
+                MethodInfo m = PlayerLoop.FindMethod(b.GetType(), methodName);
+                if (m == null) { continue; }
+                PlayerLoop.Call(b, m, m.GetParameters().Length == 0 ? null : new[] { value });
+            }
+        }
+
+        internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
+        {
+            var clone = new GameObject(name, true) { layer = layer, tag = tag, active = active };
+            map[this] = clone;
+            clone.components.Clear();
+            foreach (Component c in components)
+            {
+                Component copy = c.CloneFor(clone);
+                clone.components.Add(copy);
+                map[c] = copy;
+            }
+            clone.template = false;
+            clone.transform.children.Clear();
+            clone.transform.parentTransform = parent;
+            foreach (Transform child in transform.children)
+            {
+                clone.transform.children.Add(child.gameObject.CloneTree(clone.transform, map).transform);
+            }
+            return clone;
+        }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) { return; }
+            foreach (GameObject o in SelfAndDescendants().ToList())
+            {
+                o.destroyed = true;
+                foreach (Component c in o.components) { c.destroyed = true; }
+            }
+            transform.parent?.children.Remove(transform);
+            PlayerLoop.roots.Remove(this);
+        }
+    }
+
+    public class Component : Object
+    {
+        internal GameObject owner;
+
+        public GameObject gameObject { get { return owner; } }
+
+        public Transform transform { get { return owner?.transform; } }
+
+        public override string name { get { return owner != null ? owner.name : base.name; } set { if (owner != null) { owner.name = value; } else { base.name = value; } } }
+
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+
+        public Component GetComponent(Type type) { return owner.GetComponent(type); }
+
+        /// <summary>Called once the component is on its object.</summary>
+        internal virtual void Attached() { }
+
+        internal virtual Component CloneFor(GameObject clone)
+        {
+            var copy = (Component)MemberwiseClone();
+            copy.owner = clone;
+            copy.Attached();
+            return copy;
+        }
+
+        /// <summary>Points the copy's references to objects of the copied tree at their copies, as Instantiate does.</summary>
+        internal virtual void RemapReferences(Dictionary<Object, Object> map) { }
+
+        internal override void DestroyNow()
+        {
+            destroyed = true;
+            owner?.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool isEnabled = true;
+
+        public bool enabled
+        {
+            get { return isEnabled; }
+            set
+            {
+                if (isEnabled == value) { return; }
+                isEnabled = value;
+                if (this is MonoBehaviour b && gameObject != null && gameObject.activeInHierarchy)
+                {
+                    if (value) { b.Awaken(); } else { PlayerLoop.Send(b, "OnDisable"); }
+                }
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken;
+        internal bool started;
+
+        internal void Awaken()
+        {
+            if (!awoken)
+            {
+                awoken = true;
+                PlayerLoop.Send(this, "Awake");
+            }
+            if (enabled) { PlayerLoop.Send(this, "OnEnable"); }
+        }
+
+        internal override Component CloneFor(GameObject clone)
+        {
+            var copy = (MonoBehaviour)base.CloneFor(clone);
+            copy.awoken = false;
+            copy.started = false;
+            return copy;
+        }
+
+        internal override void RemapReferences(Dictionary<Object, Object> map)
+        {
+            foreach (FieldInfo f in PlayerLoop.Fields(GetType()))
+            {
+                if (f.GetValue(this) is Object o && map.TryGetValue(o, out Object copy)) { f.SetValue(this, copy); }
+            }
+        }
+
+        /// <summary>
+        /// The inspector stand-in: public fields of engine-object types left null get a blank object, a
+        /// component on a blank object, or a blank asset, named after the field.
+        /// </summary>
+        internal void FillInspectorFields()
+        {
+            foreach (FieldInfo f in PlayerLoop.Fields(GetType()))
+            {
+                if (!f.IsPublic || f.GetValue(this) != null) { continue; }
+                if (f.FieldType.IsArray && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType()))
+                {
+                    Type element = f.FieldType.GetElementType();
+                    Array array = Array.CreateInstance(element, PlayerLoop.InspectorArrayLength);
+                    for (int i = 0; i < array.Length; i++) { array.SetValue(PlayerLoop.Blank(element, f.Name + "_" + i), i); }
+                    f.SetValue(this, array);
+                }
+                else if (typeof(Object).IsAssignableFrom(f.FieldType))
+                {
+                    f.SetValue(this, PlayerLoop.Blank(f.FieldType, f.Name));
+                }
+            }
+        }
+    }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        internal Transform parentTransform;
+        public Vector3 localPosition;
+        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Quaternion localRotation = Quaternion.identity;
+
+        public Transform parent
+        {
+            get { return parentTransform; }
+            set { SetParent(value); }
+        }
+
+        public Vector3 position
+        {
+            get { return parentTransform == null ? localPosition : parentTransform.position + Vector3.Scale(parentTransform.lossyScale, localPosition); }
+            set { localPosition = parentTransform == null ? value : Vector3.Unscale(value - parentTransform.position, parentTransform.lossyScale); }
+        }
+
+        public Vector3 lossyScale
+        {
+            get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
+        }
+
+        public Quaternion rotation
+        {
+            get { return localRotation; }
+            set { localRotation = value; }
+        }
+
+        public void SetParent(Transform newParent)
+        {
+            Vector3 world = position;
+            bool wasActive = gameObject.activeInHierarchy;
+            if (parentTransform != null) { parentTransform.children.Remove(this); }
+            else { PlayerLoop.roots.Remove(gameObject); }
+            parentTransform = newParent;
+            if (newParent != null) { newParent.children.Add(this); }
+            else if (!gameObject.template) { PlayerLoop.roots.Add(gameObject); }
+            position = world;
+            if (!wasActive && gameObject.activeInHierarchy) { gameObject.Activate(); }
+        }
+
+        public void Translate(float x, float y, float z) { localPosition = localPosition + new Vector3(x, y, z); }
+
+        /// <summary>A child by name; the scene stand-in creates a child the object does not hold.</summary>
+        public Transform Find(string name)
+        {
+            foreach (Transform child in children)
+            {
+                if (child.name == name && !child.destroyed) { return child; }
+            }
+            var created = new GameObject(name, gameObject.template);
+            created.transform.SetParent(this);
+            created.transform.localPosition = Vector3.zero;
+            return created.transform;
+        }
+
+        public Transform FindChild(string name) { return Find(name); }
+
+        public Transform GetChild(int index)
+        {
+            while (children.Count <= index) { Find("Child" + children.Count); }
+            return children[index];
+        }
+
+        public int childCount { get { return children.Count; } }
+
+        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
+
+        internal override Component CloneFor(GameObject clone)
+        {
+            var t = (Transform)MemberwiseClone();
+            t.owner = clone;
+            typeof(Transform).GetField(nameof(children), BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
+            return t;
+        }
+    }
+
+    public class RectTransform : Transform
+    {
+        public Vector2 sizeDelta = new Vector2(100, 30);
+    }
+
+    /// <summary>
+    /// The engine player's loop and scene, for the host program (stubs/Player) and the tests: frames,
+    /// end-of-frame destruction and level loading.
+    /// </summary>
+    internal static class PlayerLoop
+    {
+        internal const int InspectorArrayLength = 64;
+        internal static readonly List<GameObject> roots = new List<GameObject>();
+        internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static int? pendingLevel;
+        internal static int frameCount;
+        /// <summary>Creates the scripts a scene starts with; set by the host.</summary>
+        internal static Action<int> sceneLoaded;
+        /// <summary>Receives an exception thrown by a script; the loop goes on, as the engine does.</summary>
+        internal static Action<Exception> exceptionThrown = e => Console.Error.WriteLine(e);
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+        internal static void AddToScene(GameObject o)
+        {
+            if (o.transform.parent == null && !roots.Contains(o)) { roots.Add(o); }
+        }
+
+        internal static IEnumerable<GameObject> All()
+        {
+            return roots.ToList().SelectMany(r => r.SelfAndDescendants());
+        }
+
+        internal static IEnumerable<T> Active<T>() where T : Component
+        {
+            return All().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+        }
+
+        /// <summary>Runs one frame: Start, Update and LateUpdate, then animation and sound time, destruction and a level load.</summary>
+        internal static void RunFrame()
+        {
+            foreach (string message in new[] { "Update", "LateUpdate" })
+            {
+                foreach (MonoBehaviour b in Active<MonoBehaviour>())
+                {
+                    if (b.destroyed || !b.isActiveAndEnabled) { continue; }
+                    if (!b.started)
+                    {
+                        b.started = true;
+                        Send(b, "Start");
+                    }
+                    Send(b, message);
+                }
+            }
+            foreach (Animator a in Active<Animator>()) { a.Step(Time.deltaTime); }
+            foreach (AudioSource s in Active<AudioSource>()) { s.Step(Time.deltaTime); }
+            EndFrame();
+        }
+
+        internal static void EndFrame()
+        {
+            foreach (Object o in pendingDestroy.ToList()) { o.DestroyNow(); }
+            pendingDestroy.Clear();
+            Input.EndFrame();
+            frameCount++;
+            if (pendingLevel.HasValue)
+            {
+                int level = pendingLevel.Value;
+                pendingLevel = null;
+                foreach (GameObject root in roots.ToList()) { root.DestroyNow(); }
+                Application.loadedLevel = level;
+                sceneLoaded?.Invoke(level);
+            }
+        }
+
+        /// <summary>Clears the scene and the engine's per-run state (tests).</summary>
+        internal static void Reset()
+        {
+            foreach (GameObject root in roots.ToList()) { root.DestroyNow(); }
+            pendingDestroy.Clear();
+            pendingLevel = null;
+            Application.loadedLevel = 0;
+            Input.EndFrame();
+        }
+
+        internal static void Send(IEnumerable<GameObject> objects, string message)
+        {
+            foreach (MonoBehaviour b in objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList()) { Send(b, message); }
+        }
+
+        internal static void Send(MonoBehaviour b, string message)
+        {
+            MethodInfo m = FindMethod(b.GetType(), message);
+            if (m != null && m.GetParameters().Length == 0) { Call(b, m, null); }
+        }
+
+        internal static void Call(object target, MethodInfo m, object[] args)
+        {
+            try { m.Invoke(target, args); }
+            catch (TargetInvocationException e) { exceptionThrown(e.InnerException); }
+        }
+
+        internal static MethodInfo FindMethod(Type type, string name)
+        {
+            if (methods.TryGetValue((type, name), out MethodInfo found)) { return found; }
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                    .FirstOrDefault(m => m.Name == name && m.GetParameters().Length <= 1);
+                if (found != null) { break; }
+            }
+            return methods[(type, name)] = found;
+        }
+
+        internal static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) { yield return f; }
+            }
+        }
+
+        /// <summary>The type added for a component type that cannot be added itself.</summary>
+        internal static Type ConcreteType(Type type)
+        {
+            if (type == typeof(Renderer)) { return typeof(SpriteRenderer); }
+            if (type == typeof(Collider2D)) { return typeof(BoxCollider2D); }
+            if (type == typeof(Collider)) { return typeof(CapsuleCollider); }
+            if (type == typeof(UI.Graphic)) { return typeof(UI.Image); }
+            if (type == typeof(UI.Selectable)) { return typeof(UI.Button); }
+            return type;
+        }
+
+        /// <summary>A blank object of an engine type, as the inspector stand-in gives it.</summary>
+        internal static Object Blank(Type type, string name)
+        {
+            if (type == typeof(GameObject)) { return new GameObject(name); }
+            if (typeof(Component).IsAssignableFrom(type)) { return new GameObject(name).GetComponent(type); }
+            return Resources.Placeholder(type, name);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+// Stand-in for the Unity engine's UI (UnityEngine.UI, UnityEngine.EventSystems): the controls keep
+// their state; the host reads it to print the screen and sets it as the player's input.
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public virtual Color color { get; set; } = Color.white;
+
+        public RectTransform rectTransform { get { return GetComponent<RectTransform>(); } }
+
+        public virtual void SetNativeSize() { }
+    }
+
+    public class Text : Graphic
+    {
+        public virtual string text { get; set; } = "";
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+        public float fillAmount = 1f;
+    }
+
+    public class RawImage : Graphic
+    {
+        public Texture texture;
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+
+        public Image image { get { return GetComponent<Image>(); } }
+    }
+
+    public class Button : Selectable { }
+
+    public class Toggle : Selectable
+    {
+        public bool isOn;
+    }
+
+    public class Slider : Selectable
+    {
+        public float value;
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public float value;
+        public int numberOfSteps;
+    }
+
+    public class InputField : Selectable
+    {
+        public string text = "";
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem
+    {
+        public static EventSystem current { get; } = new EventSystem();
+
+        public bool IsPointerOverGameObject() { return false; }
+    }
+}
