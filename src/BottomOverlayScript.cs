@@ -8,14 +8,11 @@ using CanvasControls;
 using shipObjects;
 using Steamworks;
 using shipSelection;
-using missionComputer;
 using Research;
 using Player;
 using missionTypes;
-using activitySelection;
 using Globals;
 using Tutorials;
-using Sound;
 
 /// <summary>
 /// Bottom control bar. Each frame it shows one of three things from the player's selection: crew

@@ -143,11 +143,10 @@ public class BuildRooms : MonoBehaviour
                 PowerArmorMenuObject.GetComponent<Image>().enabled = false;
             }
 
-            // The button for the active mode is disabled to mark it as selected. The wall button
-            // keys off None, which this menu treats as wall mode.
+            // The button for the active mode is disabled to mark it as selected.
             PowerArmorMenuObject.GetComponent<Button>().interactable = battleships.currentBuildSelection == BuildSelections.PowerArmorSelection ? false : true;
             DestroyMenuGameObject.interactable = battleships.currentBuildSelection == BuildSelections.DestroySelection ? false : true;
-            WallCreationObject.interactable = battleships.currentBuildSelection == BuildSelections.None ? false : true;
+            WallCreationObject.interactable = battleships.currentBuildSelection == BuildSelections.WallSelection ? false : true;
             TurretMenuObject.interactable = battleships.currentBuildSelection == BuildSelections.TurretSelection ? false : true;
             ObjectMenuObject.interactable = battleships.currentBuildSelection == BuildSelections.ObjectSelection ? false : true;
 
@@ -164,7 +163,7 @@ public class BuildRooms : MonoBehaviour
                 BGImage.enabled = true;
             }
 
-            if (battleships.currentBuildSelection == BuildSelections.None)
+            if (battleships.currentBuildSelection == BuildSelections.WallSelection)
             {
                 WeaponSelectionPanel.SetActive(false);
                 ObjectSelectionPanel.SetActive(false);
@@ -472,7 +471,7 @@ public class BuildRooms : MonoBehaviour
         PlayMouseClickButton();
         
         // If this is a wall build selection, 1:1 + or -
-        if (battleships.currentBuildSelection == BuildSelections.None)
+        if (battleships.currentBuildSelection == BuildSelections.WallSelection)
         {
             if (IsIncrease)
             {

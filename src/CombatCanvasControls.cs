@@ -725,7 +725,7 @@ public class CombatCanvasControls : MonoBehaviour
     public void PerformBattleScan()
     {
         // Scanning needs a living enemy and a ready scan button. The animation and sound play
-        // before StartShipScan is called.
+        // before the scan itself, whose finding goes to the ship messages as hits do.
         if (CombatManager.enemyBattleship.GetHull() <= 0 || !Player.Commander.GetScanButtonStatus())
             return;
 
@@ -752,6 +752,7 @@ public class CombatCanvasControls : MonoBehaviour
             sfx.playOneShotFx(GetComponent<AudioSource>(), scanSfx, 0.5f);
         }
 
+        shipEvents.ShipMessages.AddMessage(Player.Commander.ScanEnemyShip(), false);
         Player.Commander.StartShipScan();
     }
 

@@ -1,9 +1,6 @@
-using Events;
 using Globals;
 using Player;
-using shipModules;
 using shipObjects;
-using Starfield;
 using UnityEngine;
 
 /// <summary>

@@ -258,7 +258,8 @@ public class LoadGameScript : MonoBehaviour
 	{
 		PlayMouseClickButton();
 		LoadGameCanvas.enabled = false;
-		if (Application.loadedLevel == 4)
+		// A load from the title menu starts play instead of returning to the pause menu.
+		if (Application.loadedLevel == 4 && !Player.Commander.RequestedGameLoad)
 			OptionsCanvas.enabled = true;
 		LoadSelected = false;
 	}

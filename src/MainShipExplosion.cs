@@ -82,7 +82,7 @@ public class MainShipExplosion : MonoBehaviour {
 		}
 		// Each ship type names its own floor sprites, which are only disabled, not destroyed. With
 		// no commanderShip or another type, only ShipSprite is hidden.
-		if(Player.Commander.commanderShip != null && Player.Commander.commanderShip.GetResearchShipType() == Research.ResearchShipControls.SmallResearchShip)
+		if(Player.Commander.commanderShip != null && Player.Commander.commanderShip.GetResearchShipType() == Research.ResearchShipControls.ScoutShip)
 		{
 			GameObject TopLeft = GameObject.Find("TopLeftAnim");
 			if(TopLeft != null && TopLeft.GetComponent<SpriteRenderer>() != null)

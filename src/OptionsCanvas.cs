@@ -4,7 +4,6 @@ using Steamworks;
 
 using time;
 using Globals;
-using Sound;
 using Research;
 using shipEvents;
 using CrewMembers;

@@ -8,7 +8,6 @@ using shipObjects;
 using Globals;
 using shipSelection;
 using Tutorials;
-using Sound;
 using CanvasControls;
 
 public class floorTile : MonoBehaviour {
@@ -140,7 +139,7 @@ public class floorTile : MonoBehaviour {
 					
 					// A successful placement plays the place sound and completes the tutorial
 					// objective. A failed one plays the menu fail click.
-					if(shipObjects.ship_object_creation.drawFinalObject(curRoom, gameObject, rid, y, x, false, null, holdType)){
+					if(shipObjects.ship_object_creation.drawFinalObject(curRoom, gameObject, rid, y, x, false, null, holdType, null)){
 						if(GetComponent<AudioSource>() != null && PlaceObjectSound != null){
 							Sound.sfx.playOneShotFx(GetComponent<AudioSource>(), PlaceObjectSound, 1f);
 						}
@@ -170,7 +169,7 @@ public class floorTile : MonoBehaviour {
 			int direction = Convert.ToInt32(hold_name[0]);
 			int x = Convert.ToInt32(hold_name[1]);
 			int y = Convert.ToInt32(hold_name[2]);
-			ship_Selection.selectRoomTiles(direction, x, y);
+			ship_Selection.selectRoomTiles(direction, x, y, false);
 		}
 	}
 
@@ -202,7 +201,7 @@ public class floorTile : MonoBehaviour {
 					RoomsControls.room curRoom = rooms.getRoom(the_id);
 					// The object preview is drawn only in object-placement mode.
 					if(battleships.getCurrentBuildSelection() == shipSelection.BuildSelections.ObjectSelection) {
-						shipObjects.ship_object_creation.tileEntrance(curRoom, gameObject, rid, oid, x);
+						shipObjects.ship_object_creation.tileEntrance(curRoom, gameObject, rid, oid, x, null);
 					}
 				}
 			}

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Armada;
 using gameGUI;
 using shipSelection;
 using Globals;
@@ -25,7 +24,7 @@ public class galaxy_map : MonoBehaviour {
 				if(cur_type == shipSelection.BuildSelections.DestroySelection) {
 					RoomsControls.room hold_room = rooms.getRoom(wall, temp_id);
 					// The object is removed from the room data before its GameObject is destroyed.
-					hold_room.removeObject(wall, floor);
+					hold_room.removeObject(wall, floor, false);
 					Destroy(gameObject);
 				}
 			}

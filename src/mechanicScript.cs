@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Armada;
 using CanvasControls;
 using CrewMembers;
 

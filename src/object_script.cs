@@ -107,7 +107,7 @@ public class object_script : MonoBehaviour
 		//no crew is slected but crew is in build mode
 		else if(CanvasControls.CanvasController.IsBuildRoomsCanvasActive() &&
 			(shipSelection.battleships.currentBuildSelection == BuildSelections.ObjectSelection ||
-			shipSelection.battleships.currentBuildSelection == BuildSelections.RoomSelection ||
+			shipSelection.battleships.currentBuildSelection == BuildSelections.WallSelection ||
 			shipSelection.battleships.currentBuildSelection == BuildSelections.TurretSelection))
 		{
 			Cursor.SetCursor(Globals.GlobalVariables.MoveObjectCursor, Vector2.zero, CursorMode.Auto);
@@ -193,7 +193,7 @@ public class object_script : MonoBehaviour
 			}
 			// move object
 			else if(buildSelection == BuildSelections.ObjectSelection ||
-				buildSelection == BuildSelections.RoomSelection ||
+				buildSelection == BuildSelections.WallSelection ||
 				buildSelection == BuildSelections.TurretSelection)
 			{			
 				
@@ -271,7 +271,7 @@ public class object_script : MonoBehaviour
 					actingLifeForm.RemoveCurrentObject();
 					actingLifeForm.currentAnimation.stopTraveling();
 					actingLifeForm.targetObject = currentObject;
-					actingLifeForm.SetAIOrdered(true);
+					actingLifeForm.SetAIOrdered(true, false);
 					actingLifeForm.performActivity(CrewMembers.activityTypes.activityType.MOVING_TO_REPAIR_OBJECT, me.id);
 				}							   
 			}

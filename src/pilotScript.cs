@@ -3,14 +3,11 @@ using System;
 using CrewMembers;
 using PathFinding;
 using time;
-using roomConstructor;
 using Tutorials;
 using Globals;
 using RoomsControls;
-using spawnTile;
 using gameGUI;
 using Player;
-using AI;
 
 /// <summary>
 /// Drives one pilot's sprite and its two shadows. The object name must read

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using PathFinding;
-using WallConstructor;
 using Player;
 using time;
 using RoomsControls;
@@ -107,7 +106,7 @@ public class shipCreation_Wall : MonoBehaviour
 	{
 		// The highlight needs the build canvas, build mode and an empty tile. It also needs either
 		// no walls placed yet or a wall next to this tile, and the tile must pass isRoomToBuild.
-		if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.currentBuildSelection == shipSelection.BuildSelections.BuildSelection && EmptyNameCheck())
+		if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.currentBuildSelection == shipSelection.BuildSelections.WallSelection && EmptyNameCheck())
 		{
 			if((shipSelection.ship_Selection.GetWallList().Count == 0 || shipSelection.ship_Selection.IsAdjacentSpriteWall(GetComponent<SpriteRenderer>())))
 			{
@@ -157,7 +156,7 @@ public class shipCreation_Wall : MonoBehaviour
 			{
 				switch(shipSelection.battleships.getCurrentBuildSelection())
 				{
-					case shipSelection.BuildSelections.BuildSelection:
+					case shipSelection.BuildSelections.WallSelection:
 					{
 						if(shipSelection.battleships.selectedRoom != 10 && gameObject.name.Contains("empty") && shipSelection.ship_Selection.isRoomToBuild(gameObject))
 						{
@@ -196,7 +195,7 @@ public class shipCreation_Wall : MonoBehaviour
 							{
 								ObjectList.ObjectTypes type = ship_objects.getGameObjectType(newObject);
 								ship_object newObj = ship_objects.getObjectClass(type);
-								if(ship_object_creation.drawFinalObject(currRoom, gameObject, xPos, -1, yPos, true, null, type))
+								if(ship_object_creation.drawFinalObject(currRoom, gameObject, xPos, -1, yPos, true, null, type, null))
 								{
 									TutorialManager.CompleteTutorialObjective(TutorialObjectives.PlaceAnObject);
 									if(GetComponent<AudioSource>() != null && PlaceObjectSound != null)
@@ -262,7 +261,7 @@ public class shipCreation_Wall : MonoBehaviour
 					commander_controls.enableRoomLabel(tileManager.findTile(xValue, 2, yValue).roomType);
 				}
 			}
-		}else if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.getCurrentBuildSelection() == shipSelection.BuildSelections.BuildSelection)
+		}else if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.getCurrentBuildSelection() == shipSelection.BuildSelections.WallSelection)
 		{
 			Cursor.SetCursor(GlobalVariables.buildIcon, Vector2.zero, CursorMode.Auto);
 			CanvasController.HideInteractionTip();
@@ -312,7 +311,7 @@ public class shipCreation_Wall : MonoBehaviour
 		if(GUIUtility.hotControl != 0)
 			return;
 		
-		if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.getCurrentBuildSelection() == shipSelection.BuildSelections.BuildSelection)
+		if(CanvasController.IsBuildRoomsCanvasActive() && shipSelection.battleships.getCurrentBuildSelection() == shipSelection.BuildSelections.WallSelection)
 		{
 			// Releasing the mouse checks the dragged room. The build sound plays only if the room
 			// is valid.

@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using CrewMembers.activityTypes;
+using static CrewMembers.activityTypes;
 
 namespace Barks
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml;
-using CrewMembers.activityTypes;
+using static CrewMembers.activityTypes;
 
 
 namespace Barks

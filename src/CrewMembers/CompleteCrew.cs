@@ -951,7 +951,18 @@ namespace CrewMembers
             ClearCrew();
             if (ES2.Exists(fileName + "?tag=CompleteCrewCurrentCrew"))
             {
-                ES2.LoadList<LifeForm>(fileName + "?tag=CompleteCrewCurrentCrew");
+                // The saved crew become the current crew, each back on its saved tile in a
+                // GameObject named "<type>_<MyId>", the name the crew scripts look it up by.
+                currentCrew = ES2.LoadList<LifeForm>(fileName + "?tag=CompleteCrewCurrentCrew");
+                foreach (LifeForm crewMember in currentCrew)
+                {
+                    string crewType = crewMember is Mechanic ? "mechanic" : crewMember is Pilot ? "pilot" : "flightCrew";
+                    GameObject crewObject = Object.Instantiate(crewMember is Mechanic ? Globals.GlobalVariables.mechanic : crewMember is Pilot ? Globals.GlobalVariables.pilot : Globals.GlobalVariables.flightCrew, getWorldPosition(crewMember.xLoc, crewMember.yLoc, crewMember.floor), Quaternion.identity) as GameObject;
+                    crewObject.name = crewType + "_" + crewMember.MyId;
+                    // AddTargetObjectsToUsers below reads currentAnimation before the crew
+                    // script's Start sets it.
+                    crewMember.currentAnimation = new crewAnimationMovement(crewType, crewMember, crewObject);
+                }
             }
             if (ES2.Exists(fileName + "?tag=CompleteCrewDeadCrew"))
             {

@@ -2,10 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using Globals;
-using Resource;
-using crewHealth;
 using shipObjects;
-using GameResources;
 
 namespace CrewMembers
 {

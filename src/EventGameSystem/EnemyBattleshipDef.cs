@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using EventGameSystem;
 using Globals;
-using ItemDataBase;
 using shipEvents;
 using Steamworks;
 using UnityEngine;

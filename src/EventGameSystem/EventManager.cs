@@ -1,5 +1,4 @@
 using CanvasControls;
-using FighterSubsystems;
 using Map;
 using Player;
 using Research;

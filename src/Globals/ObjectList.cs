@@ -95,6 +95,15 @@ namespace Globals
             SCANNING_MONITOR                 = 69,
         }
 
+        /// <summary>
+        /// Room numbers (WalkMap) of the rooms some objects belong to, for ship_object.roomType.
+        /// </summary>
+        public static class roomTypes
+        {
+            public const int DORM = (int)WalkMap.walkPositions.CREW_QUARTERS;
+            public const int OFFICER = (int)WalkMap.walkPositions.COMMAND_DECK;
+        }
+
         public static void InitializeObjectTypes()
         {
             // The dictionary being non-empty is the only "already loaded" flag. If the data file

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Combat;
 using CrewMembers;
-using CrewMembers.Stats;
-using CrewQuarters;
-using DataCollections;
+using static CrewMembers.Stats;
 using missionTypes;
 using Research;
-using Research.Images;
 using RoomsControls;
 using shipObjects;
 using shipSelection;
 using time;
-using UndergroundMap;
 using UnityEngine;
 using Weapons;
 

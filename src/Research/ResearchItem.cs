@@ -4,7 +4,6 @@ using Player;
 using CrewMembers;
 using RoomsControls;
 using SectorSystem;
-using Sound;
 using System;
 
 namespace Research
@@ -121,7 +120,7 @@ namespace Research
 		public string GetResearchDescription () {
 			string desc = this.ResearchDescription + "\n\n";
 			if (ItemResearchType == ResearchType.ShipControls) {
-				if (ShipControls == ResearchShipControls.BattleShipHull || ShipControls == ResearchShipControls.MediumTransportShip || ShipControls == ResearchShipControls.HeavyBattleCruiser) {
+				if (ShipControls == ResearchShipControls.ScoutShip || ShipControls == ResearchShipControls.MediumTransportShip || ShipControls == ResearchShipControls.HeavyBattleCruiser) {
 					return this.ResearchDescription + "\n\n" + Commander.commanderShip.GetNextLevelStats (ShipControls);
 				} else if (ShipControls == ResearchShipControls.ShieldGenerator) {
 					int level = ResearchSystem.GetResearchShipControlLevel (ResearchShipControls.ShieldGenerator);
@@ -233,7 +232,7 @@ namespace Research
 				}
 			} else {
 				if (ItemResearchType == ResearchType.ShipWeapons) {
-					if (ShipWeapons == ResearchShipWeapons.DominionRifle || ShipWeapons == ResearchShipWeapons.LaserTurret || ShipWeapons == ResearchShipWeapons.PlasmaTurret || ShipWeapons == ResearchShipWeapons.IonTurret) {
+					if (ShipWeapons == ResearchShipWeapons.FlakCannon || ShipWeapons == ResearchShipWeapons.LaserTurret || ShipWeapons == ResearchShipWeapons.PlasmaTurret || ShipWeapons == ResearchShipWeapons.IonTurret) {
 						int level = ResearchSystem.GetResearchWeaponLevel (this.ShipWeapons);
 						if (level > 0) {
 							// The gate uses the stored research level, while the preview asks for

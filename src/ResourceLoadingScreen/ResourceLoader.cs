@@ -9,11 +9,7 @@ using Barks;
 using SectorSystem;
 using Globals;
 using System;
-using Medals;
-using Mining;
-using Rescue;
 using shipObjects;
-using ESPerks;
 using Sound;
 
 namespace ResourceLoadingScreen

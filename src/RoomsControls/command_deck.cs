@@ -3,7 +3,6 @@ using UnityEngine;
 using CrewMembers;
 
 using shipObjects;
-using utils;
 using PathFinding;
 
 namespace RoomsControls {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using CrewMembers;
-using utils;
 using shipObjects;
 using PathFinding;
 

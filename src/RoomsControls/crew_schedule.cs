@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using CrewMembers;
-using utils;
 
 namespace RoomsControls {
 	public class crew_schedule : schedule {

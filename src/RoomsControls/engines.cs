@@ -3,7 +3,6 @@ using UnityEngine;
 using CrewMembers;
 using shipObjects;
 using PathFinding;
-using utils;
 
 namespace RoomsControls {
 	/// <summary>

@@ -29,9 +29,6 @@ namespace RoomsControls
         public static GameObject DoorGameObject = Resources.Load("battleShip/objects/AllRooms/DefaultDoors") as GameObject;
 
 
-		/// <summary>
-		/// WALKWAY_ENTRANCE is not in this list, although getRoomName names it.
-		/// </summary>
 		public static bool checkIfRoomEntrance(int aRoomValue)
 		{
 			switch (aRoomValue)
@@ -41,12 +38,12 @@ namespace RoomsControls
 			case (int)WalkMap.walkPositions.BRIEFING_ROOM_ENTRANCE:
 			case (int)WalkMap.walkPositions.BRIG_ENTRANCE:
 			case (int)WalkMap.walkPositions.CAFETERIA_ENTRANCE:
-			case (int)WalkMap.walkPositions.CAPTAIN_ENTRANCE:
+			case (int)WalkMap.walkPositions.CAPTAIN_ROOM_ENTRANCE:
 			case (int)WalkMap.walkPositions.COMMAND_DECK_ENTRANCE:
-			case (int)WalkMap.walkPositions.CREW_ENTRANCE:
+			case (int)WalkMap.walkPositions.CREW_QUARTERS_ENTRANCE:
 			case (int)WalkMap.walkPositions.ENGINES_ENTRANCE:
 			case (int)WalkMap.walkPositions.HANGAR_ENTRANCE:
-			case (int)WalkMap.walkPositions.MEDICAL_BAY_ENTRANCE:
+			case (int)WalkMap.walkPositions.MEDICAL_ENTRANCE:
 				return true;
 			default:
 				return false;
@@ -550,13 +547,13 @@ namespace RoomsControls
 			case (int)WalkMap.walkPositions.CAFETERIA_ENTRANCE:
 				return "Cafeteria";
 			case (int)WalkMap.walkPositions.CAPTAIN_ROOM:
-			case (int)WalkMap.walkPositions.CAPTAIN_ENTRANCE:
+			case (int)WalkMap.walkPositions.CAPTAIN_ROOM_ENTRANCE:
 				return "Captain room";
 			case (int)WalkMap.walkPositions.COMMAND_DECK:
 			case (int)WalkMap.walkPositions.COMMAND_DECK_ENTRANCE:
 				return "Command Room";
 			case (int)WalkMap.walkPositions.CREW_QUARTERS:
-			case (int)WalkMap.walkPositions.CREW_ENTRANCE:
+			case (int)WalkMap.walkPositions.CREW_QUARTERS_ENTRANCE:
 				return "Crew Quarters";
 			case (int)WalkMap.walkPositions.ENGINES:
 			case (int)WalkMap.walkPositions.ENGINES_ENTRANCE:
@@ -565,10 +562,10 @@ namespace RoomsControls
 			case (int)WalkMap.walkPositions.HANGAR_ENTRANCE:
 				return "Hangar";
 			case (int)WalkMap.walkPositions.MEDICAL:
-			case (int)WalkMap.walkPositions.MEDICAL_BAY_ENTRANCE:
+			case (int)WalkMap.walkPositions.MEDICAL_ENTRANCE:
 				return "Medical Bay";
 			case (int)WalkMap.walkPositions.WALKWAY:
-			case (int)WalkMap.walkPositions.WALKWAY_ENTRANCE:
+			case (int)WalkMap.walkPositions.SHIP_WALKWAY:
 				return "Walkway";
 			case (int)WalkMap.walkPositions.STAIRS_DOWN:
 				return "Stairs Down";
@@ -677,7 +674,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.CAPTAIN_ROOM:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CAPTAIN_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CAPTAIN_ROOM_ENTRANCE;
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.COMMAND_DECK:
@@ -685,7 +682,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.CREW_QUARTERS:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CREW_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CREW_QUARTERS_ENTRANCE;
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.ENGINES:
@@ -697,7 +694,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.MEDICAL:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.MEDICAL_BAY_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.MEDICAL_ENTRANCE;
                         checkUpdate = true;
                         break;
                 }
@@ -741,7 +738,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.CAPTAIN_ROOM:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CAPTAIN_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CAPTAIN_ROOM_ENTRANCE;
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.COMMAND_DECK:
@@ -749,7 +746,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.CREW_QUARTERS:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CREW_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.CREW_QUARTERS_ENTRANCE;
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.ENGINES:
@@ -761,7 +758,7 @@ namespace RoomsControls
                         checkUpdate = true;
                         break;
                     case (int)WalkMap.walkPositions.MEDICAL:
-                        aEntranceTile.roomType = (int)WalkMap.walkPositions.MEDICAL_BAY_ENTRANCE;
+                        aEntranceTile.roomType = (int)WalkMap.walkPositions.MEDICAL_ENTRANCE;
                         checkUpdate = true;
                         break;
                 }

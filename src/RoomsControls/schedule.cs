@@ -1,12 +1,8 @@
 using CrewMembers;
 using time;
-using activities;
 using PathFinding;
-using tasks;
-using Conversations;
 
 using UnityEngine;
-using Gameplay;
 
 namespace RoomsControls
 {

@@ -161,7 +161,7 @@ namespace shipObjects
                     crewLifeForm.clearActivity();
                     crewLifeForm.RemoveCurrentObject();
                     crewLifeForm.currentAnimation.stopTraveling();
-                    crewLifeForm.SetAIOrdered(true);
+                    crewLifeForm.SetAIOrdered(true, false);
 
                     // A SEAT IS TAKEN ONLY WHEN THE CREW MEMBER IS ALREADY IN THIS ROOM AND ONE OF
                     // THE THREE SLOTS IS FREE. OTHERWISE THEY ARE JUST SENT TO RELAX.

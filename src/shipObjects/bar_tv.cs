@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameStates;
 using CrewMembers;
 using Globals;
 using RoomsControls;

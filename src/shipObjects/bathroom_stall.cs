@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameStates;
 
 using CrewMembers;
 using PathFinding;
@@ -183,7 +182,7 @@ namespace shipObjects
 					crewLifeForm.currentAnimation.stopTraveling();
 					crewLifeForm.currentNeeds.fixingNeed = true;
 					crewLifeForm.currentNeeds.bathroomNeeded = true;
-					crewLifeForm.SetAIOrdered(true);
+					crewLifeForm.SetAIOrdered(true, false);
 					crewLifeForm.performActivity(activityTypes.activityType.WALK_TO_BATHROOM, roomId);
 				}
 				break;

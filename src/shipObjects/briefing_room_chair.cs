@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using RoomsControls;
 using Globals;
-using GameStates;
 using PathFinding;
 using CrewMembers;
-using Sound;
 
 namespace shipObjects 
 {

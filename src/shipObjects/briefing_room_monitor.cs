@@ -1,7 +1,6 @@
 using UnityEngine;
 using RoomsControls;
 using Globals;
-using GameStates;
 using PathFinding;
 
 namespace shipObjects 

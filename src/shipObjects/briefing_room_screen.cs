@@ -1,10 +1,8 @@
 using UnityEngine;
 using RoomsControls;
 using Globals;
-using GameStates;
 using PathFinding;
 using CrewMembers;
-using Sound;
 
 namespace shipObjects 
 {

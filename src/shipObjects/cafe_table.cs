@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameStates;
 
 using CrewMembers;
 using PathFinding;
 using Globals;
-using Sound;
 using CanvasControls;
 using RoomsControls;
 
@@ -86,7 +84,7 @@ namespace shipObjects
 					crewLifeForm.RemoveCurrentObject();
 					crewLifeForm.currentAnimation.stopTraveling();
 					crewLifeForm.currentNeeds.fixingNeed = true;
-					crewLifeForm.SetAIOrdered(true);
+					crewLifeForm.SetAIOrdered(true, false);
 					crewLifeForm.performActivity(activityTypes.activityType.WALK_TO_CAFE, roomId);
 				}
 				break;

@@ -230,7 +230,7 @@ namespace shipObjects
 				crewLifeForm.clearActivity ();
 				crewLifeForm.RemoveCurrentObject ();
 				crewLifeForm.currentAnimation.stopTraveling ();
-				crewLifeForm.SetAIOrdered (true);
+				crewLifeForm.SetAIOrdered (true, false);
 				// If the crew member is already in the room and the console is free, they are
 				// placed on the tile above it and registered as its user now. Otherwise the
 				// generic USE_SHIELD_CONSOLE activity starts.

@@ -99,7 +99,7 @@ namespace shipObjects
 				crewLifeForm.clearActivity ();
 				crewLifeForm.RemoveCurrentObject ();
 				crewLifeForm.currentAnimation.stopTraveling ();
-				crewLifeForm.SetAIOrdered (true);
+				crewLifeForm.SetAIOrdered (true, false);
 				// Crew already in the room take a free chair at once: they are placed on the tile
 				// above it and registered as its user. Otherwise USE_COMMAND_CHAIR starts.
 				if (rooms.getRoomId (crewLifeForm.xLoc, crewLifeForm.floor) == roomId 

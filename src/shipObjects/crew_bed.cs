@@ -2,11 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using CrewMembers;
 using CanvasControls;
-using TimeSystemControls;
 using RoomsControls;
 using Globals;
-using StorageControls;
-using PlayerControls;
 
 namespace shipObjects
 {

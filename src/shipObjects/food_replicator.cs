@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using RoomsControls;
 using Globals;
-using GameStates;
 using CrewMembers;
-using Sound;
 using CanvasControls;
 
 namespace shipObjects 
@@ -172,7 +170,7 @@ namespace shipObjects
 					crewLifeForm.RemoveCurrentObject();
 					crewLifeForm.currentAnimation.stopTraveling();
 					crewLifeForm.currentNeeds.fixingNeed = true;
-					crewLifeForm.SetAIOrdered(true);
+					crewLifeForm.SetAIOrdered(true, false);
 					//If the crewMember is in the room, go directly for food.
 					if(RoomsControls.rooms.getRoomId(crewLifeForm.xLoc, crewLifeForm.floor) == roomId && getActiveUserCount() < maxUsers)
 					{

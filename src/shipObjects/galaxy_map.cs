@@ -1,11 +1,8 @@
 using UnityEngine;
 using CrewMembers;
 using CanvasControls;
-using TimeSystemControls;
 using RoomsControls;
 using Globals;
-using StorageControls;
-using Tutorial;
 using SectorSystem;
 
 namespace shipObjects

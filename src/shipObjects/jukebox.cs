@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameStates;
 using Player;
-using Sound;
 using Globals;
 
 namespace shipObjects

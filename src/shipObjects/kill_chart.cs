@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameStates;
 using Globals;
 using Player;
 using CrewMembers;

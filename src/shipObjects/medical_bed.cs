@@ -98,7 +98,7 @@ namespace shipObjects
                 crewLifeForm.clearActivity();
                 crewLifeForm.RemoveCurrentObject();
                 crewLifeForm.currentAnimation.stopTraveling();
-                crewLifeForm.SetAIOrdered(true);
+                crewLifeForm.SetAIOrdered(true, false);
                 crewLifeForm.performActivity(activityTypes.activityType.WALK_TO_MEDICAL_BED, roomId);
                 return;
             }

@@ -78,7 +78,7 @@ namespace shipObjects
                     crewLifeForm.clearActivity();
                     crewLifeForm.RemoveCurrentObject();
                     crewLifeForm.currentAnimation.stopTraveling();
-                    crewLifeForm.SetAIOrdered(true);
+                    crewLifeForm.SetAIOrdered(true, false);
                     crewLifeForm.performActivity(activityTypes.activityType.MEDIC, roomId);
                     break;
             }

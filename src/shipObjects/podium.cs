@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RoomsControls;
 using Globals;
 using CrewMembers;
-using GameStates;
 using CanvasControls;
 using shipSelection;
 using missionTypes;

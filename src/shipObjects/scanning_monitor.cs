@@ -2,7 +2,6 @@ using UnityEngine;
 using Globals;
 using CrewMembers;
 using CanvasControls;
-using AlienControls;
 using RoomsControls;
 using PathFinding;
 using Research;

@@ -5,7 +5,6 @@ using CrewMembers;
 using RoomsControls;
 using Research;
 using CanvasControls;
-using Universe;
 using Player;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameStates;
 
 using CrewMembers;
 using Player;
@@ -182,7 +181,7 @@ namespace shipObjects
 					crewLifeForm.currentAnimation.stopTraveling();
 					crewLifeForm.currentNeeds.fixingNeed = true;
 					crewLifeForm.currentNeeds.cleanlinessNeeded = true;
-					crewLifeForm.SetAIOrdered(true);
+					crewLifeForm.SetAIOrdered(true, false);
 					crewLifeForm.performActivity(activityTypes.activityType.WALK_TO_BATHROOM, roomId);
 				}
 				break;

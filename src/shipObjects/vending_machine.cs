@@ -65,7 +65,7 @@ namespace shipObjects
 				crewLifeForm.RemoveCurrentObject ();
 				crewLifeForm.currentAnimation.stopTraveling ();
 				crewLifeForm.currentNeeds.fixingNeed = true;
-				crewLifeForm.SetAIOrdered (true);
+				crewLifeForm.SetAIOrdered (true, false);
 				crewLifeForm.performActivity (activityTypes.activityType.WALK_TO_CAFE, roomId);
 				break;
 			}

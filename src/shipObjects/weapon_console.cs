@@ -3,7 +3,6 @@ using UnityEngine;
 using CrewMembers;
 using Globals;
 using CanvasControls;
-using StorageControls;
 using System.Collections.Generic;
 using Sound;
 

@@ -122,12 +122,12 @@ namespace shipSelection
         }
 
         /// <summary>
-        /// StarterShip, MediumTransportShip and HeavyBattleCruiser map to 0, 1 and 2; any other
+        /// ScoutShip, MediumTransportShip and HeavyBattleCruiser map to 0, 1 and 2; any other
         /// type falls back to 0.
         /// </summary>
         public int GetShipId()
         {
-            if (researchShipType == Research.ResearchShipControls.StarterShip)
+            if (researchShipType == Research.ResearchShipControls.ScoutShip)
                 return 0;
             if (researchShipType == Research.ResearchShipControls.MediumTransportShip)
                 return 1;
@@ -433,7 +433,7 @@ namespace shipSelection
             // Uses the same type-to-id mapping as GetShipId to pick the entry in
             // battleships.gameShips.
             int shipId = 0;
-            if (shipControl == Research.ResearchShipControls.StarterShip)
+            if (shipControl == Research.ResearchShipControls.ScoutShip)
             {
                 shipId = 0;
             }

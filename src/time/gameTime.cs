@@ -228,6 +228,11 @@ namespace time {
 		/// </summary>
 		public static void AutoSaveGame() {
 
+			// With autosave off in the settings nothing is written and the slot stays.
+			if (!Globals.GlobalVariables.autoSaveEnabled) {
+				return;
+			}
+
 			// Rotates through three slots, Autosave_1.SSV to Autosave_3.SSV. The last slot number
 			// is kept in PlayerPrefs: stored 3 becomes 4 and wraps to 1. With no key yet, slot 1
 			// is used.

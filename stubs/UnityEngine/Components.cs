@@ -111,23 +111,30 @@ namespace UnityEngine
 
     /// <summary>
     /// Keeps the state that Play sets. Animator controllers are asset data: the transitions out of the
-    /// states the code waits on, and each object's default state, come from Resources/animator_states.txt
-    /// ("state|next state|seconds" and "default|object name|state").
+    /// states the code waits on, each object's (or prefab's) default state and the clips' events come
+    /// from Resources/animator_states.txt ("state|next state|seconds", "default|object name|state",
+    /// "event|state|seconds|method", the method sent to the animator's object).
     /// </summary>
     public class Animator : Behaviour
     {
         static Dictionary<string, (string next, float length)> transitions;
         static Dictionary<string, string> defaults;
+        static List<(string state, float time, string method)> events;
         static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         public float speed = 1f;
         string state = "";
         float elapsed;
+        /// <summary>Clip events after this time in the state are still to come.</summary>
+        float eventsFrom = -1;
 
         internal override void Attached()
         {
             LoadTable();
             string objectName = gameObject.name.Replace("(Clone)", "");
-            if (state == "" && defaults.TryGetValue(objectName, out string first)) { Play(first); }
+            if (state == "" && (defaults.TryGetValue(objectName, out string first) || defaults.TryGetValue(gameObject.prefab ?? "", out first)))
+            {
+                Play(first);
+            }
         }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
@@ -139,6 +146,7 @@ namespace UnityEngine
             Hash(stateName);
             state = stateName;
             elapsed = 0;
+            eventsFrom = -1;
         }
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
@@ -151,9 +159,17 @@ namespace UnityEngine
         internal void Step(float seconds)
         {
             elapsed += seconds * speed;
-            while (transitions.TryGetValue(state, out var t) && elapsed >= t.length)
+            while (true)
             {
+                string playing = state;
+                foreach (var e in events.Where(e => e.state == playing && e.time > eventsFrom && e.time <= elapsed).ToList())
+                {
+                    gameObject.SendMessage(e.method, null, SendMessageOptions.DontRequireReceiver);
+                }
+                eventsFrom = elapsed;
+                if (state != playing || !transitions.TryGetValue(state, out var t) || elapsed < t.length) { break; }
                 elapsed -= t.length;
+                eventsFrom = -1;
                 state = t.next;
             }
         }
@@ -170,13 +186,15 @@ namespace UnityEngine
             if (transitions != null) { return; }
             transitions = new Dictionary<string, (string, float)>();
             defaults = new Dictionary<string, string>();
+            events = new List<(string, float, string)>();
             string file = Path.Combine(Resources.root, "animator_states.txt");
             if (!File.Exists(file)) { return; }
             foreach (string line in File.ReadAllLines(file))
             {
                 string[] parts = line.Split('|');
-                if (line.StartsWith("#") || parts.Length != 3) { continue; }
-                if (parts[0] == "default") { defaults[parts[1]] = parts[2]; }
+                if (line.StartsWith("#") || parts.Length < 3) { continue; }
+                if (parts[0] == "event") { events.Add((parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), parts[3])); }
+                else if (parts[0] == "default") { defaults[parts[1]] = parts[2]; }
                 else { transitions[parts[0]] = (parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture)); }
             }
         }

@@ -71,6 +71,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject clone = source.CloneTree(null, map);
             clone.name = source.name + "(Clone)";
+            clone.prefab = source.prefab ?? source.name;
             if (position.HasValue) { clone.transform.position = position.Value; }
             if (rotation.HasValue) { clone.transform.rotation = rotation.Value; }
             foreach (Component c in map.Values.OfType<Component>().ToList()) { c.RemapReferences(map); }
@@ -86,6 +87,8 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool template;
+        /// <summary>The prefab an instantiated object was copied from.</summary>
+        internal string prefab;
         bool active = true;
         public int layer;
         internal string tag = "Untagged";
@@ -129,7 +132,36 @@ namespace UnityEngine
                     inactive = inactive ?? o;
                 }
             }
-            return inactive ?? new GameObject(name);
+            if (inactive != null || PlayerLoop.runtimeNames.Contains(Shape(name))) { return inactive; }
+            var created = new GameObject(name);
+            // A screen's scripts find their own texts and buttons: the stand-in puts what such a
+            // script looks up on its canvas, so that the screen shows and hides as one.
+            Transform canvas = PlayerLoop.current?.transform;
+            while (canvas?.parent != null) { canvas = canvas.parent; }
+            if (canvas != null && canvas.gameObject.FindComponent(typeof(Canvas)) != null && !name.EndsWith("Canvas"))
+            {
+                created.transform.SetParent(canvas);
+            }
+            return created;
+        }
+
+        /// <summary>
+        /// The objects that the game instantiates and names itself are not the scene's: a name the
+        /// game has given, with its numbers, e.g. empty_1_5 → empty_#_#, is looked up as in the engine.
+        /// </summary>
+        public override string name
+        {
+            get { return base.name; }
+            set
+            {
+                if (components.Count > 0 && !template && Shape(value).Contains('#')) { PlayerLoop.runtimeNames.Add(Shape(value)); }
+                base.name = value;
+            }
+        }
+
+        static string Shape(string name)
+        {
+            return string.Join("_", name.Split('_').Select(part => int.TryParse(part, out _) ? "#" : part));
         }
 
         internal IEnumerable<GameObject> SelfAndDescendants()
@@ -466,12 +498,15 @@ namespace UnityEngine
         internal const int InspectorArrayLength = 64;
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
+        internal static readonly HashSet<string> runtimeNames = new HashSet<string>();
         internal static int? pendingLevel;
         internal static int frameCount;
         /// <summary>Creates the scripts a scene starts with; set by the host.</summary>
         internal static Action<int> sceneLoaded;
         /// <summary>Receives an exception thrown by a script; the loop goes on, as the engine does.</summary>
         internal static Action<Exception> exceptionThrown = e => Console.Error.WriteLine(e);
+        /// <summary>The script whose method runs now.</summary>
+        internal static MonoBehaviour current;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         internal static void AddToScene(GameObject o)
@@ -492,6 +527,14 @@ namespace UnityEngine
         /// <summary>Runs one frame: Start, Update and LateUpdate, then animation and sound time, destruction and a level load.</summary>
         internal static void RunFrame()
         {
+            foreach (MonoBehaviour b in Active<MonoBehaviour>())
+            {
+                if (!b.destroyed && b.isActiveAndEnabled && !b.started)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
+            }
             foreach (string message in new[] { "Update", "LateUpdate" })
             {
                 foreach (MonoBehaviour b in Active<MonoBehaviour>())
@@ -547,10 +590,13 @@ namespace UnityEngine
             if (m != null && m.GetParameters().Length == 0) { Call(b, m, null); }
         }
 
-        internal static void Call(object target, MethodInfo m, object[] args)
+        internal static void Call(MonoBehaviour target, MethodInfo m, object[] args)
         {
+            MonoBehaviour caller = current;
+            current = target;
             try { m.Invoke(target, args); }
             catch (TargetInvocationException e) { exceptionThrown(e.InnerException); }
+            finally { current = caller; }
         }
 
         internal static MethodInfo FindMethod(Type type, string name)

@@ -18,8 +18,14 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
+        /// <summary>A blank sprite named after its object with frame index 0 until the code sets one.</summary>
         public Sprite sprite;
         public float fillAmount = 1f;
+
+        internal override void Attached()
+        {
+            if (sprite == null) { sprite = (Sprite)Resources.Placeholder(typeof(Sprite), gameObject.name + "_0"); }
+        }
     }
 
     public class RawImage : Graphic

@@ -1,0 +1,174 @@
+// The start: a console program that plays the Unity engine player's part for the game's scripts.
+// It boots scene 0, creates each scene's scripts when the scene loads, runs frames and takes the
+// player's commands on standard input, one a line (see README.md).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class ConsolePlayer
+{
+    /// <summary>
+    /// The scripts each scene holds from its start, as "object:type": the screens' scripts sit on the
+    /// canvases that the code finds by name; every scene has __mainGame.
+    /// </summary>
+    static readonly Dictionary<int, string[]> scenes = new Dictionary<int, string[]>
+    {
+        { 0, new[] { "GameManager:__mainGame" } },
+        { 1, new[] { "GameManager:__mainGame", "TitleMenuCanvas:TitleScreenScript", "LoadMainGameCanvas:LoadGameScript", "SettingsCanvas:SettingsCanvasScript" } },
+        { 2, new[] { "GameManager:__mainGame", "IntroCanvas:IntroGameSystem.IntroCanvasScript" } },
+        { 4, new[] { "GameManager:__mainGame", "TopOverlayCanvas:TopOverlayScript", "BottomOverlayCanvas:BottomOverlayScript",
+            "OptionsCanvas:OptionsCanvas", "CombatCanvas:CombatCanvasControls", "EarthCanvas:EarthControls.EarthCanvasScript",
+            "ShipManagementCanvas:ShipManagement", "RecruitmentCanvas:recruitmentScript", "SaveGameCanvas:SaveGameScript",
+            "LoadGameCanvas:LoadGameScript", "ResearchCanvas:ResearchCanvasScript", "CrewManagementCanvas:CrewManagement",
+            "RewardCanvas:RewardScript", "TutorialCanvas:TutorialScript", "GalaxyTravelCanvas:JumpSelection",
+            "BuildRoomsCanvas:BuildRooms", "ChangeNamePanel:ChangeName", "SettingsCanvas:SettingsCanvasScript",
+            "mainShipExplosion:MainShipExplosion", "EventManageScripts:EventGameSystem.EventScript", "DemandCanvas:EventGameSystem.DemandScript",
+            "SectorTravelCanvas:SectorSystem.SectorTravelScript" } },
+    };
+
+    public static void Main()
+    {
+        PlayerLoop.exceptionThrown = e => Console.WriteLine("Exception: " + e);
+        Boot();
+        string line;
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            try { Console.Write(Command(line.Trim())); }
+            catch (Exception e) { Console.WriteLine("Exception: " + e); }
+        }
+    }
+
+    /// <summary>Starts scene 0 as the engine does; each later scene gets its scripts when it loads.</summary>
+    public static void Boot()
+    {
+        PlayerLoop.sceneLoaded = CreateScene;
+        CreateScene(0);
+    }
+
+    static void CreateScene(int level)
+    {
+        foreach (string entry in scenes.TryGetValue(level, out string[] scripts) ? scripts : scenes[0])
+        {
+            string[] parts = entry.Split(':');
+            Type type = typeof(__mainGame).Assembly.GetType(parts[1], true);
+            var holder = new GameObject(parts[0]);
+            if (parts[0].EndsWith("Canvas") || parts[0].EndsWith("Panel")) { holder.AddComponent<Canvas>(); }
+            holder.AddComponent(type);
+        }
+    }
+
+    /// <summary>Carries out one command and returns what it prints.</summary>
+    public static string Command(string line)
+    {
+        string[] words = line.Split(' ', 2);
+        string argument = words.Length > 1 ? words[1].Trim() : "";
+        switch (words[0])
+        {
+            case "frames":
+                Frames(int.Parse(argument));
+                return "";
+            case "key":
+                Input.keys.Add(Enum.Parse<KeyCode>(argument));
+                return "";
+            case "press":
+                return Press(argument);
+            case "set":
+                return Set(argument);
+            case "click":
+                return Click(argument);
+            case "show":
+                return Show();
+            case "quit":
+                Application.Quit();
+                return "";
+            case "":
+                return "";
+            default:
+                return "Unknown command: " + line + "\n";
+        }
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Application.quitRequested; i++) { PlayerLoop.RunFrame(); }
+    }
+
+    /// <summary>A UI control wired to TYPE.METHOD is used: the method runs on the scene object that holds TYPE.</summary>
+    static string Press(string argument)
+    {
+        string[] words = argument.Split(' ', 2);
+        int dot = words[0].LastIndexOf('.');
+        Type type = typeof(__mainGame).Assembly.GetType(words[0].Substring(0, dot), true);
+        var behaviour = (MonoBehaviour)PlayerLoop.All().Select(o => o.FindComponent(type)).FirstOrDefault(c => c != null)
+            ?? (MonoBehaviour)new GameObject(type.Name).AddComponent(type);
+        MethodInfo method = type.GetMethod(words[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        ParameterInfo[] parameters = method.GetParameters();
+        object[] args = parameters.Length == 0 ? null : new[] { Convert(words.Length > 1 ? words[1] : "", parameters[0].ParameterType) };
+        PlayerLoop.Call(behaviour, method, args);
+        return "";
+    }
+
+    static object Convert(string value, Type type)
+    {
+        if (typeof(Component).IsAssignableFrom(type)) { return GameObject.Find(value).GetComponent(type); }
+        if (type == typeof(GameObject)) { return GameObject.Find(value); }
+        if (type.IsEnum) { return Enum.Parse(type, value); }
+        return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>Sets a control's value as the player's input does, before the control's event fires.</summary>
+    static string Set(string argument)
+    {
+        string[] words = argument.Split(' ', 2);
+        GameObject control = GameObject.Find(words[0]);
+        string value = words.Length > 1 ? words[1] : "";
+        if (control.FindComponent(typeof(Toggle)) is Toggle toggle) { toggle.isOn = bool.Parse(value); }
+        else if (control.FindComponent(typeof(Slider)) is Slider slider) { slider.value = float.Parse(value, CultureInfo.InvariantCulture); }
+        else if (control.FindComponent(typeof(Scrollbar)) is Scrollbar scrollbar) { scrollbar.value = float.Parse(value, CultureInfo.InvariantCulture); }
+        else if (bool.TryParse(value, out bool on)) { control.GetComponent<Toggle>().isOn = on; }
+        else if (float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) && control.FindComponent(typeof(InputField)) == null)
+        {
+            control.GetComponent<Slider>().value = number;
+        }
+        else { control.GetComponent<InputField>().text = value; }
+        return "";
+    }
+
+    /// <summary>
+    /// Puts the mouse over a world object and presses a button for one frame, so that the game's own
+    /// picking handles it. A clickable object has a 2D collider in the scene data: one is added if it has none.
+    /// </summary>
+    static string Click(string argument)
+    {
+        string[] words = argument.Split(' ');
+        GameObject target = GameObject.Find(words[0]);
+        if (target.FindComponent(typeof(Collider2D)) == null) { target.AddComponent<BoxCollider2D>(); }
+        Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
+        Input.mouseButtons[words.Length > 1 && words[1] == "right" ? 1 : 0] = true;
+        if (words.Length == 1) { target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver); }
+        Frames(1);
+        return "";
+    }
+
+    /// <summary>The screen: each shown canvas with its active texts, buttons and toggles.</summary>
+    public static string Show()
+    {
+        var screen = new System.Text.StringBuilder();
+        foreach (GameObject root in PlayerLoop.roots.ToList())
+        {
+            if (!root.activeInHierarchy || !(root.FindComponent(typeof(Canvas)) is Canvas canvas) || !canvas.enabled) { continue; }
+            screen.AppendLine("[" + root.name + "]");
+            foreach (GameObject o in root.SelfAndDescendants().Where(o => o.activeInHierarchy))
+            {
+                if (o.FindComponent(typeof(Text)) is Text text && text.enabled && text.text != "") { screen.AppendLine("  " + o.name + ": " + text.text); }
+                if (o.FindComponent(typeof(Button)) is Button button) { screen.AppendLine("  (" + o.name + ")" + (button.interactable ? "" : " disabled")); }
+                if (o.FindComponent(typeof(Toggle)) is Toggle toggle) { screen.AppendLine("  [" + (toggle.isOn ? "x" : " ") + "] " + o.name); }
+            }
+        }
+        return screen.ToString();
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Xunit;
+
+// The game keeps its state in statics: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class TestSetup
+{
+    /// <summary>Saves and settings go to a fresh folder for each run.</summary>
+    [ModuleInitializer]
+    internal static void Init()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
+    }
+}
