@@ -12,12 +12,12 @@ namespace Map
     /// </summary>
     public static class GalaxyMap
     {
-        public const int Size = 64;
+        internal const int Size = 64;
         /// <summary>
-        /// Earth is the middle cell 31_31, the cell JumpSelection.CenterLocation measures from.
+        /// Earth is 31_31, a middle cell and the one JumpSelection.CenterLocation measures from.
         /// </summary>
-        public const int EarthX = 31;
-        public const int EarthY = 31;
+        internal const int EarthX = 31;
+        internal const int EarthY = 31;
         internal const int BackgroundImageCount = 4;
 
         public static Texture EarthBGTexture = Resources.Load<Texture2D>("EarthBG");
@@ -32,8 +32,17 @@ namespace Map
         private static List<uint> SectorEvents = new List<uint>();
 
         /// <summary>
-        /// Builds the galaxy with the ship at Earth and Earth selected. JumpSelection calls this on
-        /// every start of the gameplay scene, so a galaxy already built (or loaded) is kept.
+        /// The galaxy exists from the first use: a save, or the sector map reading the current
+        /// location, can come before the jump screen is first shown.
+        /// </summary>
+        static GalaxyMap()
+        {
+            InitializeGalaxyMap();
+        }
+
+        /// <summary>
+        /// Builds the galaxy with the ship at Earth and Earth selected. JumpSelection calls this
+        /// each time its screen first starts, so a galaxy already built (or loaded) is kept.
         /// </summary>
         public static void InitializeGalaxyMap()
         {

@@ -108,7 +108,7 @@ namespace UnityEngine
             }
             else
             {
-                created = Placeholder(systemTypeInstance, LastPart(path));
+                created = systemTypeInstance == typeof(GameObject) ? Prefab(path) : Placeholder(systemTypeInstance, LastPart(path));
             }
             loaded[(path, systemTypeInstance)] = created;
             return created;
@@ -128,6 +128,36 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync<T>(string path) where T : Object
         {
             return new ResourceRequest { asset = Load(path, typeof(T)) };
+        }
+
+        /// <summary>
+        /// A prefab is asset data: the scripts and components each one holds come from
+        /// Resources/prefabs.txt ("path|type,type", game types by full name, and "|name" where the
+        /// asset's name differs from its path's, which the engine's loading ignores the case of).
+        /// </summary>
+        static GameObject Prefab(string path)
+        {
+            var prefab = new GameObject(LastPart(path), true);
+            prefabs = prefabs ?? ReadTable("prefabs.txt");
+            if (!prefabs.TryGetValue(path, out string entry)) { return prefab; }
+            string[] parts = entry.Split('|');
+            if (parts.Length > 1) { prefab.name = parts[1]; }
+            foreach (string typeName in parts[0].Split(',').Where(t => t != ""))
+            {
+                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName.Trim()) ?? a.GetType("UnityEngine." + typeName.Trim()))
+                    .First(t => t != null);
+                prefab.AddComponent(type);
+            }
+            return prefab;
+        }
+
+        static Dictionary<string, string> prefabs;
+
+        static Dictionary<string, string> ReadTable(string file)
+        {
+            string table = Path.Combine(root, file);
+            return !File.Exists(table) ? new Dictionary<string, string>()
+                : File.ReadAllLines(table).Where(l => l.Contains('|') && !l.StartsWith("#")).ToDictionary(l => l.Split('|')[0], l => l.Substring(l.IndexOf('|') + 1));
         }
 
         internal static Object Placeholder(Type type, string name)

@@ -253,7 +253,11 @@ namespace UnityEngine
     {
         public Vector2 offset;
 
-        internal virtual Vector2 Size { get { return new Vector2(1, 1); } }
+        /// <summary>A collider fits its object's sprite, as when it is added in the editor.</summary>
+        internal virtual Vector2 Size
+        {
+            get { return gameObject.FindComponent(typeof(SpriteRenderer)) is SpriteRenderer r && r.sprite != null ? (Vector2)r.sprite.bounds.size : new Vector2(1, 1); }
+        }
 
         internal Bounds WorldBounds
         {
@@ -263,7 +267,9 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(1, 1);
+        Vector2? boxSize;
+
+        public Vector2 size { get { return boxSize ?? base.Size; } set { boxSize = value; } }
 
         internal override Vector2 Size { get { return size; } }
     }

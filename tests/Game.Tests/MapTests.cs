@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Map;
 using missionTypes;
 using UnityEngine;
@@ -16,9 +17,64 @@ public class MapTests : IDisposable
 
     public void Dispose()
     {
+        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        shipSelection.ship_Selection.DefaultShipLayout = false;
+        PlayerLoop.exceptionThrown = e => Console.Error.WriteLine(e);
+        PlayerLoop.Reset();
         GalaxyMap.ClearGalaxyMap();
         time.gameTime.ClearGameTime();
-        PlayerLoop.Reset();
+    }
+
+    static void Run(params string[] commands)
+    {
+        foreach (string command in commands) { ConsolePlayer.Command(command); }
+    }
+
+    [Fact]
+    public void AShipJumpsToASectorMeetsNoEventTwiceAndReturnsToEarth()
+    {
+        List<Exception> errors = new List<Exception>();
+        PlayerLoop.exceptionThrown = e => errors.Add(e);
+        ConsolePlayer.Boot();
+        shipSelection.ship_Selection.DefaultShipLayout = true;
+        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+
+        Run("press TopOverlayScript.EngageFTL", "frames 2");
+        JumpSelection jump = GameObject.Find("GalaxyTravelCanvas").GetComponent<JumpSelection>();
+        Assert.Equal("Already At Earth", jump.TravelToLocationText.text);
+        Assert.True(jump.GalaxyLocationButtons["32_31"].gameObject.activeSelf);
+        Assert.False(jump.GalaxyLocationButtons["33_31"].gameObject.activeSelf);
+
+        Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "frames 1");
+        Assert.Equal("Travel To Location", jump.TravelToLocationText.text);
+        Assert.Equal("1", jump.DistanceText.text);
+        Run("press JumpSelection.OnJumpSelection");
+        // Fast forward: a game minute a frame, so the warp of 30 takes 30 frames.
+        time.gameTime.setGameSpeed(60);
+        Run("frames 40");
+
+        Assert.Equal("Sector 32-31", GalaxyMap.GetCurrentLocation().GetLocationText());
+        Assert.False(SectorSystem.SectorManager.IsAtEarth());
+        // Difficulty 1 shows two of the seven sector locations.
+        Assert.True(GameObject.Find("sectorLocation_1").activeSelf);
+        Assert.False(GameObject.Find("sectorLocation_2").activeSelf);
+
+        // Four travel events in the sector draw the four events of difficulty 1 or less, each once.
+        for (int i = 0; i < 4; i++) { EventGameSystem.EventManager.StartEvent(true); }
+        for (uint id = 2; id <= 5; id++) { Assert.True(GalaxyMap.IsEventInSector(id)); }
+
+        // The sector map's FTL button opens the jump screen.
+        SectorSystem.SectorManager.EngageFTL(true);
+        Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_31_31", "frames 1");
+        Assert.Equal("Return To Earth", jump.TravelToLocationText.text);
+        Run("press JumpSelection.OnJumpSelection");
+        time.gameTime.setGameSpeed(60);
+        Run("frames 40");
+
+        Assert.True(GalaxyMap.GetCurrentLocation().IsEarth);
+        Assert.True(SectorSystem.SectorManager.IsAtEarth());
+        Assert.Empty(errors);
     }
 
     /// <summary>Selects a cell, jumps there, and clears it.</summary>
