@@ -160,7 +160,7 @@ namespace Player
 				{
 					if (currentPosition.x < NextTravelMapLocation.x)
 					{
-						if (currentPosition.x + travelSpeed > NextTravelMapLocation.x)
+						if (currentPosition.x + travelSpeed * 3 > NextTravelMapLocation.x)
 						{
 							currentPosition.x = NextTravelMapLocation.x;
 						}
@@ -169,7 +169,7 @@ namespace Player
 							currentPosition.x += System.Convert.ToSingle(travelSpeed) * 3;
 						}
 					}
-					else if (currentPosition.x - travelSpeed < NextTravelMapLocation.x)
+					else if (currentPosition.x - travelSpeed * 3 < NextTravelMapLocation.x)
 					{
 						currentPosition.x = NextTravelMapLocation.x;
 					}
@@ -184,7 +184,7 @@ namespace Player
 				{
 					if (currentPosition.y < NextTravelMapLocation.y)
 					{
-						if (currentPosition.y + travelSpeed > NextTravelMapLocation.y)
+						if (currentPosition.y + travelSpeed * 3 > NextTravelMapLocation.y)
 						{
 							currentPosition.y = NextTravelMapLocation.y;
 						}
@@ -193,7 +193,7 @@ namespace Player
 							currentPosition.y += System.Convert.ToSingle(travelSpeed) * 3;
 						}
 					}
-					else if (currentPosition.y - travelSpeed < NextTravelMapLocation.y)
+					else if (currentPosition.y - travelSpeed * 3 < NextTravelMapLocation.y)
 					{
 						currentPosition.y = NextTravelMapLocation.y;
 					}

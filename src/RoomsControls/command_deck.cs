@@ -59,7 +59,7 @@ namespace RoomsControls {
 				else if( obj is weapon_console) {
 					tempString = tempString.Replace ("        Weapon Console\n", string.Empty);
 				}
-				else if( obj is galaxy_map ) {
+				else if( obj is shipObjects.galaxy_map ) {
 					tempString = tempString.Replace ("        Galaxy Map\n", string.Empty);
 				}
 				else if( obj is flight_stick) {
@@ -91,7 +91,7 @@ namespace RoomsControls {
 				else if( obj is weapon_console) {
 					weapon_console_found = true;
 				}
-				else if( obj is galaxy_map ) {
+				else if( obj is shipObjects.galaxy_map ) {
 					galaxy_map_found = true;
 				}
 				else if( obj is flight_stick) {
