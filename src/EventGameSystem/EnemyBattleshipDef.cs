@@ -72,7 +72,7 @@ namespace EventGameSystem
 			minHull = Convert.ToUInt32(xmlNode.Attributes["minHull"].Value);
 			maxHull = Convert.ToUInt32(xmlNode.Attributes["maxHull"].Value);
 			minShields = Convert.ToUInt32(xmlNode.Attributes["minShields"].Value);
-			maxShields = Convert.ToUInt32(xmlNode.Attributes["minShields"].Value);
+			maxShields = Convert.ToUInt32(xmlNode.Attributes["maxShields"].Value);
 			rechargeRate = Convert.ToUInt32(xmlNode.Attributes["rechargeRate"].Value);
 			// Sprites come from a folder named by enemyShipIndex. The same value is kept as
 			// textureId so copies can reload that folder.
