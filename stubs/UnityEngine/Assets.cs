@@ -162,7 +162,6 @@ namespace UnityEngine
 
         internal static Object Placeholder(Type type, string name)
         {
-            if (type == typeof(GameObject)) { return new GameObject(name, true); }
             if (type == typeof(Texture)) { type = typeof(Texture2D); }
             Object asset = type == typeof(Texture2D) ? new Texture2D(32, 32) : (Object)Activator.CreateInstance(type, true);
             asset.name = name;

@@ -218,12 +218,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type type)
         {
-            foreach (Component c in components)
-            {
-                if (type.IsInstanceOfType(c) && !c.destroyed) { return c; }
-            }
-            if (destroyed) { return null; }
-            return AddComponent(PlayerLoop.ConcreteType(type));
+            return FindComponent(type) ?? (destroyed ? null : AddComponent(PlayerLoop.ConcreteType(type)));
         }
 
         internal Component FindComponent(Type type)
@@ -271,7 +266,6 @@ namespace UnityEngine
                 map[c] = copy;
             }
             clone.template = false;
-            clone.transform.children.Clear();
             clone.transform.parentTransform = parent;
             foreach (Transform child in transform.children)
             {
@@ -406,7 +400,7 @@ namespace UnityEngine
 
     public class Transform : Component, IEnumerable
     {
-        internal readonly List<Transform> children = new List<Transform>();
+        internal List<Transform> children = new List<Transform>();
         internal Transform parentTransform;
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
@@ -479,7 +473,7 @@ namespace UnityEngine
         {
             var t = (Transform)MemberwiseClone();
             t.owner = clone;
-            typeof(Transform).GetField(nameof(children), BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
+            t.children = new List<Transform>();
             return t;
         }
     }
@@ -500,7 +494,6 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly HashSet<string> runtimeNames = new HashSet<string>();
         internal static int? pendingLevel;
-        internal static int frameCount;
         /// <summary>Creates the scripts a scene starts with; set by the host.</summary>
         internal static Action<int> sceneLoaded;
         /// <summary>Receives an exception thrown by a script; the loop goes on, as the engine does.</summary>
@@ -527,15 +520,8 @@ namespace UnityEngine
         /// <summary>Runs one frame: Start, Update and LateUpdate, then animation and sound time, destruction and a level load.</summary>
         internal static void RunFrame()
         {
-            foreach (MonoBehaviour b in Active<MonoBehaviour>())
-            {
-                if (!b.destroyed && b.isActiveAndEnabled && !b.started)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
-            }
-            foreach (string message in new[] { "Update", "LateUpdate" })
+            // Every script starts before the first Update; one added during the frame starts before its own.
+            foreach (string message in new[] { null, "Update", "LateUpdate" })
             {
                 foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 {
@@ -545,7 +531,7 @@ namespace UnityEngine
                         b.started = true;
                         Send(b, "Start");
                     }
-                    Send(b, message);
+                    if (message != null) { Send(b, message); }
                 }
             }
             foreach (Animator a in Active<Animator>()) { a.Step(Time.deltaTime); }
@@ -558,7 +544,6 @@ namespace UnityEngine
             foreach (Object o in pendingDestroy.ToList()) { o.DestroyNow(); }
             pendingDestroy.Clear();
             Input.EndFrame();
-            frameCount++;
             if (pendingLevel.HasValue)
             {
                 int level = pendingLevel.Value;

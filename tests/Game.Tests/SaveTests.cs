@@ -15,17 +15,9 @@ using Xunit;
 /// Delete, and the game's saves and loads from its menus. Each test writes into a fresh save
 /// folder.
 /// </summary>
-public class SaveTests : IDisposable
+public class SaveTests : FreshDataFolder
 {
-    readonly string previousFolder = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-    readonly string folder = Path.Combine(Path.GetTempPath(), "save-tests-" + Guid.NewGuid().ToString("N"));
-
-    public SaveTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
         ship_Selection.DefaultShipLayout = false;
@@ -34,8 +26,7 @@ public class SaveTests : IDisposable
         Globals.GlobalVariables.autoSaveEnabled = false;
         PlayerLoop.exceptionThrown = e => Console.Error.WriteLine(e);
         PlayerLoop.Reset();
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", previousFolder);
-        Directory.Delete(folder, true);
+        base.Dispose();
     }
 
     readonly List<Exception> errors = new List<Exception>();

@@ -6,24 +6,18 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The settings screen and the autosave switch, with settings in a fresh folder for each test.</summary>
-public class SettingsTests : IDisposable
+public class SettingsTests : FreshDataFolder
 {
-    readonly string previousFolder = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-    readonly string folder = Path.Combine(Path.GetTempPath(), "settings-tests-" + Guid.NewGuid().ToString("N"));
-
     public SettingsTests()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
-        Directory.CreateDirectory(folder);
         PlayerLoop.Reset();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         PlayerLoop.Reset();
         ResetSettings();
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", previousFolder);
-        Directory.Delete(folder, true);
+        base.Dispose();
     }
 
     /// <summary>The globals as a fresh run has them.</summary>

@@ -16,3 +16,22 @@ static class TestSetup
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
     }
 }
+
+/// <summary>A fresh save and settings folder for each test of the class.</summary>
+public abstract class FreshDataFolder : IDisposable
+{
+    readonly string previousFolder = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+    protected readonly string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+    protected FreshDataFolder()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", folder);
+        Directory.CreateDirectory(folder);
+    }
+
+    public virtual void Dispose()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", previousFolder);
+        Directory.Delete(folder, true);
+    }
+}
