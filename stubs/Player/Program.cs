@@ -12,19 +12,20 @@ using UnityEngine.UI;
 public static class ConsolePlayer
 {
     /// <summary>
-    /// The scripts each scene holds from its start, as "object:type": the screens' scripts sit on the
-    /// canvases that the code finds by name; every scene has __mainGame.
+    /// The scripts each scene holds from its start, as "object:type", in the order they start (the
+    /// engine's script execution order): the screens' scripts sit on the canvases that the code finds
+    /// by name; every scene has __mainGame.
     /// </summary>
     static readonly Dictionary<int, string[]> scenes = new Dictionary<int, string[]>
     {
         { 0, new[] { "GameManager:__mainGame" } },
         { 1, new[] { "GameManager:__mainGame", "TitleMenuCanvas:TitleScreenScript", "LoadMainGameCanvas:LoadGameScript", "SettingsCanvas:SettingsCanvasScript" } },
-        { 2, new[] { "GameManager:__mainGame", "IntroCanvas:IntroGameSystem.IntroCanvasScript" } },
-        { 4, new[] { "GameManager:__mainGame", "TopOverlayCanvas:TopOverlayScript", "BottomOverlayCanvas:BottomOverlayScript",
+        { 2, new[] { "TutorialCanvas:TutorialScript", "GameManager:__mainGame", "IntroCanvas:IntroGameSystem.IntroCanvasScript" } },
+        { 4, new[] { "TutorialCanvas:TutorialScript", "GameManager:__mainGame", "TopOverlayCanvas:TopOverlayScript", "BottomOverlayCanvas:BottomOverlayScript",
             "OptionsCanvas:OptionsCanvas", "CombatCanvas:CombatCanvasControls", "EarthCanvas:EarthControls.EarthCanvasScript",
             "ShipManagementCanvas:ShipManagement", "RecruitmentCanvas:recruitmentScript", "SaveGameCanvas:SaveGameScript",
             "LoadGameCanvas:LoadGameScript", "ResearchCanvas:ResearchCanvasScript", "CrewManagementCanvas:CrewManagement",
-            "RewardCanvas:RewardScript", "TutorialCanvas:TutorialScript", "GalaxyTravelCanvas:JumpSelection",
+            "RewardCanvas:RewardScript", "GalaxyTravelCanvas:JumpSelection",
             "BuildRoomsCanvas:BuildRooms", "ChangeNamePanel:ChangeName", "SettingsCanvas:SettingsCanvasScript",
             "mainShipExplosion:MainShipExplosion", "EventManageScripts:EventGameSystem.EventScript", "DemandCanvas:EventGameSystem.DemandScript",
             "SectorTravelCanvas:SectorSystem.SectorTravelScript" } },

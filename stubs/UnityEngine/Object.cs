@@ -380,6 +380,10 @@ namespace UnityEngine
         /// </summary>
         internal void FillInspectorFields()
         {
+            // A screen's texts and buttons sit on its canvas, as what it looks up does (GameObject.Find).
+            Transform canvas = transform;
+            while (canvas.parent != null) { canvas = canvas.parent; }
+            if (gameObject.template || canvas.gameObject.FindComponent(typeof(Canvas)) == null) { canvas = null; }
             foreach (FieldInfo f in PlayerLoop.Fields(GetType()))
             {
                 if (!f.IsPublic || f.GetValue(this) != null) { continue; }
@@ -387,12 +391,12 @@ namespace UnityEngine
                 {
                     Type element = f.FieldType.GetElementType();
                     Array array = Array.CreateInstance(element, PlayerLoop.InspectorArrayLength);
-                    for (int i = 0; i < array.Length; i++) { array.SetValue(PlayerLoop.Blank(element, f.Name + "_" + i), i); }
+                    for (int i = 0; i < array.Length; i++) { array.SetValue(PlayerLoop.Blank(element, f.Name + "_" + i, canvas), i); }
                     f.SetValue(this, array);
                 }
                 else if (typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    f.SetValue(this, PlayerLoop.Blank(f.FieldType, f.Name));
+                    f.SetValue(this, PlayerLoop.Blank(f.FieldType, f.Name, canvas));
                 }
             }
         }
@@ -615,12 +619,13 @@ namespace UnityEngine
             return type;
         }
 
-        /// <summary>A blank object of an engine type, as the inspector stand-in gives it.</summary>
-        internal static Object Blank(Type type, string name)
+        /// <summary>A blank object of an engine type, as the inspector stand-in gives it; a scene object goes on the canvas given, unless it is a canvas itself.</summary>
+        internal static Object Blank(Type type, string name, Transform canvas)
         {
-            if (type == typeof(GameObject)) { return new GameObject(name); }
-            if (typeof(Component).IsAssignableFrom(type)) { return new GameObject(name).GetComponent(type); }
-            return Resources.Placeholder(type, name);
+            if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) { return Resources.Placeholder(type, name); }
+            var blank = new GameObject(name);
+            if (canvas != null && !name.EndsWith("Canvas")) { blank.transform.SetParent(canvas); }
+            return type == typeof(GameObject) ? blank : blank.GetComponent(type);
         }
     }
 }
