@@ -105,6 +105,16 @@ public class TutorialScript : MonoBehaviour {
         TutorialCanvas.enabled = false;
     }
 
+    /// <summary>
+    /// The next tip button: turns to the tutorial's next page, and from its last page back to the first.
+    /// </summary>
+    public void NextTip() {
+        Sound.sfx.playOneShotFx(GetComponent<AudioSource>(), Globals.GlobalVariables.menuClick);
+        if (!TutorialManager.LoadNextStep()) {
+            TutorialManager.TutorialStep = 0;
+        }
+    }
+
     private void LoadText() {
         PreviousTextOption += Time.deltaTime;
         if (PreviousTextOption >= this.TextLoadSpeed) {

@@ -248,9 +248,11 @@ namespace Tutorials
 
         /// <summary>
         /// Definitions are kept, because InitializeTutorials skips types already present. All
-        /// completion flags are rebuilt as false.
+        /// completion flags are rebuilt as false, and no tutorial stays open.
         /// </summary>
         public static void ClearTutorials() {
+            CurrentActiveTutorials.Clear();
+            Clean();
             CompletedTutorials.Clear();
             CompletedTutorialObjectives.Clear();
             TutorialsInitialized = false;

@@ -20,7 +20,7 @@ public static class ConsolePlayer
     {
         { 0, new[] { "GameManager:__mainGame" } },
         { 1, new[] { "GameManager:__mainGame", "TitleMenuCanvas:TitleScreenScript", "LoadMainGameCanvas:LoadGameScript", "SettingsCanvas:SettingsCanvasScript" } },
-        { 2, new[] { "TutorialCanvas:TutorialScript", "GameManager:__mainGame", "IntroCanvas:IntroGameSystem.IntroCanvasScript" } },
+        { 2, new[] { "TutorialCanvas:TutorialScript", "GameManager:__mainGame", "IntroCanvas:IntroGameSystem.IntroCanvasScript", "ActiveTutorialsPanel:ActiveTutorialsScript" } },
         { 4, new[] { "TutorialCanvas:TutorialScript", "GameManager:__mainGame", "TopOverlayCanvas:TopOverlayScript", "BottomOverlayCanvas:BottomOverlayScript",
             "OptionsCanvas:OptionsCanvas", "CombatCanvas:CombatCanvasControls", "EarthCanvas:EarthControls.EarthCanvasScript",
             "ShipManagementCanvas:ShipManagement", "RecruitmentCanvas:recruitmentScript", "SaveGameCanvas:SaveGameScript",
@@ -28,7 +28,7 @@ public static class ConsolePlayer
             "RewardCanvas:RewardScript", "GalaxyTravelCanvas:JumpSelection",
             "BuildRoomsCanvas:BuildRooms", "ChangeNamePanel:ChangeName", "SettingsCanvas:SettingsCanvasScript",
             "mainShipExplosion:MainShipExplosion", "EventManageScripts:EventGameSystem.EventScript", "DemandCanvas:EventGameSystem.DemandScript",
-            "SectorTravelCanvas:SectorSystem.SectorTravelScript" } },
+            "SectorTravelCanvas:SectorSystem.SectorTravelScript", "ActiveTutorialsPanel:ActiveTutorialsScript" } },
     };
 
     public static void Main()
