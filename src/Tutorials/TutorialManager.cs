@@ -248,11 +248,10 @@ namespace Tutorials
 
         /// <summary>
         /// Definitions are kept, because InitializeTutorials skips types already present. All
-        /// completion flags are rebuilt as false, and no tutorial stays open.
+        /// completion flags are rebuilt as false, and the open list is emptied.
         /// </summary>
         public static void ClearTutorials() {
             CurrentActiveTutorials.Clear();
-            Clean();
             CompletedTutorials.Clear();
             CompletedTutorialObjectives.Clear();
             TutorialsInitialized = false;
