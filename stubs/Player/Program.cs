@@ -80,6 +80,8 @@ public static class ConsolePlayer
                 return Set(argument);
             case "click":
                 return Click(argument);
+            case "drag":
+                return Drag(argument);
             case "show":
                 return Show();
             case "quit":
@@ -140,18 +142,47 @@ public static class ConsolePlayer
 
     /// <summary>
     /// Puts the mouse over a world object and presses a button for one frame, so that the game's own
-    /// picking handles it. A clickable object has a 2D collider in the scene data: one is added if it has none.
+    /// picking and the engine's mouse messages handle it; the button is up again from the next frame.
+    /// A clickable object has a 2D collider in the scene data: one is added if it has none.
     /// </summary>
     static string Click(string argument)
     {
         string[] words = argument.Split(' ');
-        GameObject target = GameObject.Find(words[0]);
-        if (target.FindComponent(typeof(Collider2D)) == null) { target.AddComponent<BoxCollider2D>(); }
-        Input.mousePosition = Camera.main.WorldToScreenPoint(target.transform.position);
+        Input.mousePosition = Over(words[0]);
         Input.mouseButtons[words.Length > 1 && words[1] == "right" ? 1 : 0] = true;
-        if (words.Length == 1) { target.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver); }
         Frames(1);
         return "";
+    }
+
+    /// <summary>
+    /// Presses the left button over one world object, moves the held mouse in a straight line to
+    /// another, a few pixels a frame, and releases it there, as a player's drag.
+    /// </summary>
+    static string Drag(string argument)
+    {
+        string[] words = argument.Split(' ');
+        Vector3 from = Over(words[0]), to = Over(words[1]);
+        Input.mousePosition = from;
+        Input.mouseButtons[0] = true;
+        Input.mouseHeld = true;
+        Frames(1);
+        int steps = (int)Math.Ceiling(Vector3.Distance(from, to) / 8f);
+        for (int i = 1; i <= steps; i++)
+        {
+            Input.mousePosition = from + (to - from) * ((float)i / steps);
+            Frames(1);
+        }
+        Input.mouseHeld = false;
+        Frames(1);
+        return "";
+    }
+
+    /// <summary>The screen point over the centre of a world object's collider.</summary>
+    static Vector3 Over(string name)
+    {
+        GameObject target = GameObject.Find(name);
+        var collider = (Collider2D)(target.FindComponent(typeof(Collider2D)) ?? target.AddComponent<BoxCollider2D>());
+        return Camera.main.WorldToScreenPoint(collider.WorldBounds.center);
     }
 
     /// <summary>The screen: each shown canvas with its active texts, buttons and toggles.</summary>

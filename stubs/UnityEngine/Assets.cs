@@ -133,31 +133,51 @@ namespace UnityEngine
         /// <summary>
         /// A prefab is asset data: the scripts and components each one holds come from
         /// Resources/prefabs.txt ("path|type,type", game types by full name, and "|name" where the
-        /// asset's name differs from its path's, which the engine's loading ignores the case of).
+        /// asset's name differs from its path's, which the engine's loading ignores the case of),
+        /// its sprite ("sprite|path|sprite path") and its children ("child|path|name|type,type|x,y",
+        /// then "|inactive" for a child that starts hidden), in the order listed.
         /// </summary>
         static GameObject Prefab(string path)
         {
             var prefab = new GameObject(LastPart(path), true);
             prefabs = prefabs ?? ReadTable("prefabs.txt");
-            if (!prefabs.TryGetValue(path, out string entry)) { return prefab; }
-            string[] parts = entry.Split('|');
-            if (parts.Length > 1) { prefab.name = parts[1]; }
-            foreach (string typeName in parts[0].Split(',').Where(t => t != ""))
+            foreach (string[] parts in prefabs)
             {
-                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName.Trim()) ?? a.GetType("UnityEngine." + typeName.Trim()))
-                    .First(t => t != null);
-                prefab.AddComponent(type);
+                if (parts[0] == path)
+                {
+                    if (parts.Length > 2) { prefab.name = parts[2]; }
+                    AddComponents(prefab, parts[1]);
+                }
+                else if (parts[0] == "sprite" && parts[1] == path) { prefab.GetComponent<SpriteRenderer>().sprite = Load<Sprite>(parts[2]); }
+                else if (parts[0] == "child" && parts[1] == path)
+                {
+                    GameObject child = prefab.transform.Find(parts[2]).gameObject;
+                    AddComponents(child, parts[3]);
+                    float[] at = parts[4].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                    child.transform.localPosition = new Vector3(at[0], at[1], 0);
+                    child.SetActive(parts.Length < 6 || parts[5] != "inactive");
+                }
             }
             return prefab;
         }
 
-        static Dictionary<string, string> prefabs;
+        static void AddComponents(GameObject o, string types)
+        {
+            foreach (string typeName in types.Split(',').Where(t => t != ""))
+            {
+                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName.Trim()) ?? a.GetType("UnityEngine." + typeName.Trim()))
+                    .First(t => t != null);
+                o.AddComponent(type);
+            }
+        }
 
-        static Dictionary<string, string> ReadTable(string file)
+        static List<string[]> prefabs;
+
+        static List<string[]> ReadTable(string file)
         {
             string table = Path.Combine(root, file);
-            return !File.Exists(table) ? new Dictionary<string, string>()
-                : File.ReadAllLines(table).Where(l => l.Contains('|') && !l.StartsWith("#")).ToDictionary(l => l.Split('|')[0], l => l.Substring(l.IndexOf('|') + 1));
+            return !File.Exists(table) ? new List<string[]>()
+                : File.ReadAllLines(table).Where(l => l.Contains('|') && !l.StartsWith("#")).Select(l => l.Split('|')).ToList();
         }
 
         internal static Object Placeholder(Type type, string name)

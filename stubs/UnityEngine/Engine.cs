@@ -92,11 +92,15 @@ namespace UnityEngine
         Escape, Tab, Space, KeypadMinus, KeypadPlus, Minus, Plus, LeftBracket, RightBracket, Mouse2
     }
 
-    /// <summary>Keys, mouse buttons and scroll set by the host for one frame; the mouse position stays.</summary>
+    /// <summary>
+    /// Keys, mouse buttons and scroll set by the host for one frame; the mouse position stays, and so
+    /// does the left button while the host holds it after pressing it.
+    /// </summary>
     public static class Input
     {
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly bool[] mouseButtons = new bool[3];
+        internal static bool mouseHeld;
         internal static float scroll;
 
         public static Vector3 mousePosition { get; internal set; }

@@ -21,8 +21,9 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            bool aNull = (object)a == null || a.destroyed;
-            bool bNull = (object)b == null || b.destroyed;
+            // A component made with new, not on an object, has no engine object either.
+            bool aNull = (object)a == null || a.destroyed || a is Component { owner: null };
+            bool bNull = (object)b == null || b.destroyed || b is Component { owner: null };
             if (aNull || bNull) { return aNull && bNull; }
             return ReferenceEquals(a, b);
         }
@@ -135,12 +136,15 @@ namespace UnityEngine
             if (inactive != null || PlayerLoop.runtimeNames.Contains(Shape(name))) { return inactive; }
             var created = new GameObject(name);
             // A screen's scripts find their own texts and buttons: the stand-in puts what such a
-            // script looks up on its canvas, so that the screen shows and hides as one.
+            // script looks up on its canvas, so that the screen shows and hides as one. Numbered
+            // ones share a group per number (a slot's WeaponOption_2, LeftWeaponButton_2 and
+            // WeaponText_2), which the script may show and hide as one.
             Transform canvas = PlayerLoop.current?.transform;
             while (canvas?.parent != null) { canvas = canvas.parent; }
             if (canvas != null && canvas.gameObject.FindComponent(typeof(Canvas)) != null && !name.EndsWith("Canvas"))
             {
-                created.transform.SetParent(canvas);
+                string number = name.Substring(name.LastIndexOf('_') + 1);
+                created.transform.SetParent(name.Contains('_') && int.TryParse(number, out _) ? canvas.Find("Group " + number) : canvas);
             }
             return created;
         }
@@ -523,6 +527,7 @@ namespace UnityEngine
             // Every script starts before the first Update; one added during the frame starts before its own.
             foreach (string message in new[] { null, "Update", "LateUpdate" })
             {
+                if (message == "Update") { SendMouseEvents(); }
                 foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 {
                     if (b.destroyed || !b.isActiveAndEnabled) { continue; }
@@ -538,6 +543,40 @@ namespace UnityEngine
             foreach (AudioSource s in Active<AudioSource>()) { s.Step(Time.deltaTime); }
             EndFrame();
         }
+
+        /// <summary>
+        /// The engine's mouse messages, before Update: the collider under the mouse (the nearest,
+        /// then the deepest in the scene) gets OnMouseDown when the left button goes down, and
+        /// OnMouseEnter/OnMouseOver/OnMouseExit as the mouse comes, stays and goes; the object that
+        /// took OnMouseDown gets OnMouseDrag while the button is held and OnMouseUp on release.
+        /// </summary>
+        static void SendMouseEvents()
+        {
+            List<Collider2D> colliders = Active<Collider2D>().Where(c => c.enabled).ToList();
+            Vector3 at = colliders.Count == 0 ? Vector3.zero : Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            GameObject hit = colliders.Where(c => c.WorldBounds.Contains(at)).OrderByDescending(c => c.transform.position.z)
+                .Select(c => c.gameObject).LastOrDefault();
+            if (Input.mouseButtons[0])
+            {
+                mouseDownHit = hit;
+                if (hit != null) { hit.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver); }
+            }
+            else if (mouseDownHit != null)
+            {
+                GameObject pressed = mouseDownHit;
+                if (!Input.mouseHeld) { mouseDownHit = null; }
+                pressed.SendMessage(Input.mouseHeld ? "OnMouseDrag" : "OnMouseUp", null, SendMessageOptions.DontRequireReceiver);
+            }
+            if (hit != lastHit)
+            {
+                if (lastHit != null) { lastHit.SendMessage("OnMouseExit", null, SendMessageOptions.DontRequireReceiver); }
+                if (hit != null) { hit.SendMessage("OnMouseEnter", null, SendMessageOptions.DontRequireReceiver); }
+            }
+            if (hit != null) { hit.SendMessage("OnMouseOver", null, SendMessageOptions.DontRequireReceiver); }
+            lastHit = hit;
+        }
+
+        static GameObject mouseDownHit, lastHit;
 
         internal static void EndFrame()
         {
@@ -562,6 +601,8 @@ namespace UnityEngine
             pendingLevel = null;
             Application.loadedLevel = 0;
             Input.EndFrame();
+            Input.mouseHeld = false;
+            mouseDownHit = lastHit = null;
         }
 
         internal static void Send(IEnumerable<GameObject> objects, string message)
