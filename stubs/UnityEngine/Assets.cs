@@ -132,7 +132,8 @@ namespace UnityEngine
 
         /// <summary>
         /// A prefab is asset data: the scripts and components each one holds come from
-        /// Resources/prefabs.txt ("path|type,type", game types by full name, and "|name" where the
+        /// Resources/prefabs.txt ("path|type,type", game types by full name, "type off" for one that
+        /// starts disabled, and "|name" where the
         /// asset's name differs from its path's, which the engine's loading ignores the case of),
         /// its sprite ("sprite|path|sprite path") and its children ("child|path|name|type,type|x,y",
         /// then "|inactive" for a child that starts hidden), in the order listed.
@@ -163,11 +164,12 @@ namespace UnityEngine
 
         static void AddComponents(GameObject o, string types)
         {
-            foreach (string typeName in types.Split(',').Where(t => t != ""))
+            foreach (string[] words in types.Split(',').Where(t => t != "").Select(t => t.Trim().Split(' ')))
             {
-                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName.Trim()) ?? a.GetType("UnityEngine." + typeName.Trim()))
+                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(words[0]) ?? a.GetType("UnityEngine." + words[0]))
                     .First(t => t != null);
-                o.AddComponent(type);
+                Component c = o.AddComponent(type);
+                if (words.Length > 1 && words[1] == "off") { ((Behaviour)c).enabled = false; }
             }
         }
 

@@ -602,6 +602,7 @@ namespace UnityEngine
             Application.loadedLevel = 0;
             Input.EndFrame();
             Input.mouseHeld = false;
+            Input.mousePosition = Vector3.zero;
             mouseDownHit = lastHit = null;
         }
 
