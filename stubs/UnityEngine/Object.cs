@@ -552,7 +552,7 @@ namespace UnityEngine
         /// </summary>
         static void SendMouseEvents()
         {
-            List<Collider2D> colliders = Active<Collider2D>().Where(c => c.enabled).ToList();
+            List<Collider2D> colliders = All().SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled && c.gameObject.activeInHierarchy).ToList();
             Vector3 at = colliders.Count == 0 ? Vector3.zero : Camera.main.ScreenToWorldPoint(Input.mousePosition);
             GameObject hit = colliders.Where(c => c.WorldBounds.Contains(at)).OrderByDescending(c => c.transform.position.z)
                 .Select(c => c.gameObject).LastOrDefault();
