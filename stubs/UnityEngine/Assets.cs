@@ -133,10 +133,10 @@ namespace UnityEngine
         /// <summary>
         /// A prefab is asset data: the scripts and components each one holds come from
         /// Resources/prefabs.txt ("path|type,type", game types by full name, "type off" for one that
-        /// starts disabled, and "|name" where the
-        /// asset's name differs from its path's, which the engine's loading ignores the case of),
-        /// its sprite ("sprite|path|sprite path") and its children ("child|path|name|type,type|x,y",
-        /// then "|inactive" for a child that starts hidden), in the order listed.
+        /// starts disabled, and "|name" where the asset's name differs from its path's, which the
+        /// engine's loading ignores the case of), and so do its sprite ("sprite|path|sprite path")
+        /// and its children ("child|path|name|type,type|x,y", then "|inactive" for a child that
+        /// starts hidden).
         /// </summary>
         static GameObject Prefab(string path)
         {
