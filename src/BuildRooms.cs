@@ -374,8 +374,8 @@ public class BuildRooms : MonoBehaviour
     }
 
     /// <summary>
-    /// option is a slot index; the stored value is the list index, slot + OptionOffset. Modes other
-    /// than these two ignore the click.
+    /// option is a slot index; the stored value is the list index, slot + OptionOffset. In the power
+    /// armor menu, option is the armor bought: 0 light, 1 medium, 2 heavy. Other modes ignore the click.
     /// </summary>
     public void SelectOption(int option)
     {
@@ -388,6 +388,10 @@ public class BuildRooms : MonoBehaviour
             case BuildSelections.WallSelection:
                 PlayMouseClickButton();
                 shipObjects.ship_objects.selectedWall = option + OptionOffset;
+                break;
+            case BuildSelections.PowerArmorSelection:
+                PlayMouseClickButton();
+                battleships.purchasePersonalShip(option, option == 0 ? GlobalVariables.lightPowerArmorTexture : option == 1 ? GlobalVariables.mediumPowerArmorTexture : GlobalVariables.heavyPowerArmorTexture);
                 break;
         }
     }

@@ -174,6 +174,17 @@ public class __mainGame : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// The immediate-mode screens of gameplay: the mission map, and otherwise the mission statuses.
+    /// </summary>
+    void OnGUI()
+    {
+        if (Application.loadedLevel == 4)
+        {
+            Player.commander_controls.drawCommanderControls();
+        }
+    }
+
     #region HotKeyMethods
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace shipObjects
 {
 	/// <summary>
 	/// Unique quarters console. Choice 0 is "Available Missions" and 1 is "Current Missions", in
-	/// the order they were added to interactionText.
+	/// the order they were added to interactionText. Both open the mission map.
 	/// </summary>
 	public class captain_console:ship_object
 	{
@@ -32,9 +32,9 @@ namespace shipObjects
 		public override void interactionOption(int interactionChoice) {
 
 			if (interactionChoice == 0) {
-
+				Player.commander_controls.showMap();
 			} else if (interactionChoice == 1) {
-				
+				Player.commander_controls.showMap();
 			} 
 		}
 	}

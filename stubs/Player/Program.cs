@@ -59,6 +59,11 @@ public static class ConsolePlayer
             if (parts[0].EndsWith("Canvas") || parts[0].EndsWith("Panel")) { holder.AddComponent<Canvas>(); }
             holder.AddComponent(type);
         }
+        // The mission map's nodes "map_x_y" (Map.map) are scene objects that take the player's click (gridSelection).
+        for (int x = 0; level == 4 && x < Map.map.MapWidth; x++)
+        {
+            for (int y = 0; y < Map.map.MapHeight; y++) { new GameObject("map_" + x + "_" + y).AddComponent<gridSelection>(); }
+        }
     }
 
     /// <summary>Carries out one command and returns what it prints.</summary>
@@ -80,6 +85,12 @@ public static class ConsolePlayer
                 return Set(argument);
             case "click":
                 return Click(argument);
+            case "gui":
+                GUI.pressed = argument;
+                return "";
+            case "type":
+                GUI.typed = argument;
+                return "";
             case "show":
                 return Show();
             case "quit":
@@ -154,7 +165,7 @@ public static class ConsolePlayer
         return "";
     }
 
-    /// <summary>The screen: each shown canvas with its active texts, buttons and toggles.</summary>
+    /// <summary>The screen: each shown canvas with its active texts, buttons and toggles, then what OnGUI drew in the last frame.</summary>
     public static string Show()
     {
         var screen = new System.Text.StringBuilder();
@@ -169,6 +180,8 @@ public static class ConsolePlayer
                 if (o.FindComponent(typeof(Toggle)) is Toggle toggle) { screen.AppendLine("  [" + (toggle.isOn ? "x" : " ") + "] " + o.name); }
             }
         }
+        if (GUI.drawn.Count > 0) { screen.AppendLine("[GUI]"); }
+        foreach (string drawn in GUI.drawn) { screen.AppendLine("  " + drawn); }
         return screen.ToString();
     }
 }

@@ -182,7 +182,11 @@ namespace UnityEngine
         public static Event current { get; } = new Event();
     }
 
-    /// <summary>The immediate-mode GUI: nothing is drawn and no control is pressed.</summary>
+    /// <summary>
+    /// The immediate-mode GUI: nothing is drawn, but the labels, buttons and text fields that a frame's
+    /// OnGUI draws are kept for the host to show. In the next frame's first OnGUI pass, a button the host
+    /// presses is true and the text field returns the text the host types; the second pass repaints.
+    /// </summary>
     public static class GUI
     {
         public delegate void WindowFunction(int id);
@@ -191,13 +195,47 @@ namespace UnityEngine
         public static Color color = Color.white;
         public static bool enabled = true;
 
-        public static bool Button(Rect position, string text) { return false; }
+        /// <summary>The text (or its first line) of the button pressed in the next frame.</summary>
+        internal static string pressed;
+        /// <summary>The text typed into the text field in the next frame.</summary>
+        internal static string typed;
+        /// <summary>What the last frame repainted, one line each, as the host shows it.</summary>
+        internal static List<string> drawn = new List<string>();
+        static List<string> drawing = new List<string>();
 
-        public static void Label(Rect position, string text) { }
+        /// <summary>A disabled button (GUI.enabled false) can't be pressed; one press reaches one button.</summary>
+        public static bool Button(Rect position, string text)
+        {
+            string shown = text.Replace("\n", " / ");
+            drawing.Add("(" + shown + ")" + (enabled ? "" : " disabled"));
+            if (!enabled || pressed == null || (pressed != shown && pressed != text.Split('\n')[0])) { return false; }
+            pressed = null;
+            return true;
+        }
+
+        public static void Label(Rect position, string text) { drawing.Add(text.Replace("\n", " / ")); }
 
         public static void DrawTexture(Rect position, Texture image) { }
 
-        public static string TextField(Rect position, string text, int maxLength) { return text; }
+        public static string TextField(Rect position, string text, int maxLength)
+        {
+            if (typed != null)
+            {
+                text = typed.Length > maxLength ? typed.Substring(0, maxLength) : typed;
+                typed = null;
+            }
+            drawing.Add("text field: " + text);
+            return text;
+        }
+
+        /// <summary>Ends an OnGUI pass: the input went to this pass, and what it drew is shown.</summary>
+        internal static void EndPass()
+        {
+            drawn = drawing;
+            drawing = new List<string>();
+            pressed = null;
+            typed = null;
+        }
 
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { return clientRect; }
     }

@@ -517,11 +517,14 @@ namespace UnityEngine
             return All().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
-        /// <summary>Runs one frame: Start, Update and LateUpdate, then animation and sound time, destruction and a level load.</summary>
+        /// <summary>
+        /// Runs one frame: Start, Update, LateUpdate and OnGUI (twice, as in the engine: for the player's
+        /// input, then to repaint), then animation and sound time, destruction and a level load.
+        /// </summary>
         internal static void RunFrame()
         {
             // Every script starts before the first Update; one added during the frame starts before its own.
-            foreach (string message in new[] { null, "Update", "LateUpdate" })
+            foreach (string message in new[] { null, "Update", "LateUpdate", "OnGUI", "OnGUI" })
             {
                 foreach (MonoBehaviour b in Active<MonoBehaviour>())
                 {
@@ -533,6 +536,7 @@ namespace UnityEngine
                     }
                     if (message != null) { Send(b, message); }
                 }
+                if (message == "OnGUI") { GUI.EndPass(); }
             }
             foreach (Animator a in Active<Animator>()) { a.Step(Time.deltaTime); }
             foreach (AudioSource s in Active<AudioSource>()) { s.Step(Time.deltaTime); }
@@ -562,6 +566,7 @@ namespace UnityEngine
             pendingLevel = null;
             Application.loadedLevel = 0;
             Input.EndFrame();
+            GUI.EndPass();
         }
 
         internal static void Send(IEnumerable<GameObject> objects, string message)
