@@ -282,10 +282,11 @@ public class __mainGame : MonoBehaviour {
 
                 if (Application.loadedLevel == 4){
                     // Clicks on objects whose first underscore-separated name segment matches
-                    // these words, or is a number, clear the crew selection.
+                    // these words, or is a number, clear the crew selection. Of the hangar's, only
+                    // the floor tiles ("hangar_4_3") do: a bay ("hangar_0") has just selected its fighter.
                     string[] tempName = leftClickedObject.name.Split('_');
                     int test_int;
-                    if( tempName.Length > 1 && (tempName[0].ToLower().Contains("stairs") || tempName[0].ToLower().Contains("door")  || tempName[0].ToLower().Contains("stairs") ) || ( tempName[0].ToLower().Contains("hangar") || tempName[0].ToLower().Contains("down") || tempName[0].ToLower().Contains("up") || int.TryParse(tempName[0] , out test_int) ) ){
+                    if( tempName.Length > 1 && (tempName[0].ToLower().Contains("stairs") || tempName[0].ToLower().Contains("door")  || tempName[0].ToLower().Contains("stairs") ) || ( (tempName[0].ToLower().Contains("hangar") && tempName.Length > 2) || tempName[0].ToLower().Contains("down") || tempName[0].ToLower().Contains("up") || int.TryParse(tempName[0] , out test_int) ) ){
                         Player.commander_controls.RemoveSelections();
                     }
                 }

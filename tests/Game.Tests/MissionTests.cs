@@ -1,19 +1,28 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using CrewMembers;
 using IntroGameSystem;
 using missionTypes;
+using Research;
+using RoomsControls;
 using shipSelection;
 using Tutorials;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Power armor bought in build mode, and scout missions planned on the mission map and launched.</summary>
+/// <summary>
+/// Power armor bought in build mode, and a scout mission planned on the mission map and launched
+/// from the briefing room, driven through the console player on the medium hull.
+/// </summary>
 public class MissionTests : IDisposable
 {
     public MissionTests()
     {
         PlayerLoop.Reset();
+        // The ship's own tile names (rooms, stairs, hangar floor) are known from the start, so the
+        // ship's probes of them find nothing and the stairs stay walkable.
+        foreach (string shape in new[] { "#_#_#", "empty_#_#", "up_#_#", "down_#_#", "hangar_#_#", "tunnel_#_#" }) { PlayerLoop.runtimeNames.Add(shape); }
         ConsolePlayer.Boot();
         Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.NextShip", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5");
@@ -21,16 +30,22 @@ public class MissionTests : IDisposable
 
     public void Dispose()
     {
+        missions.createdMissions.Clear();
+        missions.assignedMissions.Clear();
+        missions.newMission = new scout_mission();
+        missions.creatingMission = false;
         if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         ship_Selection.selectedShip = 0;
+        typeof(battleships).GetField("totalShips", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+        CompleteCrew.maxCrewSize = 0;
         PlayerLoop.Reset();
     }
 
     static void Run(params string[] commands)
     {
-        foreach (string command in commands) { Console.Write(ConsolePlayer.Command(command)); }
+        foreach (string command in commands) { ConsolePlayer.Command(command); }
     }
 
     [Fact]
@@ -47,5 +62,54 @@ public class MissionTests : IDisposable
         Run("press BuildRooms.SelectOption 0", "frames 1");
         Assert.Equal(2, Player.Commander.commanderShip.shipHangar.hangarFighters[1].launchBay);
         Assert.Same(GameObject.Find("hangar_1"), Player.Commander.commanderShip.shipHangar.hangarFighters[1].shipObject);
+    }
+
+    [Fact]
+    public void AScoutMissionPlannedOnTheMapLaunchesFromThePodium()
+    {
+        // Set up as build mode and walking would: the research, a briefing room with its podium, a
+        // captain's room with its console, a hired pilot standing in the briefing room.
+        ResearchSystem.AddResearchPoints(20);
+        ResearchSystem.UpdatePendingPoints();
+        ResearchSystem.SelectedResearchType = ResearchType.ShipControls;
+        foreach (ResearchShipControls research in new[] { ResearchShipControls.ScoutShip, ResearchShipControls.BriefingRoom, ResearchShipControls.PilotTraining })
+        {
+            ResearchSystem.SelectResearchItem(ResearchSystem.GetResearchList().First(item => item.ShipControls == research));
+        }
+        rooms.addRoom(26, 36, 4, 3, true);
+        rooms.addRoom(37, 47, 7, 3, true);
+        battleships.AddRoomObject(3, 30, 0, GameObject.Find("4_3_30_0"), Globals.ObjectList.ObjectTypes.PODIUM);
+        battleships.AddRoomObject(3, 40, 0, GameObject.Find("7_3_40_0"), Globals.ObjectList.ObjectTypes.CAPTAIN_CONSOLE);
+        GameObject.Find("PODIUM_30_0_3").transform.position = new Vector3(10, 0, 0);
+        GameObject.Find("CAPTAIN_CONSOLE_40_0_3").transform.position = new Vector3(20, 0, 0);
+        CompleteCrew.maxCrewSize = 1;
+        Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectPilot", "press recruitmentScript.RecruitMember",
+            "frames 2", "key Escape", "frames 1");
+        LifeForm pilot = Assert.Single(CompleteCrew.currentCrew);
+        pilot.floor = 3;
+        pilot.xLoc = 30;
+        pilot.yLoc = 0;
+
+        // The armor, the mission planned on the map, a mission dropped with Cancel.
+        Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeBuildSelection 3",
+            "press BuildRooms.SelectOption 0", "press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1",
+            "click CAPTAIN_CONSOLE_40_0_3", "press BottomOverlayScript.ObjectInteractionButton 0", "frames 1",
+            "gui Create Scout Mission", "frames 1", "type Scout", "click map_12_18", "click map_13_16", "gui Save", "frames 1",
+            "gui Create Scout Mission", "frames 1", "click map_1_1", "gui Cancel", "frames 1");
+        mission scout = Assert.Single(missions.createdMissions);
+        Assert.Equal("Scout", scout.missionName);
+        Assert.Equal(new[] { "12_18", "13_16" }, scout.travelLocations.Values);
+        Assert.False(missions.creatingMission);
+        Assert.Empty(missions.newMission.travelLocations);
+
+        // At the podium: the armor and the pilot go to the mission, and it launches.
+        Run("gui Return", "click PODIUM_30_0_3", "press BottomOverlayScript.ObjectInteractionButton 1", "frames 1",
+            "click hangar_0", "press BottomOverlayScript.ArmorMissionButton 0", "press BottomOverlayScript.ObjectInteractionButton 2",
+            "click pilot_" + pilot.MyId, "press BottomOverlayScript.PilotMissionButton 0", "press BottomOverlayScript.ObjectInteractionButton 3", "frames 1");
+        Assert.Same(scout, Assert.Single(missions.assignedMissions));
+        Assert.True(scout.isActive && scout.launching);
+        Assert.Same(pilot, Assert.Single(scout.assignedFighters).getPilot());
+        Assert.Equal(activityTypes.activityType.BEGIN_MISSION, pilot.currentActivity);
+        Assert.Contains("(Scout / 0/2 / LAUNCHING)", ConsolePlayer.Show());
     }
 }
