@@ -524,9 +524,12 @@ namespace UnityEngine
         internal static void RunFrame()
         {
             // Every script starts before the first Update; one added during the frame starts before its own.
+            // The OnGUI passes go over the scripts that ran LateUpdate.
+            IEnumerable<MonoBehaviour> behaviours = null;
             foreach (string message in new[] { null, "Update", "LateUpdate", "OnGUI", "OnGUI" })
             {
-                foreach (MonoBehaviour b in Active<MonoBehaviour>())
+                if (message != "OnGUI") { behaviours = Active<MonoBehaviour>(); }
+                foreach (MonoBehaviour b in behaviours)
                 {
                     if (b.destroyed || !b.isActiveAndEnabled) { continue; }
                     if (!b.started)

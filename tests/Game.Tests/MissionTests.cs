@@ -17,12 +17,14 @@ using Xunit;
 /// </summary>
 public class MissionTests : IDisposable
 {
+    readonly string[] tileShapes;
+
     public MissionTests()
     {
         PlayerLoop.Reset();
         // The ship's own tile names (rooms, stairs, hangar floor) are known from the start, so the
         // ship's probes of them find nothing and the stairs stay walkable.
-        foreach (string shape in new[] { "#_#_#", "empty_#_#", "up_#_#", "down_#_#", "hangar_#_#", "tunnel_#_#" }) { PlayerLoop.runtimeNames.Add(shape); }
+        tileShapes = new[] { "#_#_#", "empty_#_#", "up_#_#", "down_#_#", "hangar_#_#", "tunnel_#_#" }.Where(PlayerLoop.runtimeNames.Add).ToArray();
         ConsolePlayer.Boot();
         Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.NextShip", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5");
@@ -40,7 +42,9 @@ public class MissionTests : IDisposable
         ship_Selection.selectedShip = 0;
         typeof(battleships).GetField("totalShips", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         CompleteCrew.maxCrewSize = 0;
+        Recruitment.RecruitmentView.SetCurrentView(0);
         PlayerLoop.Reset();
+        PlayerLoop.runtimeNames.ExceptWith(tileShapes);
     }
 
     static void Run(params string[] commands)
