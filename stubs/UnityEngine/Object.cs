@@ -525,14 +525,20 @@ namespace UnityEngine
             return All().Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
-        /// <summary>Runs one frame: Start, Update and LateUpdate, then animation and sound time, destruction and a level load.</summary>
+        /// <summary>
+        /// Runs one frame: Start, Update, LateUpdate and OnGUI (twice, as in the engine: for the player's
+        /// input, then to repaint), then animation and sound time, destruction and a level load.
+        /// </summary>
         internal static void RunFrame()
         {
             // Every script starts before the first Update; one added during the frame starts before its own.
-            foreach (string message in new[] { null, "Update", "LateUpdate" })
+            // The OnGUI passes go over the scripts that ran LateUpdate.
+            IEnumerable<MonoBehaviour> behaviours = null;
+            foreach (string message in new[] { null, "Update", "LateUpdate", "OnGUI", "OnGUI" })
             {
                 if (message == "Update") { SendMouseEvents(); }
-                foreach (MonoBehaviour b in Active<MonoBehaviour>())
+                if (message != "OnGUI") { behaviours = Active<MonoBehaviour>(); }
+                foreach (MonoBehaviour b in behaviours)
                 {
                     if (b.destroyed || !b.isActiveAndEnabled) { continue; }
                     if (!b.started)
@@ -542,6 +548,7 @@ namespace UnityEngine
                     }
                     if (message != null) { Send(b, message); }
                 }
+                if (message == "OnGUI") { GUI.EndPass(); }
             }
             foreach (Animator a in Active<Animator>()) { a.Step(Time.deltaTime); }
             foreach (AudioSource s in Active<AudioSource>()) { s.Step(Time.deltaTime); }
@@ -608,6 +615,7 @@ namespace UnityEngine
             Input.mouseHeld = false;
             Input.mousePosition = Vector3.zero;
             mouseDownHit = lastHit = null;
+            GUI.EndPass();
         }
 
         internal static void Send(IEnumerable<GameObject> objects, string message)
