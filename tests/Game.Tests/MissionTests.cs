@@ -40,6 +40,7 @@ public class MissionTests : IDisposable
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         ship_Selection.selectedShip = 0;
+        battleships.currentBuildSelection = BuildSelections.WallSelection;
         typeof(battleships).GetField("totalShips", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         CompleteCrew.maxCrewSize = 0;
         Recruitment.RecruitmentView.SetCurrentView(0);
