@@ -95,6 +95,12 @@ public class TitleScreenScript : MonoBehaviour {
         CreditsCanvas.enabled = true;
     }
 
+    public void CloseCredits() {
+        PlayMouseClickButton();
+        CreditsCanvas.enabled = false;
+        MainMenuPanel.SetActive(true);
+    }
+
     public void ExitGame() {
         PlayMouseClickButton();
         Application.Quit();

@@ -1,12 +1,14 @@
 using Player;
 using Tutorials;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace SectorSystem
 {
     /// <summary>
     /// The sector map's location icons, sectorLocation_0 to sectorLocation_6: each passes its index
     /// and sends the ship there unless it is already cleared. Arriving starts the location's event.
+    /// The FTL button, EngageFTLButton, is shown once the sector is cleared and opens the galaxy map.
     /// </summary>
     public class SectorTravelScript : MonoBehaviour
     {
@@ -22,6 +24,14 @@ namespace SectorSystem
                 SectorManager.ChosenOption(selectedOption);
                 commander_controls.SetNewTravelDestination(shipLocation, destination, Vector3.Distance(shipLocation.transform.position, destination));
                 TutorialManager.CompleteTutorialObjective(TutorialObjectives.SelectSectorLocation);
+            }
+        }
+
+        public void EngageFTL()
+        {
+            if (GameObject.Find("EngageFTLButton").GetComponent<Image>().enabled)
+            {
+                SectorManager.EngageFTL(true);
             }
         }
     }

@@ -30,6 +30,19 @@ public static class ConsolePlayer
             "SectorTravelCanvas:SectorSystem.SectorTravelScript" } },
     };
 
+    /// <summary>
+    /// The toggles whose value-changed event the scenes wire to a handler: the toggle's object name and
+    /// TYPE.METHOD, run on the scene object holding TYPE as `press` does.
+    /// </summary>
+    static readonly Dictionary<string, string> toggles = new Dictionary<string, string>
+    {
+        { "SkipIntroToggle", "TitleScreenScript.SkipIntro" }, { "SkipTutorialToggle", "TitleScreenScript.SkipTutorial" },
+        { "AutoSaveToggle", "SettingsCanvasScript.OnAutoSaveToggle" }, { "ScreenShakeToggle", "SettingsCanvasScript.OnScreenShakeToggle" },
+        { "FullScreenToggle", "SettingsCanvasScript.OnFullScreenToggle" }, { "PushCameraToggle", "SettingsCanvasScript.OnPushCameraToggle" },
+        { "FixNeedsToggle", "CrewManagement.OnCrewFixNeedsToggle" }, { "RemoveAIOrderToggle", "CrewManagement.OnRemoveAIOrderToggle" },
+        { "roomLightsRemainOn", "ShipManagement.ChangeRemainLights" },
+    };
+
     public static void Main()
     {
         PlayerLoop.exceptionThrown = e => Console.WriteLine("Exception: " + e);
@@ -46,6 +59,7 @@ public static class ConsolePlayer
     public static void Boot()
     {
         PlayerLoop.sceneLoaded = CreateScene;
+        PlayerLoop.toggleAdded = toggle => toggle.onValueChanged = toggles.TryGetValue(toggle.name, out string handler) ? on => Press(handler) : null;
         CreateScene(0);
     }
 
@@ -120,7 +134,7 @@ public static class ConsolePlayer
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Sets a control's value as the player's input does, before the control's event fires.</summary>
+    /// <summary>Sets a control's value as the player's input does: a toggle's event fires with it, another's with `press`.</summary>
     static string Set(string argument)
     {
         string[] words = argument.Split(' ', 2);

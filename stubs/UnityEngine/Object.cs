@@ -496,6 +496,8 @@ namespace UnityEngine
         internal static int? pendingLevel;
         /// <summary>Creates the scripts a scene starts with; set by the host.</summary>
         internal static Action<int> sceneLoaded;
+        /// <summary>Wires a new toggle's value-changed event as the scene says; set by the host.</summary>
+        internal static Action<UI.Toggle> toggleAdded;
         /// <summary>Receives an exception thrown by a script; the loop goes on, as the engine does.</summary>
         internal static Action<Exception> exceptionThrown = e => Console.Error.WriteLine(e);
         /// <summary>The script whose method runs now.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI (UnityEngine.UI, UnityEngine.EventSystems): the controls keep
-// their state; the host reads it to print the screen and sets it as the player's input.
+// their state; the host reads it to print the screen and sets it as the player's input. A toggle runs
+// the handler the scene wires to it when its value changes.
 namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
@@ -44,7 +45,24 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn;
+        bool on;
+
+        /// <summary>The handler the scene wires to the toggle (stubs/Player); it runs when isOn changes.</summary>
+        public System.Action<bool> onValueChanged;
+
+        /// <summary>Setting a new value fires onValueChanged, as the engine does.</summary>
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (on == value) { return; }
+                on = value;
+                onValueChanged?.Invoke(value);
+            }
+        }
+
+        internal override void Attached() { PlayerLoop.toggleAdded?.Invoke(this); }
     }
 
     public class Slider : Selectable

@@ -1,0 +1,75 @@
+using System;
+using Map;
+using SectorSystem;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The sector map's FTL button, driven through the console host as a player would.</summary>
+public class SectorTravelTests : IDisposable
+{
+    public SectorTravelTests()
+    {
+        PlayerLoop.Reset();
+        GalaxyMap.ClearGalaxyMap();
+        time.gameTime.ClearGameTime();
+    }
+
+    public void Dispose()
+    {
+        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        shipSelection.ship_Selection.DefaultShipLayout = false;
+        PlayerLoop.Reset();
+        GalaxyMap.ClearGalaxyMap();
+        time.gameTime.ClearGameTime();
+    }
+
+    static void Run(params string[] commands)
+    {
+        foreach (string command in commands) { ConsolePlayer.Command(command); }
+    }
+
+    static bool Shown(string canvas)
+    {
+        return GameObject.Find(canvas).activeSelf;
+    }
+
+    /// <summary>Warps at a game minute a frame until the ship arrives.</summary>
+    static void Warp()
+    {
+        time.gameTime.setGameSpeed(60);
+        Run("frames 40");
+    }
+
+    [Fact]
+    public void AClearedSectorsFTLButtonOpensTheGalaxyMapForTheJumpOnward()
+    {
+        ConsolePlayer.Boot();
+        shipSelection.ship_Selection.DefaultShipLayout = true;
+        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2", "press TopOverlayScript.EngageFTL", "frames 1",
+            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
+        Warp();
+        Run("press EventGameSystem.EventScript.ChooseOption 0", "press RewardScript.ExitReward", "press TopOverlayScript.EngageFTL");
+        Assert.True(Shown("SectorTravelCanvas"));
+
+        // Before the sector is cleared the button is hidden and does nothing.
+        Run("press SectorSystem.SectorTravelScript.EngageFTL");
+        Assert.True(Shown("SectorTravelCanvas"));
+        Assert.False(Shown("GalaxyTravelCanvas"));
+
+        // Each of the sector's two locations ends its event, as EventManager.EndEvent does.
+        foreach (int location in new[] { 0, 1 })
+        {
+            SectorManager.ChosenOption(location);
+            SectorManager.CompleteLocation();
+        }
+        Run("press TopOverlayScript.EngageFTL", "press SectorSystem.SectorTravelScript.EngageFTL");
+        Assert.False(Shown("SectorTravelCanvas"));
+        Assert.True(Shown("GalaxyTravelCanvas"));
+
+        Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_32", "press JumpSelection.OnJumpSelection");
+        Warp();
+        Assert.Equal("Sector 32-32", GalaxyMap.GetCurrentLocation().GetLocationText());
+        Assert.False(SectorManager.IsAtEarth());
+    }
+}
