@@ -6,7 +6,7 @@ namespace IntroGameSystem
 {
     /// <summary>
     /// Buttons of the intro scene: the intro canvas, then the ship selection canvas with the hull
-    /// arrows and the launch into gameplay.
+    /// arrows, the layout options and the launch into gameplay.
     /// </summary>
     public class IntroCanvasScript : MonoBehaviour
     {
@@ -35,6 +35,25 @@ namespace IntroGameSystem
         {
             PlayMouseClickButton();
             ship_Selection.changeShipSelection(true);
+        }
+
+        /// <summary>
+        /// Layout options (toggles, the value passed): the new hull starts with its default rooms and
+        /// objects, or with the layout left at Earth last time for that hull (battleships.LoadBattleshipSprite).
+        /// The two exclude each other; with neither the hull starts bare.
+        /// </summary>
+        public void DefaultShipLayout(bool isOn)
+        {
+            PlayMouseClickButton();
+            ship_Selection.DefaultShipLayout = isOn;
+            if (isOn) ship_Selection.PreviousShipLayout = false;
+        }
+
+        public void PreviousShipLayout(bool isOn)
+        {
+            PlayMouseClickButton();
+            ship_Selection.PreviousShipLayout = isOn;
+            if (isOn) ship_Selection.DefaultShipLayout = false;
         }
 
         /// <summary>

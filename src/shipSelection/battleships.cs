@@ -105,6 +105,8 @@ namespace shipSelection
             ShipFloorMapInitialized = false;
             FloorPlanObjects.Clear();
             FloorPlanObjectLookup.Clear();
+            // The crew limit counts again from the beds of the ship built below.
+            CrewMembers.CompleteCrew.NewShipCreation();
 
             battleshipObject = Resources.Load<GameObject>("battleship/BattleShip2");
             battleshipObject.name = "Battleship";

@@ -113,13 +113,17 @@ namespace UnityEngine
     /// Keeps the state that Play sets. Animator controllers are asset data: the transitions out of the
     /// states the code waits on, each object's (or prefab's) default state and the clips' events come
     /// from Resources/animator_states.txt ("state|next state|seconds", "default|object name|state",
-    /// "event|state|seconds|method", the method sent to the animator's object).
+    /// "event|state|seconds|method", the method sent to the animator's object) and the frame rates of
+    /// the clips that show sprite frames ("frames|state|frames per second|frame count": while such a
+    /// state plays, the object's sprite is the clip's current frame, a blank sprite named state_frame).
     /// </summary>
     public class Animator : Behaviour
     {
         static Dictionary<string, (string next, float length)> transitions;
         static Dictionary<string, string> defaults;
         static List<(string state, float time, string method)> events;
+        static Dictionary<string, (float rate, int count)> clipFrames;
+        static readonly Dictionary<string, Sprite> frameSprites = new Dictionary<string, Sprite>();
         static readonly Dictionary<int, string> names = new Dictionary<int, string>();
         public float speed = 1f;
         string state = "";
@@ -172,6 +176,12 @@ namespace UnityEngine
                 eventsFrom = -1;
                 state = t.next;
             }
+            if (clipFrames.TryGetValue(state, out var clip) && gameObject.FindComponent(typeof(SpriteRenderer)) is SpriteRenderer renderer)
+            {
+                string frame = state + "_" + (int)(elapsed * clip.rate) % clip.count;
+                if (!frameSprites.TryGetValue(frame, out Sprite sprite)) { frameSprites[frame] = sprite = (Sprite)Resources.Placeholder(typeof(Sprite), frame); }
+                renderer.sprite = sprite;
+            }
         }
 
         internal static int Hash(string stateName)
@@ -187,6 +197,7 @@ namespace UnityEngine
             transitions = new Dictionary<string, (string, float)>();
             defaults = new Dictionary<string, string>();
             events = new List<(string, float, string)>();
+            clipFrames = new Dictionary<string, (float, int)>();
             string file = Path.Combine(Resources.root, "animator_states.txt");
             if (!File.Exists(file)) { return; }
             foreach (string line in File.ReadAllLines(file))
@@ -195,6 +206,7 @@ namespace UnityEngine
                 if (line.StartsWith("#") || parts.Length < 3) { continue; }
                 if (parts[0] == "event") { events.Add((parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), parts[3])); }
                 else if (parts[0] == "default") { defaults[parts[1]] = parts[2]; }
+                else if (parts[0] == "frames") { clipFrames[parts[1]] = (float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture), int.Parse(parts[3])); }
                 else { transitions[parts[0]] = (parts[1], float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture)); }
             }
         }

@@ -492,7 +492,18 @@ namespace UnityEngine
         internal const int InspectorArrayLength = 64;
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Object> pendingDestroy = new List<Object>();
-        internal static readonly HashSet<string> runtimeNames = new HashSet<string>();
+        /// <summary>
+        /// Shapes of the names the game gives objects it instantiates (see GameObject.name), known
+        /// from the start as in the engine, where no lookup creates them: floor tiles, stairs, tunnel
+        /// and hangar tiles (battleships.initializeShipLocations), room tiles and their slots
+        /// (rooms.ChangeFloorSprites, ship_Selection.checkForValidRoom, alterTileSelection), walls
+        /// (rooms.AddWalls), hangar bays, room icons and lights, and crew members (CompleteCrew).
+        /// </summary>
+        internal static readonly HashSet<string> runtimeNames = new HashSet<string>
+        {
+            "empty_#_#", "up_#_#", "down_#_#", "tunnel_#_#", "hangar_#_#", "#_#_#", "#_#_#_#", "leftWall_#_#_#", "rightWall_#_#_#",
+            "bottomWall_#_#_#", "hangar_#", "invalid_#", "toplight_#", "flightCrew_#", "mechanic_#", "pilot_#"
+        };
         internal static int? pendingLevel;
         /// <summary>Creates the scripts a scene starts with; set by the host.</summary>
         internal static Action<int> sceneLoaded;
