@@ -1,0 +1,64 @@
+using System;
+using System.Collections.Generic;
+using CrewMembers;
+using IntroGameSystem;
+using RoomsControls;
+using shipSelection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Crew walking on the ship: steps follow the walk clip's frames, and other floors are reached by the stairs.</summary>
+public class CrewWalkTests : IDisposable
+{
+    readonly List<Exception> errors = new List<Exception>();
+
+    public CrewWalkTests()
+    {
+        PlayerLoop.Reset();
+        time.gameTime.ClearGameTime();
+        PlayerLoop.exceptionThrown = e => errors.Add(e);
+        ConsolePlayer.Boot();
+    }
+
+    public void Dispose()
+    {
+        if (Application.loadedLevel == 4) { ConsolePlayer.Command("press OptionsCanvas.ReturnToMenu"); ConsolePlayer.Frames(1); }
+        ship_Selection.DefaultShipLayout = false;
+        IntroManager.ClearIntroManager();
+        CompleteCrew.ClearCrew();
+        CompleteCrew.ClearCrewMembersForNewGame();
+        CompleteCrew.maxCrewSize = 0;
+        rooms.currentRooms.Clear();
+        Player.commander_controls.selectedCrew = null;
+        PlayerLoop.exceptionThrown = e => Console.Error.WriteLine(e);
+        PlayerLoop.Reset();
+        time.gameTime.ClearGameTime();
+    }
+
+    [Fact]
+    public void CrewOrderedToAnObjectOnAnotherFloorGetThereByTheStairs()
+    {
+        foreach (string command in new[] { "frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
+            "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember",
+            "frames 1", "key Escape", "frames 1", "key LeftBracket", "frames 1", "click GENERATOR_SMALL_15_0_3 right", "key Tab", "frames 1" })
+        {
+            ConsolePlayer.Command(command);
+        }
+        LifeForm mechanic = Assert.Single(CompleteCrew.currentCrew);
+        Assert.Equal(4, mechanic.floor);
+        Assert.Equal(activityTypes.activityType.MAINTAIN_ENGINES, mechanic.currentActivity);
+
+        // The small ship's floor 4 comes up to floor 3 by the stairs at x 1; the engine room is on floor 3.
+        int stairsAt = -1;
+        for (int frame = 0; frame < 700 && (mechanic.floor == 4 || mechanic.currentAnimation.isTraveling()); frame++)
+        {
+            ConsolePlayer.Frames(1);
+            if (mechanic.floor == 3 && stairsAt < 0) { stairsAt = mechanic.xLoc; }
+        }
+
+        Assert.Equal(1, stairsAt);
+        Assert.Equal(rooms.getRoomEnginesID(), rooms.getRoomId(mechanic.xLoc, mechanic.floor));
+        Assert.Empty(errors);
+    }
+}

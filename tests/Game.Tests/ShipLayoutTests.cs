@@ -1,0 +1,75 @@
+using System;
+using CrewMembers;
+using IntroGameSystem;
+using Map;
+using RoomsControls;
+using shipSelection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The ship selection's layout options: the default layout, and the layout left at Earth last time.</summary>
+public class ShipLayoutTests : FreshDataFolder
+{
+    public ShipLayoutTests()
+    {
+        PlayerLoop.Reset();
+        GalaxyMap.ClearGalaxyMap();
+        time.gameTime.ClearGameTime();
+        ConsolePlayer.Boot();
+        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro");
+    }
+
+    public override void Dispose()
+    {
+        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        ship_Selection.DefaultShipLayout = false;
+        ship_Selection.PreviousShipLayout = false;
+        IntroManager.ClearIntroManager();
+        CompleteCrew.maxCrewSize = 0;
+        rooms.currentRooms.Clear();
+        PlayerLoop.Reset();
+        GalaxyMap.ClearGalaxyMap();
+        time.gameTime.ClearGameTime();
+        base.Dispose();
+    }
+
+    static void Run(params string[] commands)
+    {
+        foreach (string command in commands) { ConsolePlayer.Command(command); }
+    }
+
+    [Fact]
+    public void TheDefaultLayoutGivesTheHullItsRoomsAndBeds()
+    {
+        Run("press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+
+        Assert.Equal(6, rooms.currentRooms.Count);
+        Assert.Equal(6, CompleteCrew.maxCrewSize);
+        Assert.NotNull(GameObject.Find("CREW_BED_DOUBLE_24_0_3"));
+    }
+
+    [Fact]
+    public void ThePreviousLayoutIsTheOneLeftAtEarthAndWithNeitherTheHullIsBare()
+    {
+        Run("press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+        // Leaving Earth keeps the layout; the ship comes back and the player changes ship.
+        Run("press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "frames 1",
+            "press JumpSelection.OnJumpSelection");
+        time.gameTime.setGameSpeed(60);
+        Run("frames 40", "press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_31_31",
+            "frames 1", "press JumpSelection.OnJumpSelection", "frames 40");
+        Assert.True(SectorSystem.SectorManager.IsAtEarth());
+        Run("press EarthControls.EarthCanvasScript.OpenChangeShipConfirmation", "press EarthControls.EarthCanvasScript.ConfirmShipConfirmation", "frames 2");
+
+        Run("press IntroGameSystem.IntroCanvasScript.PreviousShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+        Assert.False(ship_Selection.DefaultShipLayout);
+        Assert.Equal(6, rooms.currentRooms.Count);
+        Assert.Equal(6, CompleteCrew.maxCrewSize);
+        Assert.NotNull(GameObject.Find("CREW_BED_DOUBLE_24_0_3"));
+
+        Run("press EarthControls.EarthCanvasScript.OpenChangeShipConfirmation", "press EarthControls.EarthCanvasScript.ConfirmShipConfirmation", "frames 2",
+            "press IntroGameSystem.IntroCanvasScript.PreviousShipLayout false", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+        Assert.Empty(rooms.currentRooms);
+        Assert.Equal(0, CompleteCrew.maxCrewSize);
+    }
+}
