@@ -27,6 +27,7 @@ public class CrewWalkTests : IDisposable
         IntroManager.ClearIntroManager();
         CompleteCrew.ClearCrew();
         CompleteCrew.ClearCrewMembersForNewGame();
+        Recruitment.RecruitmentView.SetCurrentView(0);
         CompleteCrew.maxCrewSize = 0;
         rooms.currentRooms.Clear();
         Player.commander_controls.selectedCrew = null;
