@@ -38,9 +38,9 @@ namespace IntroGameSystem
         }
 
         /// <summary>
-        /// Layout options (toggles, the value passed): the new hull starts with its default rooms and
-        /// objects, or with the layout left at Earth last time for that hull (battleships.LoadBattleshipSprite).
-        /// The two exclude each other; with neither the hull starts bare.
+        /// Layout options (toggles, the value passed): the new hull starts with its default rooms
+        /// and objects, or with the layout left at Earth last time for that hull (see
+        /// battleships.LoadBattleshipSprite). The two exclude each other; with neither, it is bare.
         /// </summary>
         public void DefaultShipLayout(bool isOn)
         {
