@@ -17,14 +17,9 @@ using Xunit;
 /// </summary>
 public class MissionTests : IDisposable
 {
-    readonly string[] tileShapes;
-
     public MissionTests()
     {
         PlayerLoop.Reset();
-        // The ship's own tile names (rooms, stairs, hangar floor) are known from the start, so the
-        // ship's probes of them find nothing and the stairs stay walkable.
-        tileShapes = new[] { "#_#_#", "empty_#_#", "up_#_#", "down_#_#", "hangar_#_#", "tunnel_#_#" }.Where(PlayerLoop.runtimeNames.Add).ToArray();
         ConsolePlayer.Boot();
         Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.NextShip", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5");
@@ -45,7 +40,6 @@ public class MissionTests : IDisposable
         CompleteCrew.maxCrewSize = 0;
         Recruitment.RecruitmentView.SetCurrentView(0);
         PlayerLoop.Reset();
-        PlayerLoop.runtimeNames.ExceptWith(tileShapes);
     }
 
     static void Run(params string[] commands)
