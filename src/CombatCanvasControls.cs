@@ -566,6 +566,8 @@ public class CombatCanvasControls : MonoBehaviour
                         InitializeTurrets();
                     }
                     turretAnimations[weaponSlot].Play("fireTurret");
+                    GameObject projectile = Instantiate(Globals.GlobalVariables.PlayerProjectile, turretAnimations[weaponSlot].transform.position, Quaternion.identity) as GameObject;
+                    projectile.GetComponent<projectileScript>().SetProperties(weapon);
                 }
             }
             else

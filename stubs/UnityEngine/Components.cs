@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): renderers, sound, animation, camera, lights,
 // particles and 2D colliders. Nothing is drawn or heard; each keeps its state, sounds and animation
-// states run their length in frame time.
+// states run their length in frame time, and overlapping 2D colliders send trigger messages.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -309,6 +309,28 @@ namespace UnityEngine
 
     public static class Physics2D
     {
+        static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+        /// <summary>
+        /// The physics step: a script's object whose enabled 2D collider starts to overlap another
+        /// enabled one (by world bounds) gets OnTriggerEnter2D with the other collider, once until they
+        /// part, and none once it is to be destroyed.
+        /// </summary>
+        internal static void SendTriggerEnters()
+        {
+            List<Collider2D> colliders = PlayerLoop.Active<Collider2D>().Where(c => c.enabled).ToList();
+            var now = new HashSet<(Collider2D, Collider2D)>();
+            foreach (Collider2D receiver in colliders.Where(c => c.gameObject.components.OfType<MonoBehaviour>().Any(b => PlayerLoop.FindMethod(b.GetType(), "OnTriggerEnter2D") != null)))
+            {
+                foreach (Collider2D other in colliders.Where(c => c.gameObject != receiver.gameObject && c.WorldBounds.Intersects(receiver.WorldBounds)))
+                {
+                    now.Add((receiver, other));
+                    if (!touching.Contains((receiver, other)) && !PlayerLoop.pendingDestroy.Contains(receiver.gameObject)) { receiver.gameObject.SendMessage("OnTriggerEnter2D", other, SendMessageOptions.DontRequireReceiver); }
+                }
+            }
+            touching = now;
+        }
+
         /// <summary>The enabled 2D colliders whose world bounds hold a point of the line.</summary>
         public static RaycastHit2D[] LinecastAll(Vector2 start, Vector2 end)
         {

@@ -151,6 +151,11 @@ namespace UnityEngine
         {
             return Math.Abs(p.x - center.x) <= extents.x && Math.Abs(p.y - center.y) <= extents.y;
         }
+
+        internal bool Intersects(Bounds other)
+        {
+            return Math.Abs(other.center.x - center.x) <= extents.x + other.extents.x && Math.Abs(other.center.y - center.y) <= extents.y + other.extents.y;
+        }
     }
 
     public static class Mathf

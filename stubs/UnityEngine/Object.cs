@@ -380,7 +380,8 @@ namespace UnityEngine
 
         /// <summary>
         /// The inspector stand-in: public fields of engine-object types left null get a blank object, a
-        /// component on a blank object, or a blank asset, named after the field.
+        /// component on a blank object, or a blank asset, named after the field; a prefab's are assets
+        /// (templates) too, as it can only refer to assets.
         /// </summary>
         internal void FillInspectorFields()
         {
@@ -395,12 +396,12 @@ namespace UnityEngine
                 {
                     Type element = f.FieldType.GetElementType();
                     Array array = Array.CreateInstance(element, PlayerLoop.InspectorArrayLength);
-                    for (int i = 0; i < array.Length; i++) { array.SetValue(PlayerLoop.Blank(element, f.Name + "_" + i, canvas), i); }
+                    for (int i = 0; i < array.Length; i++) { array.SetValue(PlayerLoop.Blank(element, f.Name + "_" + i, canvas, gameObject.template), i); }
                     f.SetValue(this, array);
                 }
                 else if (typeof(Object).IsAssignableFrom(f.FieldType))
                 {
-                    f.SetValue(this, PlayerLoop.Blank(f.FieldType, f.Name, canvas));
+                    f.SetValue(this, PlayerLoop.Blank(f.FieldType, f.Name, canvas, gameObject.template));
                 }
             }
         }
@@ -540,7 +541,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: Start, Update, LateUpdate and OnGUI (twice, as in the engine: for the player's
-        /// input, then to repaint), then animation and sound time, destruction and a level load.
+        /// input, then to repaint), then trigger messages, animation and sound time, destruction and a
+        /// level load.
         /// </summary>
         internal static void RunFrame()
         {
@@ -563,6 +565,7 @@ namespace UnityEngine
                 }
                 if (message == "OnGUI") { GUI.EndPass(); }
             }
+            Physics2D.SendTriggerEnters();
             foreach (Animator a in Active<Animator>()) { a.Step(Time.deltaTime); }
             foreach (AudioSource s in Active<AudioSource>()) { s.Step(Time.deltaTime); }
             EndFrame();
@@ -682,11 +685,11 @@ namespace UnityEngine
             return type;
         }
 
-        /// <summary>A blank object of an engine type, as the inspector stand-in gives it; a scene object goes on the canvas given, unless it is a canvas itself.</summary>
-        internal static Object Blank(Type type, string name, Transform canvas)
+        /// <summary>A blank object of an engine type, as the inspector stand-in gives it; a scene object goes on the canvas given, unless it is a canvas itself; a prefab's is a template.</summary>
+        internal static Object Blank(Type type, string name, Transform canvas, bool template)
         {
             if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) { return Resources.Placeholder(type, name); }
-            var blank = new GameObject(name);
+            var blank = new GameObject(name, template);
             if (canvas != null && !name.EndsWith("Canvas")) { blank.transform.SetParent(canvas); }
             return type == typeof(GameObject) ? blank : blank.GetComponent(type);
         }
