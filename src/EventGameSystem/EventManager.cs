@@ -285,7 +285,8 @@ namespace EventGameSystem {
 			ActiveEvent = false;
 			ActiveCombat = false;
 			gameTime.setGameSpeed(originalTime);
-			if (IsTravelEvent)
+			// A ship lost to the event has dropped the sector's locations (BattleShip.DestroyShip).
+			if (IsTravelEvent && !Commander.commanderShip.ShipDestroyed)
 			{
 				 SectorManager.CompleteLocation();
 			}

@@ -14,7 +14,7 @@ public static class ConsolePlayer
     /// <summary>
     /// The scripts each scene holds from its start, as "object:type", in the order they start (the
     /// engine's script execution order): the screens' scripts sit on the canvases that the code finds
-    /// by name; every scene has __mainGame.
+    /// by name ("object:" a screen with no script of its own); every scene has __mainGame.
     /// </summary>
     static readonly Dictionary<int, string[]> scenes = new Dictionary<int, string[]>
     {
@@ -28,7 +28,7 @@ public static class ConsolePlayer
             "RewardCanvas:RewardScript", "GalaxyTravelCanvas:JumpSelection",
             "BuildRoomsCanvas:BuildRooms", "ChangeNamePanel:ChangeName", "SettingsCanvas:SettingsCanvasScript",
             "mainShipExplosion:MainShipExplosion", "EventManageScripts:EventGameSystem.EventScript", "DemandCanvas:EventGameSystem.DemandScript",
-            "SectorTravelCanvas:SectorSystem.SectorTravelScript", "ActiveTutorialsPanel:ActiveTutorialsScript" } },
+            "SectorTravelCanvas:SectorSystem.SectorTravelScript", "ActiveTutorialsPanel:ActiveTutorialsScript", "ShipLostPanel:", "ShipReturnedPanel:" } },
     };
 
     /// <summary>
@@ -69,10 +69,9 @@ public static class ConsolePlayer
         foreach (string entry in scenes.TryGetValue(level, out string[] scripts) ? scripts : scenes[0])
         {
             string[] parts = entry.Split(':');
-            Type type = typeof(__mainGame).Assembly.GetType(parts[1], true);
             var holder = new GameObject(parts[0]);
             if (parts[0].EndsWith("Canvas") || parts[0].EndsWith("Panel")) { holder.AddComponent<Canvas>(); }
-            holder.AddComponent(type);
+            if (parts[1] != "") { holder.AddComponent(typeof(__mainGame).Assembly.GetType(parts[1], true)); }
         }
         // The mission map's nodes "map_x_y" (Map.map) are scene objects that take the player's click (gridSelection).
         for (int x = 0; level == 4 && x < Map.map.MapWidth; x++)

@@ -310,6 +310,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+        /// <summary>The scripts that take OnTriggerEnter2D, from their Awake on.</summary>
+        internal static readonly List<MonoBehaviour> triggerScripts = new List<MonoBehaviour>();
 
         /// <summary>
         /// The physics step: a script's object whose enabled 2D collider starts to overlap another
@@ -318,9 +320,11 @@ namespace UnityEngine
         /// </summary>
         internal static void SendTriggerEnters()
         {
-            List<Collider2D> colliders = PlayerLoop.Active<Collider2D>().Where(c => c.enabled).ToList();
+            triggerScripts.RemoveAll(b => b.destroyed);
+            List<GameObject> receivers = triggerScripts.Select(b => b.gameObject).Where(o => o.activeInHierarchy).Distinct().ToList();
+            List<Collider2D> colliders = receivers.Count == 0 ? new List<Collider2D>() : PlayerLoop.Active<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (Collider2D receiver in colliders.Where(c => c.gameObject.components.OfType<MonoBehaviour>().Any(b => PlayerLoop.FindMethod(b.GetType(), "OnTriggerEnter2D") != null)))
+            foreach (Collider2D receiver in colliders.Where(c => receivers.Contains(c.gameObject)))
             {
                 foreach (Collider2D other in colliders.Where(c => c.gameObject != receiver.gameObject && c.WorldBounds.Intersects(receiver.WorldBounds)))
                 {

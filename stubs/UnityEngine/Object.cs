@@ -357,6 +357,7 @@ namespace UnityEngine
             if (!awoken)
             {
                 awoken = true;
+                if (PlayerLoop.FindMethod(GetType(), "OnTriggerEnter2D") != null) { Physics2D.triggerScripts.Add(this); }
                 PlayerLoop.Send(this, "Awake");
             }
             if (enabled) { PlayerLoop.Send(this, "OnEnable"); }
