@@ -121,15 +121,14 @@ public class ShipManagement : MonoBehaviour {
     }
 
     private void UpdatePowerArmors() {
-        // Each of the seven bays shows the first fighter whose launchBay equals the bay index. A
-        // fighter with a launchBay outside 0 to 6, or sharing a bay with an earlier one, is not
-        // shown.
+        // Each of the seven bays shows the first fighter whose launchBay (1-based) is the bay's.
+        // A fighter sharing a bay with an earlier one is not shown.
         List<Fighter> fighters = Player.Commander.commanderShip.shipHangar.hangarFighters;
         for (int i = 0; i < MaxPowerArmors; i++) {
             bool foundLauncher = false;
             Fighter currentFighter = null;
             foreach (Fighter fighter in fighters) {
-                if (fighter.launchBay == i) {
+                if (fighter.launchBay == i + 1) {
                     foundLauncher = true;
                     currentFighter = fighter;
                     break;

@@ -1232,8 +1232,9 @@ namespace RoomsControls
 			return (barFound && bathroomFound && cafeteriaFound && commandDeckFound && crewQuartersFound && engineFound);
 		}
 		/// <summary>
-		/// The six basic rooms are always unlocked. Briefing room and medical bay depend on
-		/// research. Every other type, including hangar, brig and captain room, returns false here.
+		/// The six basic rooms and the captain's room (its console opens the mission map) are always
+		/// unlocked. Briefing room and medical bay depend on research. Every other type, including
+		/// hangar and brig, returns false here.
 		/// </summary>
 		public static bool IsRoomUnlocked(WalkMap.walkPositions walkPosition)
 		{
@@ -1245,6 +1246,7 @@ namespace RoomsControls
 			case WalkMap.walkPositions.BATHROOM:
 			case WalkMap.walkPositions.CAFETERIA:
 			case WalkMap.walkPositions.ENGINES:
+			case WalkMap.walkPositions.CAPTAIN_ROOM:
 				return true;
 			default:
 				if(walkPosition == WalkMap.walkPositions.BRIEFING_ROOM && ResearchSystem.IsUnlockedShipControlResearch(ResearchShipControls.BriefingRoom))
