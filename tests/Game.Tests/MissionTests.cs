@@ -36,6 +36,10 @@ public class MissionTests : IDisposable
         TutorialManager.ClearTutorials();
         ship_Selection.selectedShip = 0;
         battleships.currentBuildSelection = BuildSelections.WallSelection;
+        battleships.selectedRoom = 0;
+        shipObjects.ship_objects.selectedObject = 0;
+        Player.commander_controls.selectedCrew = null;
+        time.gameTime.ClearGameTime();
         typeof(battleships).GetField("totalShips", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
         CompleteCrew.maxCrewSize = 0;
         Recruitment.RecruitmentView.SetCurrentView(0);
@@ -66,8 +70,9 @@ public class MissionTests : IDisposable
     [Fact]
     public void AScoutMissionPlannedOnTheMapLaunchesFromThePodium()
     {
-        // Set up as build mode and walking would: the research, a briefing room with its podium, a
-        // captain's room with its console, a hired pilot standing in the briefing room.
+        // The research by code (its points come from the tutorials and travel); the rest as the player
+        // builds, hires and buys: a crew bed, a briefing room, the captain's room with its console, a
+        // pilot, an armor.
         ResearchSystem.AddResearchPoints(20);
         ResearchSystem.UpdatePendingPoints();
         ResearchSystem.SelectedResearchType = ResearchType.ShipControls;
@@ -75,36 +80,36 @@ public class MissionTests : IDisposable
         {
             ResearchSystem.SelectResearchItem(ResearchSystem.GetResearchList().First(item => item.ShipControls == research));
         }
-        rooms.addRoom(26, 36, 4, 3, true);
-        rooms.addRoom(37, 47, 7, 3, true);
-        battleships.AddRoomObject(3, 30, 0, GameObject.Find("4_3_30_0"), Globals.ObjectList.ObjectTypes.PODIUM);
-        battleships.AddRoomObject(3, 40, 0, GameObject.Find("7_3_40_0"), Globals.ObjectList.ObjectTypes.CAPTAIN_CONSOLE);
-        GameObject.Find("PODIUM_30_0_3").transform.position = new Vector3(10, 0, 0);
-        GameObject.Find("CAPTAIN_CONSOLE_40_0_3").transform.position = new Vector3(20, 0, 0);
-        CompleteCrew.maxCrewSize = 1;
-        Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectPilot", "press recruitmentScript.RecruitMember",
-            "frames 2", "key Escape", "frames 1");
+        Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeRoomSelection true",
+            "drag empty_3_3 empty_3_13", "press BuildRooms.ChangeBuildSelection 1", "press BuildRooms.SelectOption 1", "click 1_3_6_0",
+            "press BuildRooms.ChangeBuildSelection 0", "press BuildRooms.ChangeRoomSelection true", "press BuildRooms.ChangeRoomSelection true",
+            "press BuildRooms.ChangeRoomSelection true", "drag empty_3_43 empty_3_50", "press BuildRooms.ChangeBuildSelection 1",
+            "press BuildRooms.SelectOption 0", "click 4_3_46_0", "press BuildRooms.SelectOption 1", "click 4_3_45_2", "press BuildRooms.SelectOption 2",
+            "click 4_3_46", "press BuildRooms.ChangeBuildSelection 0", "press BuildRooms.ChangeRoomSelection true",
+            "press BuildRooms.ChangeRoomSelection true", "drag empty_3_51 empty_3_60", "press BuildRooms.ChangeBuildSelection 1",
+            "press BuildRooms.SelectOption 1", "click 7_3_53_2", "press BuildRooms.ChangeBuildSelection 3", "press BuildRooms.SelectOption 0",
+            "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectPilot", "press recruitmentScript.RecruitMember",
+            "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "frames 1");
         LifeForm pilot = Assert.Single(CompleteCrew.currentCrew);
-        pilot.floor = 3;
-        pilot.xLoc = 30;
-        pilot.yLoc = 0;
 
-        // The armor, the mission planned on the map, a mission dropped with Cancel.
-        Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeBuildSelection 3",
-            "press BuildRooms.SelectOption 0", "press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1",
-            "click CAPTAIN_CONSOLE_40_0_3", "press BottomOverlayScript.ObjectInteractionButton 0", "frames 1",
+        // The mission planned on the map, a mission dropped with Cancel.
+        Run("click CAPTAIN_CONSOLE_53_2_3", "press BottomOverlayScript.ObjectInteractionButton 0", "frames 1",
             "gui Create Scout Mission", "frames 1", "type Scout", "click map_12_18", "click map_13_16", "gui Save", "frames 1",
-            "gui Create Scout Mission", "frames 1", "click map_1_1", "gui Cancel", "frames 1");
+            "gui Create Scout Mission", "frames 1", "click map_1_1", "gui Cancel", "frames 1", "gui Return", "frames 1");
         mission scout = Assert.Single(missions.createdMissions);
         Assert.Equal("Scout", scout.missionName);
         Assert.Equal(new[] { "12_18", "13_16" }, scout.travelLocations.Values);
         Assert.False(missions.creatingMission);
         Assert.Empty(missions.newMission.travelLocations);
 
-        // At the podium: the armor and the pilot go to the mission, and it launches.
-        Run("gui Return", "click PODIUM_30_0_3", "press BottomOverlayScript.ObjectInteractionButton 1", "frames 1",
-            "click hangar_0", "press BottomOverlayScript.ArmorMissionButton 0", "press BottomOverlayScript.ObjectInteractionButton 2",
-            "click pilot_" + pilot.MyId, "press BottomOverlayScript.PilotMissionButton 0", "press BottomOverlayScript.ObjectInteractionButton 3", "frames 1");
+        // At the podium: the briefing calls the pilot in, the armor and the pilot go to the mission, and it launches.
+        Run("click PODIUM_46_0_3", "press BottomOverlayScript.ObjectInteractionButton 0", "press TopOverlayScript.FastSpeed");
+        for (int frame = 0; frame < 300 && (pilot.currentActivity != activityTypes.activityType.SITTING_BRIEFING_ROOM || pilot.currentAnimation.isTraveling()); frame++) { ConsolePlayer.Frames(1); }
+        Assert.Equal(activityTypes.activityType.SITTING_BRIEFING_ROOM, pilot.currentActivity);
+        Assert.Equal(rooms.getRoomBriefingID(), rooms.getRoomId(pilot.xLoc, pilot.floor));
+        Run("press BottomOverlayScript.ObjectInteractionButton 1", "frames 1", "click hangar_0", "press BottomOverlayScript.ArmorMissionButton 0",
+            "press BottomOverlayScript.ObjectInteractionButton 2", "key LeftBracket", "frames 1", "press BottomOverlayScript.PilotMissionButton 0",
+            "press BottomOverlayScript.ObjectInteractionButton 3", "frames 1");
         Assert.Same(scout, Assert.Single(missions.assignedMissions));
         Assert.True(scout.isActive && scout.launching);
         Assert.Same(pilot, Assert.Single(scout.assignedFighters).getPilot());
