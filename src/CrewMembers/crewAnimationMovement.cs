@@ -166,7 +166,7 @@ namespace CrewMembers {
                 if (!aAnimation.GetCurrentAnimatorStateInfo(0).IsName(crewType + "_dying")) {
                     traveling = false;
                     Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(lifeform.xLoc, lifeform.yLoc, lifeform.floor);
-                    thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                    thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
         		    aAnimation.Play(crewType + "_dying");
         	    }
         	}
@@ -829,7 +829,7 @@ namespace CrewMembers {
             if(thisCrewMember.yLoc > 4){
                 thisCrewMember.yLoc = 4;
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
 			}
 			tile newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
 			
@@ -837,7 +837,7 @@ namespace CrewMembers {
                 thisCrewMember.yLoc = 1;
                 newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
             }
             
             tile currentTile = PathFinding.tileManager.findTile(aNewXLoc, aNewYLoc, aFloor);
@@ -961,7 +961,7 @@ namespace CrewMembers {
             if(thisCrewMember.yLoc > 4){
                 thisCrewMember.yLoc = 4;
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
             }
             tile newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, currentFloor);
 			
@@ -969,7 +969,7 @@ namespace CrewMembers {
                 thisCrewMember.yLoc = 1;
                 newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
             }
             
             // checkNewFloor runs only when there is an endTile, and on a floor change it has
@@ -1003,7 +1003,7 @@ namespace CrewMembers {
             if(thisCrewMember.yLoc > 4){
                 thisCrewMember.yLoc = 4;
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
             }
             tile newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
             
@@ -1011,7 +1011,7 @@ namespace CrewMembers {
                 thisCrewMember.yLoc = 1;
                 newStartTile = PathFinding.tileManager.findTile(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
                 Vector3 lifeFormGameWorldPosition = CrewMembers.CompleteCrew.getWorldPosition(thisCrewMember.xLoc, thisCrewMember.yLoc, thisCrewMember.floor);
-                thisCrewMember.MoveToWorldLocation(thisCrewMember.xLoc, thisCrewMember.yLoc);
+                thisCrewMember.MoveToWorldLocation(lifeFormGameWorldPosition.x, lifeFormGameWorldPosition.y);
             }
             
             if(checkNewFloor(endTile.shipFloor) && nextMove != null){

@@ -7,7 +7,7 @@ using shipSelection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Crew walking on the ship: steps follow the walk clip's frames, and other floors are reached by the stairs.</summary>
+/// <summary>Crew on the ship: steps follow the walk clip's frames, other floors are reached by the stairs, and the dead lie where they fell.</summary>
 public class CrewWalkTests : IDisposable
 {
     readonly List<Exception> errors = new List<Exception>();
@@ -60,6 +60,31 @@ public class CrewWalkTests : IDisposable
 
         Assert.Equal(1, stairsAt);
         Assert.Equal(rooms.getRoomEnginesID(), rooms.getRoomId(mechanic.xLoc, mechanic.floor));
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void CrewMemberWhoStarvesLiesOnItsTile()
+    {
+        foreach (string command in new[] { "frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
+            "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember",
+            "frames 1", "key Escape", "press TopOverlayScript.EngageFTL", "frames 1",
+            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection", "press TopOverlayScript.FastSpeed" })
+        {
+            ConsolePlayer.Command(command);
+        }
+        LifeForm mechanic = Assert.Single(CompleteCrew.currentCrew);
+        mechanic.currentNeeds.hunger = 0;
+        mechanic.currentNeeds.health = 0.05;
+        for (int frame = 0; frame < 200 && mechanic.IsAlive; frame++) { ConsolePlayer.Frames(1); }
+        ConsolePlayer.Frames(5);
+
+        Assert.False(mechanic.IsAlive);
+        Vector3 tile = CompleteCrew.getWorldPosition(mechanic.xLoc, mechanic.yLoc, mechanic.floor);
+        Vector3 body = mechanic.currentAnimation.getMyGameObject().transform.position;
+        Assert.Equal(tile.x, body.x, 3);
+        Assert.Equal(tile.y, body.y, 3);
         Assert.Empty(errors);
     }
 }
