@@ -43,6 +43,8 @@ namespace IntroGameSystem
         {
             IntroCompleted = false;
             IntroPlaying = false;
+            shipSelection.ship_Selection.DefaultShipLayout = false;
+            shipSelection.ship_Selection.PreviousShipLayout = false;
         }
 
         #region Save game methods.

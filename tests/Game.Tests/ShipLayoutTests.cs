@@ -72,4 +72,14 @@ public class ShipLayoutTests : FreshDataFolder
         Assert.Empty(rooms.currentRooms);
         Assert.Equal(0, CompleteCrew.maxCrewSize);
     }
+
+    [Fact]
+    public void ANewGameAfterReturnToMenuOffersTheLayoutOptionsUnset()
+    {
+        Run("press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
+            "press OptionsCanvas.ReturnToMenu", "frames 2", "press TitleScreenScript.NewGame", "frames 2",
+            "press IntroGameSystem.IntroCanvasScript.EndIntro", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+
+        Assert.Empty(rooms.currentRooms);
+    }
 }
