@@ -224,6 +224,9 @@ public class ShipManagement : MonoBehaviour {
     public void ChangeRemainLights() {
         RoomsControls.rooms.roomLightsAlwaysOn = roomLightsRemainOn.isOn;
     }
+    public void ChangeSelectionType(int selectionType) {
+        CurrentSelectionType = (ShipManagementSelectionType)selectionType;
+    }
     #endregion Buttons
 
     #region Sounds

@@ -73,6 +73,16 @@ public static class ConsolePlayer
             if (parts[0].EndsWith("Canvas") || parts[0].EndsWith("Panel")) { holder.AddComponent<Canvas>(); }
             if (parts[1] != "") { holder.AddComponent(typeof(__mainGame).Assembly.GetType(parts[1], true)); }
         }
+        // The ship management screen's power-armor rows lie on its power-armor panel, which shows and hides them.
+        if (level == 4)
+        {
+            Transform armorPanel = new GameObject("PowerArmorSystemsManagementPanel").transform;
+            armorPanel.SetParent(GameObject.Find("ShipManagementCanvas").transform);
+            for (int bay = 0; bay < 7; bay++)
+            {
+                foreach (string row in new[] { "Type", "CurrentHull", "MaxHull", "WeaponType", "ShieldDamage", "HullDamage" }) { new GameObject("PowerArmor" + row + "_" + bay).transform.SetParent(armorPanel); }
+            }
+        }
         // The mission map's nodes "map_x_y" (Map.map) are scene objects that take the player's click (gridSelection).
         for (int x = 0; level == 4 && x < Map.map.MapWidth; x++)
         {

@@ -52,6 +52,21 @@ public class MissionTests : IDisposable
     }
 
     [Fact]
+    public void ShipManagementListsThePowerArmorsWhileTheirSelectionIsChosen()
+    {
+        Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeBuildSelection 3",
+            "press BuildRooms.SelectOption 0", "frames 1", "press BuildRooms.SelectOption 1", "frames 1", "key Escape", "frames 1",
+            "press BottomOverlayScript.ViewShipManagementCanvas", "press ShipManagement.ChangeSelectionType 1", "frames 1");
+        string shown = ConsolePlayer.Command("show");
+        Assert.Contains("PowerArmorType_0: Light\n  PowerArmorCurrentHull_0: 0\n  PowerArmorMaxHull_0: 28.75", shown);
+        Assert.Contains("PowerArmorType_1: Medium", shown);
+        Assert.Contains("PowerArmorType_2: N/A", shown);
+
+        Run("press ShipManagement.ChangeSelectionType 0", "frames 1");
+        Assert.DoesNotContain("PowerArmorType_0", ConsolePlayer.Command("show"));
+    }
+
+    [Fact]
     public void PowerArmorBoughtInBuildModeStandsInTheNextHangarBay()
     {
         Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeBuildSelection 3",
