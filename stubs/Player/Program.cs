@@ -14,7 +14,8 @@ public static class ConsolePlayer
     /// <summary>
     /// The scripts each scene holds from its start, as "object:type", in the order they start (the
     /// engine's script execution order): the screens' scripts sit on the canvases that the code finds
-    /// by name ("object:" a screen with no script of its own); every scene has __mainGame.
+    /// by name ("object:" a screen with no script of its own, "canvas/object" a control on a screen, a
+    /// button named after the handler it is wired to); every scene has __mainGame.
     /// </summary>
     static readonly Dictionary<int, string[]> scenes = new Dictionary<int, string[]>
     {
@@ -28,7 +29,10 @@ public static class ConsolePlayer
             "RewardCanvas:RewardScript", "GalaxyTravelCanvas:JumpSelection",
             "BuildRoomsCanvas:BuildRooms", "ChangeNamePanel:ChangeName", "SettingsCanvas:SettingsCanvasScript",
             "mainShipExplosion:MainShipExplosion", "EventManageScripts:EventGameSystem.EventScript", "DemandCanvas:EventGameSystem.DemandScript",
-            "SectorTravelCanvas:SectorSystem.SectorTravelScript", "ActiveTutorialsPanel:ActiveTutorialsScript", "ShipLostPanel:", "ShipReturnedPanel:" } },
+            "EventManagerCanvas:", "EventManagerCanvas/EventMainText:", "EventManagerCanvas/EventButton_0/EventButtonText_0:",
+            "EventManagerCanvas/EventButton_1/EventButtonText_1:", "EventManagerCanvas/EventButton_2/EventButtonText_2:",
+            "SectorTravelCanvas:SectorSystem.SectorTravelScript", "ActiveTutorialsPanel:ActiveTutorialsScript", "ShipLostPanel:",
+            "ShipLostPanel/OptionsCanvas.ConfirmShipConfirmation:UnityEngine.UI.Button", "ShipReturnedPanel:" } },
     };
 
     /// <summary>
@@ -69,9 +73,9 @@ public static class ConsolePlayer
         foreach (string entry in scenes.TryGetValue(level, out string[] scripts) ? scripts : scenes[0])
         {
             string[] parts = entry.Split(':');
-            var holder = new GameObject(parts[0]);
+            GameObject holder = parts[0].Contains('/') ? GameObject.Find(parts[0]) : new GameObject(parts[0]);
             if (parts[0].EndsWith("Canvas") || parts[0].EndsWith("Panel")) { holder.AddComponent<Canvas>(); }
-            if (parts[1] != "") { holder.AddComponent(typeof(__mainGame).Assembly.GetType(parts[1], true)); }
+            if (parts[1] != "") { holder.AddComponent(typeof(__mainGame).Assembly.GetType(parts[1]) ?? typeof(Button).Assembly.GetType(parts[1], true)); }
         }
         // The mission map's nodes "map_x_y" (Map.map) are scene objects that take the player's click (gridSelection).
         for (int x = 0; level == 4 && x < Map.map.MapWidth; x++)
@@ -221,7 +225,7 @@ public static class ConsolePlayer
             foreach (GameObject o in root.SelfAndDescendants().Where(o => o.activeInHierarchy))
             {
                 if (o.FindComponent(typeof(Text)) is Text text && text.enabled && text.text != "") { screen.AppendLine("  " + o.name + ": " + text.text); }
-                if (o.FindComponent(typeof(Button)) is Button button) { screen.AppendLine("  (" + o.name + ")" + (button.interactable ? "" : " disabled")); }
+                if (o.FindComponent(typeof(Button)) is Button button) { screen.AppendLine("  (" + o.name + ")" + (button.enabled && button.interactable ? "" : " disabled")); }
                 if (o.FindComponent(typeof(Toggle)) is Toggle toggle) { screen.AppendLine("  [" + (toggle.isOn ? "x" : " ") + "] " + o.name); }
             }
         }

@@ -118,11 +118,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Finds an active scene object by name. The scene stand-in creates an object the scene does not
-        /// hold, so each named scene object exists once; an inactive one of that name is returned.
+        /// Finds an active scene object by name, or by a path "parent/child" as the engine does. The scene
+        /// stand-in creates an object the scene does not hold, so each named scene object exists once; an
+        /// inactive one of that name is returned.
         /// </summary>
         public static GameObject Find(string name)
         {
+            int slash = name.LastIndexOf('/');
+            if (slash > 0) { return Find(name.Substring(0, slash))?.transform.Find(name.Substring(slash + 1)).gameObject; }
             GameObject inactive = null;
             foreach (GameObject root in PlayerLoop.roots.ToList())
             {
