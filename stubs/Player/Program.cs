@@ -78,13 +78,11 @@ public static class ConsolePlayer
             if (parts[1] != "") { holder.AddComponent(typeof(__mainGame).Assembly.GetType(parts[1]) ?? typeof(Button).Assembly.GetType(parts[1], true)); }
         }
         // The ship management screen's power-armor rows lie on its power-armor panel, which shows and hides them.
-        if (level == 4)
+        for (int bay = 0; level == 4 && bay < 7; bay++)
         {
-            Transform armorPanel = new GameObject("PowerArmorSystemsManagementPanel").transform;
-            armorPanel.SetParent(GameObject.Find("ShipManagementCanvas").transform);
-            for (int bay = 0; bay < 7; bay++)
+            foreach (string row in new[] { "Type", "CurrentHull", "MaxHull", "WeaponType", "ShieldDamage", "HullDamage" })
             {
-                foreach (string row in new[] { "Type", "CurrentHull", "MaxHull", "WeaponType", "ShieldDamage", "HullDamage" }) { new GameObject("PowerArmor" + row + "_" + bay).transform.SetParent(armorPanel); }
+                GameObject.Find("ShipManagementCanvas/PowerArmorSystemsManagementPanel/PowerArmor" + row + "_" + bay);
             }
         }
         // The mission map's nodes "map_x_y" (Map.map) are scene objects that take the player's click (gridSelection).
