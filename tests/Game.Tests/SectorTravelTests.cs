@@ -1,10 +1,11 @@
 using System;
+using EventGameSystem;
 using Map;
 using SectorSystem;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The sector map's FTL button, driven through the console host as a player would.</summary>
+/// <summary>The sector map's FTL button and the event screen, driven through the console host as a player would.</summary>
 public class SectorTravelTests : IDisposable
 {
     public SectorTravelTests()
@@ -71,5 +72,26 @@ public class SectorTravelTests : IDisposable
         Warp();
         Assert.Equal("Sector 32-32", GalaxyMap.GetCurrentLocation().GetLocationText());
         Assert.False(SectorManager.IsAtEarth());
+    }
+
+    [Fact]
+    public void AnOpenEventsTextAndChoicesAreOnTheScreenUntilItCloses()
+    {
+        ConsolePlayer.Boot();
+        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
+            "press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
+        Warp();
+        string screen = ConsolePlayer.Show();
+        Assert.Contains("[EventManagerCanvas]\n  EventMainText: Orders from Earth: patrol the frontier and report what you find.\n  (EventButton_0)\n"
+            + "  EventButtonText_0: 1) Set course for the frontier.\n  (EventButton_1) disabled\n  (EventButton_2) disabled\n", screen);
+
+        Run("press EventGameSystem.EventScript.ChooseOption 0", "frames 1");
+        Assert.DoesNotContain("[EventManagerCanvas]", ConsolePlayer.Show());
+
+        // A fight's screen offers its one choice.
+        EventManager.StartEvent(false);
+        EventManager.OpenResult(4);
+        Assert.Contains("  EventMainText: A small raider opens fire.\n  (EventButton_0)\n  EventButtonText_0: 1) Battle stations!\n", ConsolePlayer.Show());
     }
 }
