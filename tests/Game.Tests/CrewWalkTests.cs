@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CrewMembers;
 using IntroGameSystem;
 using RoomsControls;
-using shipSelection;
 using UnityEngine;
 using Xunit;
 
@@ -23,7 +22,6 @@ public class CrewWalkTests : IDisposable
     public void Dispose()
     {
         if (Application.loadedLevel == 4) { ConsolePlayer.Command("press OptionsCanvas.ReturnToMenu"); ConsolePlayer.Frames(1); }
-        ship_Selection.DefaultShipLayout = false;
         IntroManager.ClearIntroManager();
         CompleteCrew.ClearCrew();
         CompleteCrew.ClearCrewMembersForNewGame();

@@ -57,13 +57,13 @@ public class MissionTests : IDisposable
         Run("press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1", "press BuildRooms.ChangeBuildSelection 3",
             "press BuildRooms.SelectOption 0", "frames 1", "press BuildRooms.SelectOption 1", "frames 1", "key Escape", "frames 1",
             "press BottomOverlayScript.ViewShipManagementCanvas", "press ShipManagement.ChangeSelectionType 1", "frames 1");
-        string shown = ConsolePlayer.Command("show");
+        string shown = ConsolePlayer.Show();
         Assert.Contains("PowerArmorType_0: Light\n  PowerArmorCurrentHull_0: 0\n  PowerArmorMaxHull_0: 28.75", shown);
         Assert.Contains("PowerArmorType_1: Medium", shown);
         Assert.Contains("PowerArmorType_2: N/A", shown);
 
         Run("press ShipManagement.ChangeSelectionType 0", "frames 1");
-        Assert.DoesNotContain("PowerArmorType_0", ConsolePlayer.Command("show"));
+        Assert.DoesNotContain("PowerArmorType_0", ConsolePlayer.Show());
     }
 
     [Fact]

@@ -41,15 +41,20 @@ public class SectorTravelTests : IDisposable
         Run("frames 40");
     }
 
+    /// <summary>A new game on the default layout, jumped to the first galaxy location, whose event opens.</summary>
+    static void JumpToTheFirstLocation()
+    {
+        ConsolePlayer.Boot();
+        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
+            "press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
+        Warp();
+    }
+
     [Fact]
     public void AClearedSectorsFTLButtonOpensTheGalaxyMapForTheJumpOnward()
     {
-        ConsolePlayer.Boot();
-        shipSelection.ship_Selection.DefaultShipLayout = true;
-        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
-            "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2", "press TopOverlayScript.EngageFTL", "frames 1",
-            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
-        Warp();
+        JumpToTheFirstLocation();
         Run("press EventGameSystem.EventScript.ChooseOption 0", "press RewardScript.ExitReward", "press TopOverlayScript.EngageFTL");
         Assert.True(Shown("SectorTravelCanvas"));
 
@@ -77,11 +82,7 @@ public class SectorTravelTests : IDisposable
     [Fact]
     public void AnOpenEventsTextAndChoicesAreOnTheScreenUntilItCloses()
     {
-        ConsolePlayer.Boot();
-        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
-            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
-            "press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
-        Warp();
+        JumpToTheFirstLocation();
         string screen = ConsolePlayer.Show();
         Assert.Contains("[EventManagerCanvas]\n  EventMainText: Orders from Earth: patrol the frontier and report what you find.\n  (EventButton_0)\n"
             + "  EventButtonText_0: 1) Set course for the frontier.\n  (EventButton_1) disabled\n  (EventButton_2) disabled\n", screen);

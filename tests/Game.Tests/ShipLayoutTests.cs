@@ -22,8 +22,6 @@ public class ShipLayoutTests : FreshDataFolder
     public override void Dispose()
     {
         if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
-        ship_Selection.DefaultShipLayout = false;
-        ship_Selection.PreviousShipLayout = false;
         IntroManager.ClearIntroManager();
         CompleteCrew.maxCrewSize = 0;
         rooms.currentRooms.Clear();
