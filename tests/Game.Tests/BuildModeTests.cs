@@ -63,7 +63,17 @@ public class BuildModeTests : IDisposable
     [Fact]
     public void ATurretWhoseNextTypeIsLockedEmptiesItsSlotThenBecomesFlakAgain()
     {
-        Run("press BuildRooms.ChangeBuildSelection 4", "frames 1", "press BuildRooms.IncreaseWeaponOption_0 true", "frames 1");
+        // The turret arrows wait for weapon research: the laser turret and laser weapons are researched (after the flak cannon), the plasma turret is not.
+        Research.ResearchSystem.AddResearchPoints(20);
+        Research.ResearchSystem.UpdatePendingPoints();
+        Research.ResearchSystem.SelectedResearchType = Research.ResearchType.ShipWeapons;
+        foreach (Research.ResearchShipWeapons weapon in new[] { Research.ResearchShipWeapons.FlakCannon, Research.ResearchShipWeapons.LaserTurret, Research.ResearchShipWeapons.LaserWeapons })
+        {
+            Research.ResearchSystem.SelectResearchItem(Research.ResearchSystem.GetResearchList().First(item => item.ShipWeapons == weapon));
+        }
+        Run("press BuildRooms.ChangeBuildSelection 4", "frames 1", "press BuildRooms.IncreaseWeaponOption_0 false", "frames 1");
+        Assert.Equal("laser", Player.Commander.commanderShip.GetWeapon(0).WeaponType);
+        Run("press BuildRooms.IncreaseWeaponOption_0 true", "frames 1");
         Assert.Equal("empty", Player.Commander.commanderShip.GetWeapon(0).WeaponType);
         Assert.Equal(0u, Player.Commander.commanderShip.GetWeapon(0).GetCost());
         Assert.True(CanvasControls.CanvasController.IsBuildRoomsCanvasActive());

@@ -68,7 +68,7 @@ public class CrewWalkTests : IDisposable
             "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
             "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember",
             "frames 1", "key Escape", "press TopOverlayScript.EngageFTL", "frames 1",
-            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection", "press TopOverlayScript.FastSpeed" })
+            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection" })
         {
             ConsolePlayer.Command(command);
         }

@@ -15,17 +15,19 @@ using Xunit;
 /// Power armor bought in build mode, and a scout mission planned on the mission map and launched
 /// from the briefing room, driven through the console player on the medium hull.
 /// </summary>
-public class MissionTests : IDisposable
+public class MissionTests : FreshDataFolder
 {
     public MissionTests()
     {
         PlayerLoop.Reset();
+        // The tutorial hides the speed controls and the ship button until its steps are done; this player skips it.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
         ConsolePlayer.Boot();
-        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+        Run("frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.NextShip", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5");
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         missions.createdMissions.Clear();
         missions.assignedMissions.Clear();
@@ -44,6 +46,7 @@ public class MissionTests : IDisposable
         CompleteCrew.maxCrewSize = 0;
         Recruitment.RecruitmentView.SetCurrentView(0);
         PlayerLoop.Reset();
+        base.Dispose();
     }
 
     static void Run(params string[] commands)

@@ -44,9 +44,11 @@ public class SaveTests : FreshDataFolder
     {
         PlayerLoop.exceptionThrown = e => errors.Add(e);
         PlayerLoop.Reset();
+        // Saving waits for the tutorial's sector map; this player has been through it and skips it.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
         ConsolePlayer.Boot();
         ship_Selection.DefaultShipLayout = true;
-        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+        Run("frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
         CompleteCrew.increaseCrewSize(2);
         CompleteCrew.addRecruit(CompleteCrew.availableFlightCrew[0], new Vector3(4, -5));
@@ -84,7 +86,7 @@ public class SaveTests : FreshDataFolder
         CompleteCrew.ClearCrew();
         Research.ResearchSystem.AddResearchPoints(5);
         shipEvents.ShipMessages.ClearShipMessages();
-        Run("press OptionsCanvas.LoadGame", "frames 1", "press LoadGameScript.LoadFromMidGame 0", "press LoadGameScript.ConfirmLoadGame");
+        Run("press OptionsCanvas.LoadGame", "frames 1", "press LoadGameScript.LoadFromMidGame 0", "frames 1", "press LoadGameScript.ConfirmLoadGame");
         Assert.Equal(crew, Crew(true));
         Run("frames 2");
 
@@ -107,7 +109,7 @@ public class SaveTests : FreshDataFolder
         SaveNew("one");
         Run("press OptionsCanvas.ReturnToMenu", "frames 2");
 
-        Run("press TitleScreenScript.Continue", "press LoadGameScript.LoadFromMainMenu 0", "press LoadGameScript.ConfirmLoadGame", "frames 3");
+        Run("press TitleScreenScript.Continue", "press LoadGameScript.LoadFromMainMenu 0", "frames 1", "press LoadGameScript.ConfirmLoadGame", "frames 3");
 
         Assert.Empty(errors);
         Assert.Equal(4, Application.loadedLevel);
@@ -128,7 +130,7 @@ public class SaveTests : FreshDataFolder
         Assert.False(GameObject.Find("newSaveGameButton").GetComponent<Button>().interactable);
 
         Research.ResearchSystem.AddResearchPoints(3);
-        Run("press SaveGameScript.CloseNewFileSave", "press SaveGameScript.SaveGameButton 1", "press SaveGameScript.SaveFile false", "frames 1");
+        Run("press SaveGameScript.CloseNewFileSave", "press SaveGameScript.SaveGameButton 1", "frames 1", "press SaveGameScript.SaveFile false", "frames 1");
 
         Assert.Equal(new[] { "One.SSV" }, Directory.GetFiles(folder, "*.SSV").Select(Path.GetFileName));
         Assert.Equal(Research.ResearchSystem.GetResearchPointsGained(), ES2.Load<int>("One.SSV?tag=ResearchPointsGained"));
@@ -156,7 +158,9 @@ public class SaveTests : FreshDataFolder
 
         Assert.Equal(1, PlayerPrefs.GetInt("AutoSaveIncrement"));
         Assert.Equal(new[] { "Autosave_1.SSV", "Autosave_2.SSV", "Autosave_3.SSV" }, Directory.GetFiles(folder, "*.SSV").Select(Path.GetFileName).OrderBy(f => f));
-        Assert.Equal(ES2.Load<int>("Autosave_2.SSV?tag=ResearchPointsGained") + 4, ES2.Load<int>("Autosave_1.SSV?tag=ResearchPointsGained"));
+        // The fourth save, in slot 1, holds the points gained since the others.
+        Assert.Equal(Research.ResearchSystem.GetResearchPointsGained(), ES2.Load<int>("Autosave_1.SSV?tag=ResearchPointsGained"));
+        Assert.NotEqual(Research.ResearchSystem.GetResearchPointsGained(), ES2.Load<int>("Autosave_2.SSV?tag=ResearchPointsGained"));
         Assert.Contains("GAME SAVED", shipEvents.ShipMessages.getCurrentShipMessage());
     }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The sector map's FTL button and the event screen, driven through the console host as a player would.</summary>
-public class SectorTravelTests : IDisposable
+public class SectorTravelTests : FreshDataFolder
 {
     public SectorTravelTests()
     {
@@ -15,13 +15,15 @@ public class SectorTravelTests : IDisposable
         time.gameTime.ClearGameTime();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
         shipSelection.ship_Selection.DefaultShipLayout = false;
+        Recruitment.RecruitmentView.SetCurrentView(0);
         PlayerLoop.Reset();
         GalaxyMap.ClearGalaxyMap();
         time.gameTime.ClearGameTime();
+        base.Dispose();
     }
 
     static void Run(params string[] commands)
@@ -94,5 +96,25 @@ public class SectorTravelTests : IDisposable
         EventManager.StartEvent(false);
         EventManager.OpenResult(4);
         Assert.Contains("  EventMainText: A small raider opens fire.\n  (EventButton_0)\n  EventButtonText_0: 1) Battle stations!\n", ConsolePlayer.Show());
+    }
+
+    [Fact]
+    public void FTLIsRefusedUntilTheCrewItWaitsForIsHired()
+    {
+        // A player who has been through the tutorial skips it; the tutorial keeps the flight panel, which keeps the FTL button's state, hidden.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
+        ConsolePlayer.Boot();
+        Run("frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+            "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+        Assert.Equal("The button is disabled: TopOverlayScript.EngageFTL\n", ConsolePlayer.Command("press TopOverlayScript.EngageFTL"));
+        Assert.Contains("(FTLButton) disabled", ConsolePlayer.Show());
+        Assert.False(Shown("GalaxyTravelCanvas"));
+
+        Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectFlightCrew", "press recruitmentScript.RecruitMember",
+            "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember", "frames 1", "key Escape", "frames 1", "press TopOverlayScript.EngageFTL", "frames 1");
+        Assert.True(Shown("GalaxyTravelCanvas"));
+        Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
+        Warp();
+        Assert.Equal("Sector 32-31", GalaxyMap.GetCurrentLocation().GetLocationText());
     }
 }
