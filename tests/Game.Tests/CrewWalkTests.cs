@@ -48,9 +48,11 @@ public class CrewWalkTests : IDisposable
         Assert.Equal(4, mechanic.floor);
         Assert.Equal(activityTypes.activityType.MAINTAIN_ENGINES, mechanic.currentActivity);
 
+        // Off duty, a crew member whose fun is above 98 leaves an order to see to any need under a roll of 75 to 89 (needs start at 70 to 99).
+        mechanic.currentNeeds.fun = 90;
         // The small ship's floor 4 comes up to floor 3 by the stairs at x 1; the engine room is on floor 3.
         int stairsAt = -1;
-        for (int frame = 0; frame < 700 && (mechanic.floor == 4 || mechanic.currentAnimation.isTraveling()); frame++)
+        for (int frame = 0; frame < 700 && (rooms.getRoomId(mechanic.xLoc, mechanic.floor) != rooms.getRoomEnginesID() || mechanic.currentAnimation.isTraveling()); frame++)
         {
             ConsolePlayer.Frames(1);
             if (mechanic.floor == 3 && stairsAt < 0) { stairsAt = mechanic.xLoc; }
