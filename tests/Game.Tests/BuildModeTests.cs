@@ -36,6 +36,7 @@ public class BuildModeTests : IDisposable
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         GlobalVariables.IntroSkipped = false;
+        Research.ResearchSystem.SelectedResearchType = Research.ResearchType.ShipControls;
         PlayerLoop.Reset();
         PlayerLoop.exceptionThrown = previousHandler;
     }
