@@ -672,7 +672,6 @@ public class CrewManagement : MonoBehaviour
             MaintainEngines.interactable = ScheduleIndex != 1;
             MaintainFighters.interactable = ScheduleIndex != 2;
             MaintainEquipment.interactable = ScheduleIndex != 3;
-            MechanicFreetime.interactable = ScheduleIndex != 4;
         }
     }
 

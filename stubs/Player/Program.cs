@@ -117,7 +117,7 @@ public static class ConsolePlayer
         { "CrewManagementCanvas/Shields", "CrewManagement.ChangeJob 3" }, // CrewManagement.cs:665
         { "CrewManagementCanvas/WeaponSystem", "CrewManagement.ChangeJob 4" }, // CrewManagement.cs:666
         { "CrewManagementCanvas/FlightCommand", "CrewManagement.ChangeJob 5" }, // CrewManagement.cs:667
-        { "CrewManagementCanvas/MechanicFreetime", "CrewManagement.ChangeJob 0" }, // CrewManagement.cs:671 (and :675)
+        { "CrewManagementCanvas/MechanicFreetime", "CrewManagement.ChangeJob 0" }, // CrewManagement.cs:671
         { "CrewManagementCanvas/MaintainEngines", "CrewManagement.ChangeJob 1" }, // CrewManagement.cs:672
         { "CrewManagementCanvas/MaintainFighters", "CrewManagement.ChangeJob 2" }, // CrewManagement.cs:673 (and :609)
         { "CrewManagementCanvas/MaintainEquipment", "CrewManagement.ChangeJob 3" }, // CrewManagement.cs:674

@@ -111,7 +111,12 @@ public class SectorTravelTests : FreshDataFolder
         Assert.False(Shown("GalaxyTravelCanvas"));
 
         Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectFlightCrew", "press recruitmentScript.RecruitMember",
-            "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember", "frames 1", "key Escape", "frames 1", "press TopOverlayScript.EngageFTL", "frames 1");
+            "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember", "frames 1", "key Escape", "frames 1");
+        // The crew screen marks the mechanic's chosen job, free time too.
+        Run("press BottomOverlayScript.ViewCrewManagementCanvas", "frames 1", "press CrewManagement.SelectMechanicType", "press CrewManagement.SelectScheduleViewType",
+            "frames 1", "press CrewManagement.ChangeSchedule 0_0", "press CrewManagement.ChangeJob 0", "frames 1");
+        Assert.Contains("(MechanicFreetime) disabled", ConsolePlayer.Show());
+        Run("key Escape", "frames 1", "press TopOverlayScript.EngageFTL", "frames 1");
         Assert.True(Shown("GalaxyTravelCanvas"));
         Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
         Warp();
