@@ -50,14 +50,20 @@ public static class ConsolePlayer
 
     /// <summary>
     /// The buttons whose state the scripts set: the button's path on its screen and the handler the
-    /// scene wires to it, as `press` names it. Each stands on its screen from the scene's start; as in
-    /// the engine, a handler whose buttons are all inactive, disabled or not interactable does not run.
+    /// scene wires to it, as `press` names it (with no ARG, whatever ARG it is pressed with). Each
+    /// stands on its screen from the scene's start; as in the engine, a handler whose buttons are all
+    /// hidden, disabled or not interactable does not run. Any other handler's buttons stand on the
+    /// screen holding its script, and are hidden with it.
     /// </summary>
     static readonly Dictionary<string, string> buttons = new Dictionary<string, string>
     {
         { "TitleMenuCanvas/ContinueButton", "TitleScreenScript.Continue" }, // TitleScreenScript.cs:62
         { "OptionsCanvas/SaveButton", "OptionsCanvas.SaveGame" }, // OptionsCanvas.cs:96
         { "OptionsCanvas/AbandonButton", "OptionsCanvas.OpenChangeShipConfirmation" }, // OptionsCanvas.cs:61, 99
+        { "OptionsCanvas/ConfirmAbandonShipPanel/ConfirmButton", "OptionsCanvas.ConfirmShipConfirmation" }, // OptionsCanvas.cs:200
+        { "ShipLostPanel/OptionsCanvas.ConfirmShipConfirmation", "OptionsCanvas.ConfirmShipConfirmation" }, // CanvasController.cs:427
+        { "EarthCanvas/BuildRoomsButton", "EarthControls.EarthCanvasScript.OpenBuildRoomsOptions" }, // EarthCanvasScript.cs:59
+        { "EarthCanvas/RecruitButton", "EarthControls.EarthCanvasScript.OpenRecruitOptions" }, // EarthCanvasScript.cs:60
         { "TutorialCanvas/TutorialAcceptTutorialReward", "TutorialScript.CompleteTutorial" }, // TutorialScript.cs:50-53
         { "TutorialCanvas/TutorialNoRewardClose", "TutorialScript.CompleteTutorial" }, // TutorialScript.cs:57
         { "TutorialCanvas/TutorialCloseTutorial", "TutorialScript.LowerUncompletedTutorial" }, // TutorialScript.cs:56
@@ -79,6 +85,12 @@ public static class ConsolePlayer
         { "BottomOverlayCanvas/CrewSkillsPanel/NeedsButton", "BottomOverlayScript.NeedsSelected" }, // BottomOverlayScript.cs:1265
         { "BottomOverlayCanvas/CrewSkillsPanel/ScheduleButton", "BottomOverlayScript.ScheduleSelected" }, // BottomOverlayScript.cs:1266
         { "BottomOverlayCanvas/CrewSkillsPanel/SkillsButton", "BottomOverlayScript.SkillsSelected" }, // BottomOverlayScript.cs:1267
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomRepairSkillsBG", "BottomOverlayScript.UpgradeRepairButton" }, // BottomOverlayScript.cs:1300
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomServicesSkillsBG", "BottomOverlayScript.UpgradeServicesButton" }, // BottomOverlayScript.cs:1301
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomTargetingSkillsBG", "BottomOverlayScript.UpgradeTargetingButton" }, // BottomOverlayScript.cs:1302
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomPilotingSkillsBG", "BottomOverlayScript.UpgradePilotingButton" }, // BottomOverlayScript.cs:1303
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomHealingSkillsBG", "BottomOverlayScript.UpgradeHealingButton" }, // BottomOverlayScript.cs:1304
+        { "BottomOverlayCanvas/CrewSkillsPanel/BottomConsolesSkillsBG", "BottomOverlayScript.UpgradeConsoleButton" }, // BottomOverlayScript.cs:1305
         { "BottomOverlayCanvas/CrewMissionsPanel/NeedsButton", "BottomOverlayScript.NeedsSelected" }, // BottomOverlayScript.cs:1322
         { "BottomOverlayCanvas/CrewMissionsPanel/MissionsButton", "BottomOverlayScript.ScheduleSelected" }, // BottomOverlayScript.cs:1323
         { "BottomOverlayCanvas/CrewMissionsPanel/SkillsButton", "BottomOverlayScript.SkillsSelected" }, // BottomOverlayScript.cs:1324
@@ -261,7 +273,7 @@ public static class ConsolePlayer
     public static void Boot()
     {
         PlayerLoop.sceneLoaded = CreateScene;
-        PlayerLoop.toggleAdded = toggle => toggle.onValueChanged = toggles.TryGetValue(toggle.name, out string handler) ? on => Press(handler) : null;
+        PlayerLoop.toggleAdded = toggle => toggle.onValueChanged = toggles.TryGetValue(toggle.name, out string handler) ? on => Call(handler) : null;
         CreateScene(0);
     }
 
@@ -279,6 +291,8 @@ public static class ConsolePlayer
         {
             GameObject.Find(path).GetComponent<Button>();
         }
+        // The options screen's abandon-ship confirmation is closed until its Abandon button opens it.
+        if (level == 4) { GameObject.Find("OptionsCanvas/ConfirmAbandonShipPanel").SetActive(false); }
         // The ship management screen's power-armor rows lie on its power-armor panel, which shows and hides them.
         for (int bay = 0; level == 4 && bay < 7; bay++)
         {
@@ -338,23 +352,49 @@ public static class ConsolePlayer
         for (int i = 0; i < count && !Application.quitRequested; i++) { PlayerLoop.RunFrame(); }
     }
 
-    /// <summary>A UI control wired to TYPE.METHOD is used: the method runs on the scene object that holds TYPE, unless the buttons wired to it are all disabled.</summary>
+    /// <summary>A UI control wired to TYPE.METHOD is used: the method runs on the scene object that holds TYPE, unless the buttons wired to it are all hidden or disabled.</summary>
     static string Press(string argument)
     {
         string handler = string.Join(" ", argument.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-        List<Button> wired = buttons.Where(b => b.Value == handler && PlayerLoop.roots.Any(r => r.name == b.Key.Split('/')[0]))
+        List<Button> wired = buttons.Where(b => (b.Value == handler || b.Value == handler.Split(' ')[0]) && PlayerLoop.roots.Any(r => r.name == b.Key.Split('/')[0]))
             .Select(b => GameObject.Find(b.Key).GetComponent<Button>()).ToList();
-        if (wired.Count > 0 && wired.All(b => !b.gameObject.activeInHierarchy || !b.enabled || !b.interactable)) { return "The button is disabled: " + handler + "\n"; }
+        MonoBehaviour holder = Holder(handler);
+        if (wired.Count > 0 ? wired.All(b => Hidden(b.gameObject) || !b.enabled || !b.interactable) : holder != null && Hidden(holder.gameObject))
+        {
+            return "The button is disabled: " + handler + "\n";
+        }
+        Call(argument);
+        return "";
+    }
+
+    /// <summary>The scene object's script that holds TYPE.METHOD, if one does.</summary>
+    static MonoBehaviour Holder(string handler)
+    {
+        Type type = typeof(__mainGame).Assembly.GetType(handler.Substring(0, handler.Split(' ')[0].LastIndexOf('.')), true);
+        return (MonoBehaviour)PlayerLoop.All().Select(o => o.FindComponent(type)).FirstOrDefault(c => c != null);
+    }
+
+    /// <summary>As in the engine, a control is hidden while it or a parent is inactive, or while a canvas holding it is switched off.</summary>
+    static bool Hidden(GameObject control)
+    {
+        for (Transform t = control.transform; t != null; t = t.parent)
+        {
+            if (t.gameObject.FindComponent(typeof(Canvas)) is Canvas canvas && !canvas.enabled) { return true; }
+        }
+        return !control.activeInHierarchy;
+    }
+
+    /// <summary>Runs TYPE.METHOD [ARG] on the scene object that holds TYPE.</summary>
+    static void Call(string argument)
+    {
         string[] words = argument.Split(' ', 2);
         int dot = words[0].LastIndexOf('.');
         Type type = typeof(__mainGame).Assembly.GetType(words[0].Substring(0, dot), true);
-        var behaviour = (MonoBehaviour)PlayerLoop.All().Select(o => o.FindComponent(type)).FirstOrDefault(c => c != null)
-            ?? (MonoBehaviour)new GameObject(type.Name).AddComponent(type);
+        var behaviour = Holder(words[0]) ?? (MonoBehaviour)new GameObject(type.Name).AddComponent(type);
         MethodInfo method = type.GetMethod(words[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         ParameterInfo[] parameters = method.GetParameters();
         object[] args = parameters.Length == 0 ? null : new[] { Convert(words.Length > 1 ? words[1] : "", parameters[0].ParameterType) };
         PlayerLoop.Call(behaviour, method, args);
-        return "";
     }
 
     static object Convert(string value, Type type)
@@ -365,12 +405,16 @@ public static class ConsolePlayer
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Sets a control's value as the player's input does: a toggle's event fires with it, another's with `press`.</summary>
+    /// <summary>Sets a control's value as the player's input does: a toggle's event fires with it, another's with `press`. A hidden or non-interactable control is refused.</summary>
     static string Set(string argument)
     {
         string[] words = argument.Split(' ', 2);
         GameObject control = GameObject.Find(words[0]);
         string value = words.Length > 1 ? words[1] : "";
+        if (Hidden(control) || control.FindComponent(typeof(Selectable)) is Selectable selectable && !selectable.interactable)
+        {
+            return "The control is disabled: " + words[0] + "\n";
+        }
         if (control.FindComponent(typeof(Toggle)) is Toggle toggle) { toggle.isOn = bool.Parse(value); }
         else if (control.FindComponent(typeof(Slider)) is Slider slider) { slider.value = float.Parse(value, CultureInfo.InvariantCulture); }
         else if (control.FindComponent(typeof(Scrollbar)) is Scrollbar scrollbar) { scrollbar.value = float.Parse(value, CultureInfo.InvariantCulture); }

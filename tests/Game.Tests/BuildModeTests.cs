@@ -11,7 +11,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Build mode at Earth, from a new game, through the console player's commands.</summary>
-public class BuildModeTests : IDisposable
+public class BuildModeTests : FreshDataFolder
 {
     readonly List<Exception> thrown = new List<Exception>();
     readonly Action<Exception> previousHandler = PlayerLoop.exceptionThrown;
@@ -20,14 +20,16 @@ public class BuildModeTests : IDisposable
     {
         PlayerLoop.exceptionThrown = thrown.Add;
         PlayerLoop.Reset();
+        // The tutorial hides the Earth screen's Build button until its speed and zoom step; this player skips it.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
         ConsolePlayer.Boot();
-        Run("frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+        Run("frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5", "press EarthControls.EarthCanvasScript.OpenBuildRoomsOptions", "frames 1");
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        Run("press OptionsCanvas.ReturnToMenu", "frames 1");
+        Cleanup.ReturnToMenu();
         CompleteCrew.ClearCrew();
         CompleteCrew.maxCrewSize = 0;
         battleships.selectedRoom = 0;
@@ -39,6 +41,7 @@ public class BuildModeTests : IDisposable
         Research.ResearchSystem.SelectedResearchType = Research.ResearchType.ShipControls;
         PlayerLoop.Reset();
         PlayerLoop.exceptionThrown = previousHandler;
+        base.Dispose();
     }
 
     static void Run(params string[] commands)

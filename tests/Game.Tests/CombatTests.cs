@@ -20,7 +20,7 @@ public class CombatTests : IDisposable
 
     public void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         shipSelection.ship_Selection.DefaultShipLayout = false;
         CombatManager.enemyBattleship = null;
         Map.GalaxyMap.ClearGalaxyMap();

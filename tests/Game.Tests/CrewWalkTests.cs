@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Crew on the ship: steps follow the walk clip's frames, other floors are reached by the stairs, and the dead lie where they fell.</summary>
-public class CrewWalkTests : IDisposable
+public class CrewWalkTests : FreshDataFolder
 {
     readonly List<Exception> errors = new List<Exception>();
 
@@ -16,12 +16,14 @@ public class CrewWalkTests : IDisposable
         PlayerLoop.Reset();
         time.gameTime.ClearGameTime();
         PlayerLoop.exceptionThrown = e => errors.Add(e);
+        // The tutorial hides the Earth screen's Recruit button until its room-building step; this player skips it.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
         ConsolePlayer.Boot();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
-        if (Application.loadedLevel == 4) { ConsolePlayer.Command("press OptionsCanvas.ReturnToMenu"); ConsolePlayer.Frames(1); }
+        Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
         CompleteCrew.ClearCrew();
         CompleteCrew.ClearCrewMembersForNewGame();
@@ -32,12 +34,13 @@ public class CrewWalkTests : IDisposable
         PlayerLoop.exceptionThrown = e => Console.Error.WriteLine(e);
         PlayerLoop.Reset();
         time.gameTime.ClearGameTime();
+        base.Dispose();
     }
 
     [Fact]
     public void CrewOrderedToAnObjectOnAnotherFloorGetThereByTheStairs()
     {
-        foreach (string command in new[] { "frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+        foreach (string command in new[] { "frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
             "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember",
             "frames 1", "key Escape", "frames 1", "key LeftBracket", "frames 1", "click GENERATOR_SMALL_15_0_3 right", "key Tab", "frames 1" })
@@ -66,15 +69,16 @@ public class CrewWalkTests : IDisposable
     [Fact]
     public void CrewMemberWhoStarvesLiesOnItsTile()
     {
-        foreach (string command in new[] { "frames 2", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
+        foreach (string command in new[] { "frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
             "press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember",
-            "frames 1", "key Escape", "press TopOverlayScript.EngageFTL", "frames 1",
+            "press recruitmentScript.SelectFlightCrew", "press recruitmentScript.RecruitMember", "frames 1", "key Escape", "frames 1", "press TopOverlayScript.EngageFTL", "frames 1",
             "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection" })
         {
             ConsolePlayer.Command(command);
         }
-        LifeForm mechanic = Assert.Single(CompleteCrew.currentCrew);
+        // FTL waits for a flight crew member and a mechanic.
+        LifeForm mechanic = Assert.Single(CompleteCrew.currentCrew, crew => crew is Mechanic);
         mechanic.currentNeeds.hunger = 0;
         mechanic.currentNeeds.health = 0.05;
         for (int frame = 0; frame < 200 && mechanic.IsAlive; frame++) { ConsolePlayer.Frames(1); }

@@ -17,7 +17,7 @@ public class MapTests : IDisposable
 
     public void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         shipSelection.ship_Selection.DefaultShipLayout = false;
         PlayerLoop.exceptionThrown = e => Console.Error.WriteLine(e);
         PlayerLoop.Reset();

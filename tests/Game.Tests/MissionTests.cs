@@ -33,7 +33,7 @@ public class MissionTests : FreshDataFolder
         missions.assignedMissions.Clear();
         missions.newMission = new scout_mission();
         missions.creatingMission = false;
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         ship_Selection.selectedShip = 0;

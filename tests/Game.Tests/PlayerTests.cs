@@ -3,14 +3,16 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The console player, driven with the README's commands as a player would.</summary>
-public class PlayerTests
+public class PlayerTests : FreshDataFolder
 {
     [Fact]
     public void ANewGameReachesGameplayWhereTheKeysAndClicksWork()
     {
         PlayerLoop.Reset();
+        // The tutorial hides the Earth screen's Recruit button until its room-building step; this player skips it.
+        PlayerPrefs.SetInt("CanSkipTutorial", 1);
         ConsolePlayer.Boot();
-        foreach (string command in new[] { "frames 2", "press TitleScreenScript.NewGame", "frames 2",
+        foreach (string command in new[] { "frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2",
             "press IntroGameSystem.IntroCanvasScript.EndIntro", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 5" })
         {
             ConsolePlayer.Command(command);

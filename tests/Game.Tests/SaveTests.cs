@@ -19,7 +19,7 @@ public class SaveTests : FreshDataFolder
 {
     public override void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         ship_Selection.DefaultShipLayout = false;
         ship_Selection.PreviousShipLayout = false;
         CompleteCrew.maxCrewSize = 0;
@@ -58,7 +58,7 @@ public class SaveTests : FreshDataFolder
 
     static void SaveNew(string name)
     {
-        Run("press OptionsCanvas.SaveGame", "frames 1", "press SaveGameScript.SaveGameButton 0", "set NewSaveInputField " + name,
+        Run("key Escape", "frames 1", "press OptionsCanvas.SaveGame", "frames 1", "press SaveGameScript.SaveGameButton 0", "set NewSaveInputField " + name,
             "frames 1", "press SaveGameScript.SaveFile true");
     }
 

@@ -21,11 +21,13 @@ public class SceneFlowTests : IDisposable
 
     public void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         GlobalVariables.IntroSkipped = false;
         ship_Selection.selectedShip = 0;
+        ship_Selection.DefaultShipLayout = false;
+        time.gameTime.ClearGameTime();
         PlayerLoop.Reset();
     }
 
@@ -91,7 +93,7 @@ public class SceneFlowTests : IDisposable
         Assert.Equal(2, Application.loadedLevel);
         Assert.True(Shown("ShipSelectionCanvas"));
 
-        Run("press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2", "press OptionsCanvas.ReturnToMenu", "frames 1");
+        Run("press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2", "key Escape", "frames 1", "press OptionsCanvas.ReturnToMenu", "frames 1");
         Assert.Equal(1, Application.loadedLevel);
         Run("press TitleScreenScript.NewGame", "frames 2");
         Assert.True(Shown("IntroStoryCanvas"));
@@ -100,12 +102,13 @@ public class SceneFlowTests : IDisposable
     [Fact]
     public void AbandoningTheShipAwayFromEarthGoesBackToShipSelection()
     {
-        Run("press TitleScreenScript.NewGame", "frames 1", "press IntroGameSystem.IntroCanvasScript.EndIntro",
-            "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
-        Map.GalaxyMap.SelectLocation(32, 31);
-        Map.GalaxyMap.ArriveAtSelection();
+        Run("press TitleScreenScript.NewGame", "frames 1", "press IntroGameSystem.IntroCanvasScript.EndIntro", "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true",
+            "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2", "press TopOverlayScript.EngageFTL", "frames 1",
+            "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
+        time.gameTime.setGameSpeed(60);
 
-        Run("press OptionsCanvas.ConfirmShipConfirmation", "frames 2");
+        Run("frames 40", "press EventGameSystem.EventScript.ChooseOption 0", "press RewardScript.ExitReward", "frames 1",
+            "key Escape", "frames 1", "press OptionsCanvas.OpenChangeShipConfirmation", "press OptionsCanvas.ConfirmShipConfirmation", "frames 2");
         Assert.Equal(2, Application.loadedLevel);
         Assert.True(Shown("ShipSelectionCanvas"));
     }

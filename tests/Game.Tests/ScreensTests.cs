@@ -144,6 +144,7 @@ public class ScreensTests : IDisposable
         GalaxyMap.ArriveAtSelection();
         SectorManager.ResetLocations();
         Vector3 destination = GameObject.Find("sectorLocation_1").transform.position;
+        CanvasController.SectorTravelCanvasActivation(true);
 
         Press("SectorSystem.SectorTravelScript.SelectSectorLocation 1");
         Assert.True(commander_controls.IsTraveling);
@@ -164,7 +165,8 @@ public class ScreensTests : IDisposable
         Assert.False(SectorManager.IsValidLocation(1));
         Assert.True(SectorManager.IsValidLocation(0));
 
-        // A cleared location cannot be chosen again.
+        // A cleared location cannot be chosen again on the reopened map.
+        CanvasController.SectorTravelCanvasActivation(true);
         Press("SectorSystem.SectorTravelScript.SelectSectorLocation 1");
         Assert.False(commander_controls.IsTraveling);
     }

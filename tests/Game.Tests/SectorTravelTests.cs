@@ -1,4 +1,5 @@
 using System;
+using CrewMembers;
 using EventGameSystem;
 using Map;
 using SectorSystem;
@@ -17,7 +18,7 @@ public class SectorTravelTests : FreshDataFolder
 
     public override void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         shipSelection.ship_Selection.DefaultShipLayout = false;
         Recruitment.RecruitmentView.SetCurrentView(0);
         PlayerLoop.Reset();
@@ -101,13 +102,22 @@ public class SectorTravelTests : FreshDataFolder
     [Fact]
     public void FTLIsRefusedUntilTheCrewItWaitsForIsHired()
     {
-        // A player who has been through the tutorial skips it; the tutorial keeps the flight panel, which keeps the FTL button's state, hidden.
+        // The title screen offers to skip the tutorial only to a player who has been through it.
+        ConsolePlayer.Boot();
+        Run("frames 2");
+        Assert.Equal("The control is disabled: SkipTutorialToggle\n", ConsolePlayer.Command("set SkipTutorialToggle true"));
+        // This player has; the tutorial keeps the flight panel, which keeps the FTL button's state, hidden.
         PlayerPrefs.SetInt("CanSkipTutorial", 1);
+        PlayerLoop.Reset();
         ConsolePlayer.Boot();
         Run("frames 2", "set SkipTutorialToggle true", "press TitleScreenScript.NewGame", "frames 2", "press IntroGameSystem.IntroCanvasScript.EndIntro",
             "press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
         Assert.Equal("The button is disabled: TopOverlayScript.EngageFTL\n", ConsolePlayer.Command("press TopOverlayScript.EngageFTL"));
         Assert.Contains("(FTLButton) disabled", ConsolePlayer.Show());
+        // The galaxy map's buttons are hidden with it.
+        Assert.Equal("The button is disabled: JumpSelection.SelectGalaxyLocation galaxyLocation_32_31\n",
+            ConsolePlayer.Command("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31"));
+        Assert.Equal("The button is disabled: JumpSelection.OnJumpSelection\n", ConsolePlayer.Command("press JumpSelection.OnJumpSelection"));
         Assert.False(Shown("GalaxyTravelCanvas"));
 
         Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectFlightCrew", "press recruitmentScript.RecruitMember",
@@ -116,7 +126,15 @@ public class SectorTravelTests : FreshDataFolder
         Run("press BottomOverlayScript.ViewCrewManagementCanvas", "frames 1", "press CrewManagement.SelectMechanicType", "press CrewManagement.SelectScheduleViewType",
             "frames 1", "press CrewManagement.ChangeSchedule 0_0", "press CrewManagement.ChangeJob 0", "frames 1");
         Assert.Contains("(MechanicFreetime) disabled", ConsolePlayer.Show());
-        Run("key Escape", "frames 1", "press TopOverlayScript.EngageFTL", "frames 1");
+        // A skill is raised only on a level-up: the mechanic's, once the work's experience is earned.
+        Run("key Escape", "frames 1", "key LeftBracket", "frames 1", "press BottomOverlayScript.SkillsSelected", "frames 1");
+        LifeForm mechanic = Player.commander_controls.selectedCrew;
+        double repair = mechanic.currentSkills[Stats.Skills.REPAIR];
+        Assert.Equal("The button is disabled: BottomOverlayScript.UpgradeRepairButton 0\n", ConsolePlayer.Command("press BottomOverlayScript.UpgradeRepairButton 0"));
+        mechanic.AddXp(300);
+        Run("frames 1", "press BottomOverlayScript.UpgradeRepairButton 0");
+        Assert.Equal(repair + 1, mechanic.currentSkills[Stats.Skills.REPAIR]);
+        Run("press TopOverlayScript.EngageFTL", "frames 1");
         Assert.True(Shown("GalaxyTravelCanvas"));
         Run("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "press JumpSelection.OnJumpSelection");
         Warp();

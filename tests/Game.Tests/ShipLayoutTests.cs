@@ -21,7 +21,7 @@ public class ShipLayoutTests : FreshDataFolder
 
     public override void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
         CompleteCrew.maxCrewSize = 0;
         rooms.currentRooms.Clear();
@@ -54,7 +54,14 @@ public class ShipLayoutTests : FreshDataFolder
         Run("press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31", "frames 1",
             "press JumpSelection.OnJumpSelection");
         time.gameTime.setGameSpeed(60);
-        Run("frames 40", "press TopOverlayScript.EngageFTL", "frames 1", "press JumpSelection.SelectGalaxyLocation galaxyLocation_31_31",
+        Run("frames 40", "press EventGameSystem.EventScript.ChooseOption 0", "press RewardScript.ExitReward");
+        // The sector's two locations are cleared, as EventManager.EndEvent does, so that its map offers the galaxy map.
+        foreach (int location in new[] { 0, 1 })
+        {
+            SectorSystem.SectorManager.ChosenOption(location);
+            SectorSystem.SectorManager.CompleteLocation();
+        }
+        Run("press TopOverlayScript.EngageFTL", "press SectorSystem.SectorTravelScript.EngageFTL", "press JumpSelection.SelectGalaxyLocation galaxyLocation_31_31",
             "frames 1", "press JumpSelection.OnJumpSelection", "frames 40");
         Assert.True(SectorSystem.SectorManager.IsAtEarth());
         Run("press EarthControls.EarthCanvasScript.OpenChangeShipConfirmation", "press EarthControls.EarthCanvasScript.ConfirmShipConfirmation", "frames 2");
@@ -75,7 +82,7 @@ public class ShipLayoutTests : FreshDataFolder
     public void ANewGameAfterReturnToMenuOffersTheLayoutOptionsUnset()
     {
         Run("press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2",
-            "press OptionsCanvas.ReturnToMenu", "frames 2", "press TitleScreenScript.NewGame", "frames 2",
+            "key Escape", "frames 1", "press OptionsCanvas.ReturnToMenu", "frames 2", "press TitleScreenScript.NewGame", "frames 2",
             "press IntroGameSystem.IntroCanvasScript.EndIntro", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
 
         Assert.Empty(rooms.currentRooms);

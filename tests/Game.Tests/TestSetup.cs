@@ -35,3 +35,14 @@ public abstract class FreshDataFolder : IDisposable
         Directory.Delete(folder, true);
     }
 }
+
+static class Cleanup
+{
+    /// <summary>After a test, back to the title menu as the pause menu's Return to Menu does, whatever screen is left open.</summary>
+    internal static void ReturnToMenu()
+    {
+        if (UnityEngine.Application.loadedLevel != 4) { return; }
+        UnityEngine.GameObject.Find("OptionsCanvas").GetComponent<OptionsCanvas>().ReturnToMenu();
+        ConsolePlayer.Frames(1);
+    }
+}

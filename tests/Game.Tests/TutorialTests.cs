@@ -20,7 +20,7 @@ public class TutorialTests : IDisposable
 
     public void Dispose()
     {
-        if (Application.loadedLevel == 4) { Run("press OptionsCanvas.ReturnToMenu", "frames 1"); }
+        Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
         TutorialManager.ClearTutorials();
         GlobalVariables.IntroSkipped = false;
