@@ -291,8 +291,12 @@ public static class ConsolePlayer
         {
             GameObject.Find(path).GetComponent<Button>();
         }
-        // The options screen's abandon-ship confirmation is closed until its Abandon button opens it.
-        if (level == 4) { GameObject.Find("OptionsCanvas/ConfirmAbandonShipPanel").SetActive(false); }
+        // The options screen's hotkeys screen and abandon-ship confirmation are closed until its buttons open them.
+        if (level == 4)
+        {
+            GameObject.Find("HotkeyCanvas").GetComponent<Canvas>().enabled = false;
+            GameObject.Find("OptionsCanvas/ConfirmAbandonShipPanel").SetActive(false);
+        }
         // The ship management screen's power-armor rows lie on its power-armor panel, which shows and hides them.
         for (int bay = 0; level == 4 && bay < 7; bay++)
         {
