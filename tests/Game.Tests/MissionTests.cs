@@ -122,8 +122,11 @@ public class MissionTests : FreshDataFolder
 
         // At the podium: the briefing calls the pilot in, the armor and the pilot go to the mission, and it launches.
         Run("click PODIUM_46_0_3", "press BottomOverlayScript.ObjectInteractionButton 0", "press TopOverlayScript.FastSpeed");
-        for (int frame = 0; frame < 300 && (pilot.currentActivity != activityTypes.activityType.SITTING_BRIEFING_ROOM || pilot.currentAnimation.isTraveling()); frame++) { ConsolePlayer.Frames(1); }
+        // The walk to the room takes about 270 frames; the crew is updated once a game minute (20 frames at this speed), and at each update
+        // the pilot in the room draws five of its objects at random for the chair; the pilot can be assigned only in the room (y under 4).
+        for (int frame = 0; frame < 600 && (pilot.currentActivity != activityTypes.activityType.SITTING_BRIEFING_ROOM || pilot.currentAnimation.isTraveling()); frame++) { ConsolePlayer.Frames(1); }
         Assert.Equal(activityTypes.activityType.SITTING_BRIEFING_ROOM, pilot.currentActivity);
+        Assert.False(pilot.currentAnimation.isTraveling());
         Assert.Equal(rooms.getRoomBriefingID(), rooms.getRoomId(pilot.xLoc, pilot.floor));
         Run("press BottomOverlayScript.ObjectInteractionButton 1", "frames 1", "click hangar_0", "press BottomOverlayScript.ArmorMissionButton 0",
             "press BottomOverlayScript.ObjectInteractionButton 2", "key LeftBracket", "frames 1", "press BottomOverlayScript.PilotMissionButton 0",
