@@ -362,8 +362,7 @@ public static class ConsolePlayer
         string handler = string.Join(" ", argument.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         List<Button> wired = buttons.Where(b => (b.Value == handler || b.Value == handler.Split(' ')[0]) && PlayerLoop.roots.Any(r => r.name == b.Key.Split('/')[0]))
             .Select(b => GameObject.Find(b.Key).GetComponent<Button>()).ToList();
-        MonoBehaviour holder = Holder(handler);
-        if (wired.Count > 0 ? wired.All(b => Hidden(b.gameObject) || !b.enabled || !b.interactable) : holder != null && Hidden(holder.gameObject))
+        if (wired.Count > 0 ? wired.All(b => Hidden(b.gameObject) || !b.enabled || !b.interactable) : Holder(handler) is MonoBehaviour holder && Hidden(holder.gameObject))
         {
             return "The button is disabled: " + handler + "\n";
         }
