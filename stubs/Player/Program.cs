@@ -53,7 +53,7 @@ public static class ConsolePlayer
     /// scene wires to it, as `press` names it (with no ARG, whatever ARG it is pressed with). Each
     /// stands on its screen from the scene's start; as in the engine, a handler whose buttons are all
     /// hidden, disabled or not interactable does not run. Any other handler's buttons stand on the
-    /// screen holding its script, and are hidden with it.
+    /// screen holding its script, and are hidden with it; with no such screen in the scene, there are none.
     /// </summary>
     static readonly Dictionary<string, string> buttons = new Dictionary<string, string>
     {
@@ -356,13 +356,13 @@ public static class ConsolePlayer
         for (int i = 0; i < count && !Application.quitRequested; i++) { PlayerLoop.RunFrame(); }
     }
 
-    /// <summary>A UI control wired to TYPE.METHOD is used: the method runs on the scene object that holds TYPE, unless the buttons wired to it are all hidden or disabled.</summary>
+    /// <summary>A UI control wired to TYPE.METHOD is used: the method runs on the scene object that holds TYPE, unless the buttons wired to it are all hidden or disabled, or no scene object holds TYPE.</summary>
     static string Press(string argument)
     {
         string handler = string.Join(" ", argument.Split(' ', StringSplitOptions.RemoveEmptyEntries));
         List<Button> wired = buttons.Where(b => (b.Value == handler || b.Value == handler.Split(' ')[0]) && PlayerLoop.roots.Any(r => r.name == b.Key.Split('/')[0]))
             .Select(b => GameObject.Find(b.Key).GetComponent<Button>()).ToList();
-        if (wired.Count > 0 ? wired.All(b => Hidden(b.gameObject) || !b.enabled || !b.interactable) : Holder(handler) is MonoBehaviour holder && Hidden(holder.gameObject))
+        if (wired.Count > 0 ? wired.All(b => Hidden(b.gameObject) || !b.enabled || !b.interactable) : !(Holder(handler) is MonoBehaviour holder) || Hidden(holder.gameObject))
         {
             return "The button is disabled: " + handler + "\n";
         }
@@ -393,7 +393,7 @@ public static class ConsolePlayer
         string[] words = argument.Split(' ', 2);
         int dot = words[0].LastIndexOf('.');
         Type type = typeof(__mainGame).Assembly.GetType(words[0].Substring(0, dot), true);
-        var behaviour = Holder(words[0]) ?? (MonoBehaviour)new GameObject(type.Name).AddComponent(type);
+        MonoBehaviour behaviour = Holder(words[0]);
         MethodInfo method = type.GetMethod(words[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
         ParameterInfo[] parameters = method.GetParameters();
         object[] args = parameters.Length == 0 ? null : new[] { Convert(words.Length > 1 ? words[1] : "", parameters[0].ParameterType) };

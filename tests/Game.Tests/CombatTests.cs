@@ -79,7 +79,7 @@ public class CombatTests : IDisposable
 
         // The ship reaches a sector location (crew at the flight stick) and its event makes a
         // damaging demand that the battered hull can't take.
-        Run("press SectorSystem.SectorTravelScript.SelectSectorLocation 1");
+        Run("press TopOverlayScript.EngageFTL", "press SectorSystem.SectorTravelScript.SelectSectorLocation 1");
         commander_controls.IsTraveling = false;
         EventManager.StartEvent(true);
         EventManager.OpenResult(7);

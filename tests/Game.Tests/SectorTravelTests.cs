@@ -119,6 +119,8 @@ public class SectorTravelTests : FreshDataFolder
             ConsolePlayer.Command("press JumpSelection.SelectGalaxyLocation galaxyLocation_32_31"));
         Assert.Equal("The button is disabled: JumpSelection.OnJumpSelection\n", ConsolePlayer.Command("press JumpSelection.OnJumpSelection"));
         Assert.False(Shown("GalaxyTravelCanvas"));
+        // The intro screen is not in the game's scene.
+        Assert.Equal("The button is disabled: IntroGameSystem.IntroCanvasScript.LaunchShip\n", ConsolePlayer.Command("press IntroGameSystem.IntroCanvasScript.LaunchShip"));
 
         Run("press EarthControls.EarthCanvasScript.OpenRecruitOptions", "press recruitmentScript.SelectFlightCrew", "press recruitmentScript.RecruitMember",
             "press recruitmentScript.SelectMechanic", "press recruitmentScript.RecruitMember", "frames 1", "key Escape", "frames 1");

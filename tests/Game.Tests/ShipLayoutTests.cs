@@ -62,7 +62,9 @@ public class ShipLayoutTests : FreshDataFolder
             SectorSystem.SectorManager.CompleteLocation();
         }
         Run("press TopOverlayScript.EngageFTL", "press SectorSystem.SectorTravelScript.EngageFTL", "press JumpSelection.SelectGalaxyLocation galaxyLocation_31_31",
-            "frames 1", "press JumpSelection.OnJumpSelection", "frames 40");
+            "frames 1", "press JumpSelection.OnJumpSelection");
+        time.gameTime.setGameSpeed(60);
+        Run("frames 40");
         Assert.True(SectorSystem.SectorManager.IsAtEarth());
         Run("press EarthControls.EarthCanvasScript.OpenChangeShipConfirmation", "press EarthControls.EarthCanvasScript.ConfirmShipConfirmation", "frames 2");
 
