@@ -14,6 +14,7 @@ public class CombatTests : IDisposable
     public CombatTests()
     {
         PlayerLoop.Reset();
+        Map.GalaxyMap.ClearGalaxyMap();
         PlayerLoop.exceptionThrown = e => errors.Add(e);
         ConsolePlayer.Boot();
     }

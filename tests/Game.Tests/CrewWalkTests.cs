@@ -15,6 +15,7 @@ public class CrewWalkTests : FreshDataFolder
     {
         PlayerLoop.Reset();
         time.gameTime.ClearGameTime();
+        Map.GalaxyMap.ClearGalaxyMap();
         PlayerLoop.exceptionThrown = e => errors.Add(e);
         // The tutorial hides the Earth screen's Recruit button until its room-building step; this player skips it.
         PlayerPrefs.SetInt("CanSkipTutorial", 1);

@@ -10,16 +10,17 @@ using Xunit;
 /// The scenes: boot (0), title menu (1), intro and ship selection (2), gameplay (4), driven
 /// through the console host as a player would.
 /// </summary>
-public class SceneFlowTests : IDisposable
+public class SceneFlowTests : FreshDataFolder
 {
     public SceneFlowTests()
     {
         PlayerLoop.Reset();
+        Map.GalaxyMap.ClearGalaxyMap();
         ConsolePlayer.Boot();
         ConsolePlayer.Frames(2);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Cleanup.ReturnToMenu();
         IntroManager.ClearIntroManager();
@@ -28,7 +29,10 @@ public class SceneFlowTests : IDisposable
         ship_Selection.selectedShip = 0;
         ship_Selection.DefaultShipLayout = false;
         time.gameTime.ClearGameTime();
+        // A ship abandoned away from Earth leaves its sector lost, with no Return to Menu to clear it.
+        Map.GalaxyMap.ClearGalaxyMap();
         PlayerLoop.Reset();
+        base.Dispose();
     }
 
     static void Run(params string[] commands)
@@ -76,7 +80,11 @@ public class SceneFlowTests : IDisposable
     [Fact]
     public void ASkippedIntroOpensAtShipSelection()
     {
-        Run("set SkipIntroToggle true", "press TitleScreenScript.SkipIntro", "press TitleScreenScript.NewGame", "frames 2");
+        // The intro was seen in an earlier game, so the title menu offers the skip.
+        PlayerPrefs.SetInt("CanSkipIntro", 1);
+        PlayerLoop.Reset();
+        ConsolePlayer.Boot();
+        Run("frames 2", "set SkipIntroToggle true", "press TitleScreenScript.SkipIntro", "press TitleScreenScript.NewGame", "frames 2");
         Assert.True(Shown("ShipSelectionCanvas"));
         Assert.False(Shown("IntroStoryCanvas"));
         Assert.True(TutorialManager.IsTutorialObjectiveComplete(TutorialObjectives.MemorySync));

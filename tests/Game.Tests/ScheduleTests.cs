@@ -1,6 +1,8 @@
 using System;
 using CrewMembers;
+using PathFinding;
 using RoomsControls;
+using shipSelection;
 using UnityEngine;
 using Xunit;
 
@@ -13,12 +15,15 @@ public class ScheduleTests : IDisposable
     {
         PlayerLoop.Reset();
         time.gameTime.ClearGameTime();
+        // The crew member walks on the small ship's tiles, which setting the ship builds and the command deck paints.
+        battleships.loadBattleships();
+        Player.Commander.setCommanderShip(battleships.gameShips[0]);
         // A punctual crew member goes to work without waiting for a lucky roll.
         crew.currentAttributes[Stats.Attributes.PUNCTUALITY] = 10;
         crew.currentAnimation = new crewAnimationMovement("flightCrew", crew, new GameObject("crew"));
         CompleteCrew.currentCrew.Add(crew);
         Player.commander_controls.selectedCrew = crew;
-        rooms.currentRooms.Add(new command_deck { id = 1, leftWall = 2, rightWall = 8, floor = 4 });
+        rooms.currentRooms.Add(new command_deck(2, 8, 0, 4, 1, 0));
     }
 
     public void Dispose()
@@ -26,6 +31,8 @@ public class ScheduleTests : IDisposable
         CompleteCrew.currentCrew.Clear();
         Player.commander_controls.selectedCrew = null;
         rooms.currentRooms.Clear();
+        Player.Commander.commanderShip = null;
+        tileManager.clearTiles();
         time.gameTime.ClearGameTime();
         PlayerLoop.Reset();
     }

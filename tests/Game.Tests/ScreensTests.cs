@@ -4,6 +4,7 @@ using Combat;
 using CrewMembers;
 using EventGameSystem;
 using Map;
+using PathFinding;
 using Player;
 using Research;
 using RoomsControls;
@@ -50,6 +51,7 @@ public class ScreensTests : IDisposable
         time.gameTime.ClearGameTime();
         GalaxyMap.ClearGalaxyMap();
         Commander.commanderShip = previousShip;
+        tileManager.clearTiles();
         PlayerLoop.Reset();
     }
 

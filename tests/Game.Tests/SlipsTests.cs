@@ -15,6 +15,8 @@ public class SlipsTests : IDisposable
     public SlipsTests()
     {
         PlayerLoop.Reset();
+        // The tests add their own tiles to an empty map, not to one left by an earlier game.
+        tileManager.clearTiles();
     }
 
     public void Dispose()

@@ -12,6 +12,8 @@ public class SoundTests : IDisposable
     {
         PlayerLoop.Reset();
         music.LoadMusicTracks();
+        // The sound effects with the rest of the game's resources, loaded once as the game's start does.
+        if (GlobalVariables.menuClick == null) { ResourceLoadingScreen.ResourceLoader.LoadResources(); }
     }
 
     public void Dispose()
