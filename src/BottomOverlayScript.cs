@@ -523,7 +523,7 @@ public class BottomOverlayScript : MonoBehaviour
             FighterWeaponsMenuPanel.SetActive(false);
             FighterSubsystemMenuPanel.SetActive(false);
         }
-        else if ((Player.commander_controls.fighterSelected) && (!Player.commander_controls.selectedFighter.isLaunched) && (Player.commander_controls.selectedFighter.IsDead))
+        else if ((Player.commander_controls.fighterSelected) && (!Player.commander_controls.selectedFighter.isLaunched) && (!Player.commander_controls.selectedFighter.IsDead))
         {
             // No default case, so an unlisted menu value leaves the three fighter panels as they
             // were.

@@ -83,6 +83,10 @@ public class MissionTests : FreshDataFolder
         Run("press BuildRooms.SelectOption 0", "frames 1");
         Assert.Equal(2, Player.Commander.commanderShip.shipHangar.hangarFighters[1].launchBay);
         Assert.Same(GameObject.Find("hangar_1"), Player.Commander.commanderShip.shipHangar.hangarFighters[1].shipObject);
+
+        // Out of build mode, a docked armor clicked on shows its status panel.
+        Run("key Escape", "frames 1", "click hangar_0", "frames 1");
+        Assert.True(GameObject.Find("FighterStatusMenuPanel").activeSelf);
     }
 
     [Fact]
