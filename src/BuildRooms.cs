@@ -242,6 +242,7 @@ public class BuildRooms : MonoBehaviour
             if(i < Player.Commander.commanderShip.totalWeapons)
             {
                 WeaponOptionsList[i].transform.parent.gameObject.SetActive(true);
+                WeaponOptionsList[i].SetActive(true);
                 WeaponOptionsList[i].GetComponent<Image>().sprite = Player.Commander.commanderShip.GetWeapon(i).GetMenuSprite();
                 WeaponOptionsList[i].GetComponent<Image>().SetNativeSize();
                 LeftWeaponButtonList[i].interactable = ResearchSystem.CanChangeWeapon();
