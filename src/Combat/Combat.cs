@@ -152,13 +152,14 @@ namespace Combat
         /// </summary>
         public void ClearCombat()
         {
+            int playerCount = shipFighters.Count;
             // With both lists empty, IsCombatActive reports false from here on.
             enemyShips.Clear();
             shipFighters.Clear();
 
-            // Only indices 0 to 2 are looked up, matching the three ships per side that the test
-            // setup and the enemy loop spawn.
-            for (int i = 0; i < 3; i++)
+            // Indices 0 to 2 are always looked up, matching the three ships per side that the test
+            // setup and the enemy loop spawn, plus any further player fighters.
+            for (int i = 0; i < Mathf.Max(3, playerCount); i++)
             {
                 GameObject combatPlayer = GameObject.Find("playerCombat_" + i);
                 if (combatPlayer != null)
@@ -405,7 +406,7 @@ namespace Combat
                  // The shot spawns at the enemy's fixed slot position, not at its object's current
                  // position.
                  lazerPrefab= GameObject.Instantiate(lazerPrefab, GetEnemyShipLocation(enemyId), Quaternion.identity) as GameObject;
-            lazerPrefab.transform.rotation = new Quaternion(90f, 90f, 0f, 0f);
+            lazerPrefab.transform.rotation = Quaternion.Euler(90f, 90f, 0f);
             // The name carries the damage values after underscores. With Instantiate's "(Clone)"
             // suffix, a prefab "lazer" with ShieldDmg 5 and HullDmg 3 yields
             // "enemylazer(Clone)_5_3".
@@ -428,7 +429,7 @@ namespace Combat
             GameObject lazerPrefab = Resources.Load(weapon.GameObjectString) as GameObject;
             // The shot spawns at the fighter's fixed slot from GetShipLocation.
             lazerPrefab = GameObject.Instantiate(lazerPrefab, GetShipLocation(fighterId), Quaternion.identity) as GameObject;
-            lazerPrefab.transform.rotation = new Quaternion(90f, 90f, 0f, 0f);
+            lazerPrefab.transform.rotation = Quaternion.Euler(90f, 90f, 0f);
             lazerPrefab.name = string.Format("player{0}_{1}_{2}",lazerPrefab.name,weapon.ShieldDmg,weapon.HullDmg);
 
             // For a player fighter, Target is an enemy list index, resolved through the "enemy_"
