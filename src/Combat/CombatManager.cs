@@ -266,6 +266,11 @@ namespace Combat
                 //keep the middle as black
                 GUI.DrawTexture(new Rect(Screen.width / 3, Screen.height - MenuHeight, Screen.width * 0.6666667f, MenuHeight), BlackTexture);
 
+                // Auto and enemy fire are checked on every GUI event while combat is active,
+                // whichever menu tab is shown; a shot resets its fighter's combat timer.
+                CurrentCombat.CheckAutoFire();
+                CurrentCombat.CheckEnemyFire();
+
                 //now we want to draw the weapons
                 DrawCombatControls();
             }
@@ -361,11 +366,6 @@ namespace Combat
                 {
                     weaponButtonString += "\n" + "AutoFire";
                 }
-                // Auto and enemy fire are checked here, once per weapon button on every GUI event,
-                // and only while the weapons menu is shown. If the selected fighter has no
-                // weapons, neither check runs.
-                CurrentCombat.CheckAutoFire();
-                CurrentCombat.CheckEnemyFire();
 
                 //if we hit the button
                 if (GUI.Button(weaponRect, weaponButtonString))
