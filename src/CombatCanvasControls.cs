@@ -67,6 +67,9 @@ public class CombatCanvasControls : MonoBehaviour
     /// </summary>
     private Dictionary<int, Image> CombatButtonImages = new Dictionary<int, Image>();
 
+    // Scene sprites of the combat buttons, recorded once in Start.
+    private Dictionary<int, Sprite> CombatButtonSprites = new Dictionary<int, Sprite>();
+
     /// <summary>
     /// Filled in slot order, but a missing turret_i is skipped, so any entry after a gap sits one
     /// index lower than its slot.
@@ -91,6 +94,7 @@ public class CombatCanvasControls : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             CombatButtonImages.Add(i, GameObject.Find("Combat_Button_" + i).GetComponent<Image>());
+            CombatButtonSprites.Add(i, CombatButtonImages[i].sprite);
         }
 
         // Button 4 is the evasive maneuver; the weapon buttons keep their scene sprites.
@@ -139,6 +143,7 @@ public class CombatCanvasControls : MonoBehaviour
 
                     //fill amount of the button.
                     CombatButtonImages[i].fillAmount = weapons[i].GetRechargeTime();
+                    CombatButtonImages[i].sprite = CombatButtonSprites[i];
 
                     //Check to see if weapon power is high enough to activate.
                     if (weapons[i].GetCost() > Player.Commander.commanderShip.currentWeaponPower)
