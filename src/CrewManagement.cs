@@ -481,10 +481,10 @@ public class CrewManagement : MonoBehaviour
         CrewManagementScrollbar.interactable = CrewMembers.Count > MaxCrewView;
         if (CrewManagementScrollbar.interactable)
         {
-            // One step per member hidden below the visible rows, e.g. 10 members and 7 rows give 3
-            // steps. UpdateScrollBarValue and CrewManagementValueChanged both derive their step
+            // One step per possible offset, e.g. 10 members and 7 rows give 4 steps (offsets 0 to
+            // 3). UpdateScrollBarValue and CrewManagementValueChanged both derive their step
             // size from this number.
-            CrewManagementScrollbar.numberOfSteps = CrewMembers.Count - MaxCrewView;
+            CrewManagementScrollbar.numberOfSteps = CrewMembers.Count - MaxCrewView + 1;
             // Up is possible when scrolled at all. Down is possible while members remain below the
             // last row, e.g. 10 members at offset 3 give 3 + 7 < 10, which is false, so Down is
             // off.
@@ -1049,12 +1049,12 @@ public class CrewManagement : MonoBehaviour
     }
 
     /// <summary>
-    /// Maps the offset onto the 0..1 scrollbar value. Example: 10 members give 3 steps, so the step
+    /// Maps the offset onto the 0..1 scrollbar value. Example: 10 members give 4 steps, so the step
     /// size is 1/3 and offset 2 becomes value 0.667.
     /// </summary>
     private void UpdateScrollBarValue()
     {
-        float stepSize = 1f / CrewManagementScrollbar.numberOfSteps;
+        float stepSize = 1f / (CrewManagementScrollbar.numberOfSteps - 1);
         CrewManagementScrollbar.value = CrewOffset * stepSize;
     }
 
@@ -1064,7 +1064,7 @@ public class CrewManagement : MonoBehaviour
     /// </summary>
     public void CrewManagementValueChanged()
     {
-        float stepSize = 1f / CrewManagementScrollbar.numberOfSteps;
+        float stepSize = 1f / (CrewManagementScrollbar.numberOfSteps - 1);
         CrewOffset = Convert.ToInt32(CrewManagementScrollbar.value / stepSize);
     }
 
