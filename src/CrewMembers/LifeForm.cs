@@ -1323,7 +1323,6 @@ namespace CrewMembers
                     aLifeForm.targetObject.repairingObject(aLifeForm.currentSkills[Stats.Skills.REPAIR] * 1.25);
                 else
                     aLifeForm.targetObject.repairingObject(aLifeForm.currentSkills[Stats.Skills.REPAIR]);
-                aLifeForm.targetObject.repairingObject(aLifeForm.currentSkills[Stats.Skills.REPAIR]);
 
                 aLifeForm.currentAnimation.playRepairShip();
                 aLifeForm.performingJob();
