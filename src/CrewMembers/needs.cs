@@ -590,7 +590,7 @@ namespace CrewMembers
             {
                 int aStart = Convert.ToInt32(energy);
                 int aEnd = Convert.ToInt32(energy + energy_mod * sleepFactor);
-                energy += energy_mod * sleepFactor + sleepMod;
+                energy += energy_mod * sleepFactor;
                 health += healthMod;
                 sleeping = true;
                 sleepCount++;
@@ -646,6 +646,15 @@ namespace CrewMembers
                 else
                 {
                     aEnd = Convert.ToInt32(health + healingSkill);
+                }
+                if (aEnd >= 100)
+                {
+                    health = 100.0;
+                    fixingNeed = false;
+                    healthNeeded = false;
+                    aLifeForm.clearFixingNeed();
+                    aLifeForm.targetObject.removeUser(aLifeForm);
+                    return;
                 }
                 health = aEnd;
             }
