@@ -198,7 +198,7 @@ namespace EarthControls
         public void OpenChangeShipConfirmation()
         {
             RecruitmentCanvas.enabled = false;
-            GameObject.Find("ShipSprite").GetComponent<PolygonCollider2D>().enabled = false;
+            GameObject.Find("ShipSprite").GetComponent<PolygonCollider2D>().enabled = ConfirmChangeShip.activeSelf;
 
             if (CanvasControls.CanvasController.IsBuildRoomsCanvasActive())
             {
