@@ -122,9 +122,13 @@ public class OptionsCanvas : MonoBehaviour {
 			{
 				//do nothing - stay paused
 			}
+			else if(HotkeyCanvas != null && HotkeyCanvas.enabled)
+			{
+				//do nothing - stay paused
+			}
 			else //we are in normal game - continue updating play speed incase player had to load a new canvas such as no play tile
 			{
-				// Recorded only while no settings, load or save canvas is open, so those screens
+				// Recorded only while no settings, load, save or hotkey canvas is open, so those screens
 				// keep the pre-pause speed.
 				OriginalGameSpeed = time.gameTime.getGameSpeed();
 			}

@@ -36,8 +36,17 @@ public class PlayerTests : FreshDataFolder
         Assert.Same(crew, Player.commander_controls.selectedCrew);
 
         // Escape closes the recruitment screen, then opens the pause menu.
+        ConsolePlayer.Command("press TopOverlayScript.FastSpeed");
         foreach (string command in new[] { "key Escape", "frames 1", "key Escape", "frames 1" }) { ConsolePlayer.Command(command); }
         Assert.Contains("[OptionsCanvas]", ConsolePlayer.Show());
+        // The hotkeys screen opened from it closes back to it, and resuming restores the speed.
+        foreach (string command in new[] { "press OptionsCanvas.OpenHotkeys", "frames 1", "key Escape", "frames 1", "press OptionsCanvas.ResumeGame", "frames 1" })
+        {
+            ConsolePlayer.Command(command);
+        }
+        Assert.Equal(3, time.gameTime.getGameSpeed());
+        ConsolePlayer.Command("key Escape");
+        ConsolePlayer.Frames(1);
 
         ConsolePlayer.Command("press OptionsCanvas.ReturnToMenu");
         ConsolePlayer.Frames(1);
