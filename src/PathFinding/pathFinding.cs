@@ -281,12 +281,15 @@ namespace PathFinding
                             getManhattanDistance(aNeighbor.gameTile.xLoc, aNeighbor.gameTile.yLoc,
                             aBestNode.gameTile.xLoc, aBestNode.gameTile.yLoc);
 
-                        if (!isValueInList(aNeighbor, aOpenList) || tentative_g_score < aNeighbor.g_score)
+                        node aOpenNode = aOpenList.FirstOrDefault(n => n.gameTile.xLoc == aNeighbor.gameTile.xLoc &&
+                            n.gameTile.yLoc == aNeighbor.gameTile.yLoc);
+                        if (aOpenNode == null || tentative_g_score < aOpenNode.g_score)
                         {
-                            aNeighbor.parentNode = aBestNode;
-                            aNeighbor.g_score = tentative_g_score;
-                            aNeighbor.f_score = aNeighbor.g_score + getManhattanDistance(aNeighbor.gameTile.xLoc,
-                                aNeighbor.gameTile.yLoc, goalEnd.gameTile.xLoc, goalEnd.gameTile.yLoc);
+                            node aTarget = aOpenNode ?? aNeighbor;
+                            aTarget.parentNode = aBestNode;
+                            aTarget.g_score = tentative_g_score;
+                            aTarget.f_score = aTarget.g_score + getManhattanDistance(aTarget.gameTile.xLoc,
+                                aTarget.gameTile.yLoc, goalEnd.gameTile.xLoc, goalEnd.gameTile.yLoc);
 
                             if (!isValueInList(aNeighbor, aOpenList))
                             {
