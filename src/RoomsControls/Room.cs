@@ -150,8 +150,7 @@ namespace RoomsControls {
                     newpos.y -= 0.32f;
 
                     if (GameObject.Find("invalid_" + this.id) == null) {
-                        GameObject.Instantiate(invalidRoomObject, new Vector3(newpos.x, newpos.y, newpos.z), Quaternion.identity);
-                        invalidRoomObject = GameObject.Find("invalidroomIcon(Clone)");
+                        invalidRoomObject = GameObject.Instantiate(invalidRoomObject, new Vector3(newpos.x, newpos.y, newpos.z), Quaternion.identity) as GameObject;
                         invalidRoomObject.name = "invalid_" + this.id;
                     }
                 }
@@ -363,8 +362,8 @@ namespace RoomsControls {
                 PathFinding.tileManager.findTile(aGameObject.getLocX() - 1, aGameObject.getLocY(), floor).floorValue = 24;
                 PathFinding.tileManager.findTile(aGameObject.getLocX() + 1, aGameObject.getLocY(), floor).floorValue = 24;
             } else if (aGameObject.getSize() == 2) {
-                PathFinding.tileManager.findTile(aGameObject.getLocX() - 1, aGameObject.getLocY(), floor).floorValue = 25;
-                PathFinding.tileManager.findTile(aGameObject.getLocX() + 1, aGameObject.getLocY(), floor).floorValue = 25;
+                PathFinding.tileManager.findTile(aGameObject.getLocX() - 1, aGameObject.getLocY(), floor).floorValue = PathFinding.tileManager.findTile(aGameObject.getLocX() - 1, aGameObject.getLocY(), floor).floorValue == 25 ? 24 : 25;
+                PathFinding.tileManager.findTile(aGameObject.getLocX() + 1, aGameObject.getLocY(), floor).floorValue = PathFinding.tileManager.findTile(aGameObject.getLocX() + 1, aGameObject.getLocY(), floor).floorValue == 25 ? 24 : 25;
             }
 
             updateObjectPaths(aGameObject, isWallObject);
@@ -376,8 +375,7 @@ namespace RoomsControls {
                 newpos.y -= 0.32f;
 
                 if (GameObject.Find("invalid_" + this.id) == null) {
-                    GameObject.Instantiate(invalidRoomObject, new Vector3(newpos.x, newpos.y, newpos.z), Quaternion.identity);
-                    invalidRoomObject = GameObject.Find("invalidroomIcon(Clone)");
+                    invalidRoomObject = GameObject.Instantiate(invalidRoomObject, new Vector3(newpos.x, newpos.y, newpos.z), Quaternion.identity) as GameObject;
                     invalidRoomObject.name = "invalid_" + this.id;
                 }
             }
