@@ -487,7 +487,7 @@ namespace RoomsControls
             {
                 // Setting launchId and launching together hands the launch visuals to
                 // hangarProcedure. It also blocks dockShip for every bay until the launch ends.
-                if (this.isClosedArmorOn(aLifeForm.getMyAssignedFighter().launchBay))
+                if (!this.launching && !this.docking && this.isClosedArmorOn(aLifeForm.getMyAssignedFighter().launchBay))
                 {
                     this.launchId = aLifeForm.getMyAssignedFighter().launchBay - 1;
                     aActivity = activityTypes.activityType.MOVING_TO_LAUNCH;
