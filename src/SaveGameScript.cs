@@ -46,7 +46,7 @@ public class SaveGameScript : MonoBehaviour {
 			List<FileInfo> savedFiles = dir.GetFiles("*.SSV").OrderByDescending(f => f.LastWriteTime).ToList<FileInfo>();
 			
 			upButton.interactable = (buttonOffset > 0);
-			downButton.interactable = ((buttonOffset + 7) < savedFiles.Count);
+			downButton.interactable = ((buttonOffset + 6) < savedFiles.Count);
 
 			NewSaveGameFileText.gameObject.SetActive(buttonOffset == 0);
 			saveGameButton0.gameObject.transform.FindChild("SaveGameFileText").gameObject.SetActive((buttonOffset > 0));

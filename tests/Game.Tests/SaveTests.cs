@@ -146,6 +146,24 @@ public class SaveTests : FreshDataFolder
     }
 
     [Fact]
+    public void TheSaveListScrollsDownToTheOldestOfSevenSaves()
+    {
+        StartGame();
+        for (int i = 0; i < 7; i++)
+        {
+            string file = Path.Combine(folder, "save" + i + ".SSV");
+            File.WriteAllText(file, "");
+            File.SetLastWriteTime(file, DateTime.Now.AddMinutes(-i));
+        }
+        Run("key Escape", "frames 1", "press OptionsCanvas.SaveGame", "frames 1");
+        Assert.DoesNotContain("SaveGameFileText: save6", ConsolePlayer.Show());
+
+        Run("press SaveGameScript.DownButton", "frames 1");
+
+        Assert.Contains("SaveGameFileText: save6", ConsolePlayer.Show());
+    }
+
+    [Fact]
     public void AutosavesRotateThroughThreeSlots()
     {
         StartGame();
