@@ -289,7 +289,7 @@ namespace Weapons
 
             // The preview subtracts one 0.1 research step. At the 0.1 floor the rate is shown
             // unchanged with a cut of 0.
-            if (rechargeRate > currentRechargeRate)
+            if ((float)rechargeRate > .1f)
             {
                 rechargeRate = rechargeRate - currentRechargeRate;
             }
