@@ -168,6 +168,9 @@ public class pilotScript : MonoBehaviour {
 
 	private void LateUpdate () 
 	{
+		if(thisCrewMember == null) 
+			return;
+
 		string characterSpriteName = mySpriteRenderer.sprite.name;
 		string shadowHallSpriteName = HallwayShadow.GetComponent<SpriteRenderer>().sprite.name;
 		string shadowRoomSpriteName = RoomShadow.GetComponent<SpriteRenderer>().sprite.name;
