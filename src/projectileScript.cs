@@ -134,7 +134,7 @@ public class projectileScript : MonoBehaviour
                     // Instantiate the message over the object
                     enemySCText = Instantiate(enemySCText, explosion.transform.position, Quaternion.identity) as GameObject;
                     enemySCText.transform.SetParent(target.transform);
-                    enemySCText.transform.localPosition = target.transform.localPosition;
+                    enemySCText.transform.localPosition = explosion.transform.localPosition;
                     enemySCText.GetComponent<Text>().text = health;
                 }
                 else
@@ -210,7 +210,7 @@ public class projectileScript : MonoBehaviour
                 // Instantiate a missed message in the enemy
                 enemySCText = Instantiate(enemySCText, target.transform.position, Quaternion.identity) as GameObject;
                 enemySCText.transform.SetParent(target.transform);
-                enemySCText.transform.localPosition = target.transform.localPosition;
+                enemySCText.transform.localPosition = Vector3.zero;
                 // Rich text colour tags are used, so the Text component needs rich text enabled to
                 // show white.
                 enemySCText.GetComponent<Text>().text = "<color=white>MISSED</color>";
