@@ -69,7 +69,8 @@ namespace shipObjects
 		{
 			if(hologramGameObject == null)
 			{
-				hologramGameObject = getGameObject().transform.FindChild("hologram").gameObject;	
+				Transform hologramTransform = getGameObject().transform.FindChild("hologram");
+				hologramGameObject = hologramTransform != null ? hologramTransform.gameObject : null;
 			}
 
 			//if hologram is still missing
