@@ -51,6 +51,8 @@ namespace shipObjects
 				interactionText.Add("Assign Ships");
 				interactionText.Add("Assign Pilots");
 			}
+
+			CheckAddLaunchShip();
 		}
 
 		/// <summary>
@@ -184,7 +186,7 @@ namespace shipObjects
 					((briefing_room)currentRoom).beginMission(aMission);
 				}
 
-				// Rebuilds the menu, which drops Launch Ships until the check below adds it back.
+				// Rebuilds the menu, which re-runs the Launch Ships check.
 				this.objectClick(null, currentRoom);
 			}
 
