@@ -145,7 +145,7 @@ namespace shipObjects
                 uint fullShields = Player.Commander.commanderShip.fullShields - Player.Commander.commanderShip.currentShield;
 
                 //increase shields
-                Player.Commander.commanderShip.currentShield += Convert.ToUInt32(currentStorage);
+                Player.Commander.commanderShip.currentShield += Math.Min(Convert.ToUInt32(currentStorage), fullShields);
 
                 // Only the part above the missing amount is kept. A smaller store goes to 0 rather
                 // than subtracting below zero as a uint.
