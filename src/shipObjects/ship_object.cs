@@ -434,6 +434,7 @@ namespace shipObjects
             {
                 // Toggling through repairRequest clears the request together with its icon and the
                 // slot 0 label.
+                broken = false;
                 repairRequest(0);
             }
             else if (broken)
@@ -444,7 +445,7 @@ namespace shipObjects
                     if (itemIcon.GetComponent<SpriteRenderer>() != null)
                     {
                         itemIcon.GetComponent<SpriteRenderer>().sprite = Globals.GlobalVariables.brokenIcon;
-                        itemIcon.GetComponent<SpriteRenderer>().enabled = true;
+                        itemIcon.GetComponent<SpriteRenderer>().enabled = false;
                     }
                 }
                 broken = false;
