@@ -145,7 +145,7 @@ namespace shipObjects
                 uint fullWeaponCharge = Player.Commander.commanderShip.fullWeaponPower -
                                         Player.Commander.commanderShip.currentWeaponPower;
 
-                Player.Commander.commanderShip.currentWeaponPower += Convert.ToUInt32(currentStorage);
+                Player.Commander.commanderShip.currentWeaponPower += Math.Min(Convert.ToUInt32(currentStorage), fullWeaponCharge);
 
                 // reduce the storage by what the weapons took
                 currentStorage = currentStorage < fullWeaponCharge ? 0 : currentStorage - fullWeaponCharge;
