@@ -58,6 +58,7 @@ namespace shipSelection
         {
             shieldsMax = aShields;
             armorMax = aArmor;
+            researchShipType = researchShipControlType;
             armor = fullArmor;
             shipCapacity = aShipCapacity;
             ShipName = shipName;
@@ -70,7 +71,6 @@ namespace shipSelection
             totalWeapons = weaponSlots;
             maxFighters = aMaxFighters;
             HasHangar = hasHangar;
-            researchShipType = researchShipControlType;
 
             // Each slot gets its own BattleshipWeapon instance built from the template's fields,
             // rather than the object GetBattleshipWeapon returns.
