@@ -301,6 +301,7 @@ namespace shipSelection {
 			{
 				// Runs only once a supply has set lastRepair. With no supplies and lastRepair at
 				// 0, nothing is repaired.
+				lastRepair--;
 				if (this.hull + repairSkill > hullMax) {
 					this.hull  = hullMax;
 				} else { 
