@@ -322,7 +322,7 @@ namespace shipSelection {
 					int aOrignalPositionX = Convert.ToInt32 (originalSprite.name.Split ('_') [1]);
 					int aOrignalPositionY = Convert.ToInt32 (originalSprite.name.Split ('_') [2]);
 					
-					int aNewPositionX = Convert.ToInt32 (originalSprite.name.Split ('_') [1]);
+					int aNewPositionX = Convert.ToInt32 (aSpriteWall.name.Split ('_') [1]);
 					int aNewPositionY = Convert.ToInt32 (aSpriteWall.name.Split ('_') [2]);
 					if (aOrignalPositionX != aNewPositionX) {
 						return;
@@ -859,8 +859,8 @@ namespace shipSelection {
 				tile.name = positionSplit[0] + "_" + positionSplit[1] + "_" + positionSplit[2]; //rename the tile
 				// Every grandchild is destroyed, but a child itself only when its name matches one
 				// of these markers.
-				foreach (Transform child in tile.transform){ //destroy monitors / doors 
-					foreach (Transform subchild in child.transform){
+				foreach (Transform child in tile.transform.Cast<Transform>().ToList()){ //destroy monitors / doors 
+					foreach (Transform subchild in child.transform.Cast<Transform>().ToList()){
 						UnityEngine.Object.DestroyImmediate(subchild.gameObject);
 					}
 					if (child.name.Contains("WALL") || child.name.ToLower().Contains("toplight") || child.name.ToLower().Contains("_-1_")){
