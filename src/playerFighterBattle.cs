@@ -36,14 +36,14 @@ public class playerFighterBattle : MonoBehaviour
 		
 		// The colliding object's name must hold numbers in its second and third '_' parts, or this
 		// throws.
-		int hullDmg = System.Convert.ToInt32(collisionObjectName.Split('_')[1]);
-		int shieldDmg = System.Convert.ToInt32(collisionObjectName.Split('_')[2]);
+		int shieldDmg = System.Convert.ToInt32(collisionObjectName.Split('_')[1]);
+		int hullDmg = System.Convert.ToInt32(collisionObjectName.Split('_')[2]);
 		
 		//if this object is a shield
 		if(childObject.name.Contains("playerShield"))
 		{
 			//decrease shields if something hit it
-			currentFighter.DecreaseShields(hullDmg);
+			currentFighter.DecreaseShields(shieldDmg);
 			
 			//play animation
 			if(currentFighter.shields <= 0)
@@ -58,7 +58,7 @@ public class playerFighterBattle : MonoBehaviour
 		else // if its a hull
 		{
 			//decrease hull if something hit it
-			currentFighter.DecreaseHull(shieldDmg);
+			currentFighter.DecreaseHull(hullDmg);
 			
 			//check to destroy ship
 			if(currentFighter.hull <= 0)
