@@ -17,8 +17,8 @@ namespace PathFinding
 		static public tile findRandomTile(bool changeFloorAllowed, CrewMembers.LifeForm currentLifeForm) {
 			tile aTile = null;
 		
-			// Keeps drawing until it finds a tile at row 4 whose roomType is 23. Only such a tile
-			// is returned.
+			// Keeps drawing until the drawn column has a tile at row 4 on the drawn floor, and
+			// returns that tile; one whose roomType is 23 returns straight away.
 			while (aTile == null) {
 				int xTileLocation = Globals.randomGenerator.randomInteger(2, Player.Commander.commanderShip.maxSize);
 			
