@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the object model, the scene and the MonoBehaviour
-// lifecycle, plain and without drawing. See README.md and DESIGN.md.
+// lifecycle, plain and without drawing. See README.md.
 using System;
 using System.Collections;
 using System.Collections.Generic;
