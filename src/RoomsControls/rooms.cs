@@ -781,7 +781,6 @@ namespace RoomsControls
             // light sits 2.1 above the icon.
             entranceicon.y -= 0.32f;
             invalidRoomIcon = Object.Instantiate(invalidRoomIcon, entranceicon, Quaternion.identity) as GameObject;
-            invalidRoomIcon = GameObject.Find("invalidroomIcon(Clone)");
             // The icon is named by room id so removeRoom can find it as "invalid_" + id. If no
             // room covers the column, the id part is -1.
             invalidRoomIcon.name = "invalid_" + getRoomId(roomEntranceTile.xLoc, aCurrentFloor);
