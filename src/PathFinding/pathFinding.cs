@@ -291,7 +291,7 @@ namespace PathFinding
                             aTarget.f_score = aTarget.g_score + getManhattanDistance(aTarget.gameTile.xLoc,
                                 aTarget.gameTile.yLoc, goalEnd.gameTile.xLoc, goalEnd.gameTile.yLoc);
 
-                            if (!isValueInList(aNeighbor, aOpenList))
+                            if (aOpenNode == null)
                             {
                                 aOpenList.Add(aNeighbor);
                             }
