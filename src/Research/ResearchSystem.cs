@@ -278,7 +278,7 @@ namespace Research
 		}
 
 		public static bool CanChangeWeapon () {
-			if (IsUnlockedWeaponResearch (ResearchShipWeapons.LaserWeapons) || IsUnlockedWeaponResearch (ResearchShipWeapons.PlasmaTurret) || IsUnlockedWeaponResearch (ResearchShipWeapons.IonTurret)) {
+			if (IsUnlockedWeaponResearch (ResearchShipWeapons.LaserTurret) || IsUnlockedWeaponResearch (ResearchShipWeapons.PlasmaTurret) || IsUnlockedWeaponResearch (ResearchShipWeapons.IonTurret)) {
 				return true;
 			}
 			return false;

@@ -67,11 +67,11 @@ public class BuildModeTests : FreshDataFolder
     [Fact]
     public void ATurretWhoseNextTypeIsLockedEmptiesItsSlotThenBecomesFlakAgain()
     {
-        // The turret arrows wait for weapon research: the laser turret and laser weapons are researched (after the flak cannon), the plasma turret is not.
+        // The turret arrows wait for turret research: the laser turret is researched (after the flak cannon), the plasma turret is not.
         Research.ResearchSystem.AddResearchPoints(20);
         Research.ResearchSystem.UpdatePendingPoints();
         Research.ResearchSystem.SelectedResearchType = Research.ResearchType.ShipWeapons;
-        foreach (Research.ResearchShipWeapons weapon in new[] { Research.ResearchShipWeapons.FlakCannon, Research.ResearchShipWeapons.LaserTurret, Research.ResearchShipWeapons.LaserWeapons })
+        foreach (Research.ResearchShipWeapons weapon in new[] { Research.ResearchShipWeapons.FlakCannon, Research.ResearchShipWeapons.LaserTurret })
         {
             Research.ResearchSystem.SelectResearchItem(Research.ResearchSystem.GetResearchList().First(item => item.ShipWeapons == weapon));
         }
