@@ -160,7 +160,7 @@ namespace EventGameSystem
 		/// </summary>
 		public uint GetDodgeChance()
 		{
-			return dodgeChance * Convert.ToUInt32(Convert.ToDouble(EnginesHealth) / Convert.ToDouble(MaxSubSystemHealth));
+			return Convert.ToUInt32(dodgeChance * (Convert.ToDouble(EnginesHealth) / Convert.ToDouble(MaxSubSystemHealth)));
 		}
 
 		/// <summary>
@@ -228,7 +228,7 @@ namespace EventGameSystem
 			}
 			else
 			{
-				this.rechargeRemaining += timeChange * Convert.ToUInt32(Convert.ToDouble(WeaponsHealth) / Convert.ToDouble(MaxSubSystemHealth));
+				this.rechargeRemaining += timeChange * (float)(Convert.ToDouble(WeaponsHealth) / Convert.ToDouble(MaxSubSystemHealth));
 			}
 
 			// Repairs happen every RepairTimer seconds while hull is above zero. Each subsystem

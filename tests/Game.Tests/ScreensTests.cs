@@ -203,5 +203,17 @@ public class ScreensTests : IDisposable
         Assert.Contains("FOUND ENGINES", shipEvents.ShipMessages.getCurrentShipMessage());
         Press("CombatCanvasControls.SelectTargetLocation 3");
         Assert.True(CombatManager.enemyBattleship.IsEnginesTargetted());
+
+        // Engines and weapons hit to 40 % of their health: the enemy dodges less and charges
+        // slower, but still dodges and fires.
+        EnemyBattleshipDef enemy = CombatManager.enemyBattleship;
+        uint dodge = enemy.GetDodgeChance(), hit = enemy.GetHull() * 3 / 5;
+        enemy.TakeDmg(enemy.GetShields(), 0, 0, out _);
+        enemy.TakeDmg(0, hit, 3, out _);
+        enemy.TakeDmg(0, hit, 2, out _);
+        Assert.InRange(enemy.GetDodgeChance(), 1u, dodge - 1);
+        bool fired = false;
+        for (int tick = 0; tick < 1000 && !fired; tick++) { fired = enemy.UpdateTime(0.1f); }
+        Assert.True(fired);
     }
 }
