@@ -43,8 +43,12 @@ namespace shipObjects
 
 		public override void useObject()
 		{
-			// Captures the sprite now showing so that FineShower can put it back unchanged.
-			this.currentSprite = getGameObject().GetComponent<SpriteRenderer>().sprite;
+			// Captures the sprite shown at the first use, before any break, so that FineShower can
+			// put it back after a repair.
+			if(this.currentSprite == null)
+			{
+				this.currentSprite = getGameObject().GetComponent<SpriteRenderer>().sprite;
+			}
 
 			// Expects a child named "curtain" with a SpriteRenderer and an AudioSource on this
 			// object.

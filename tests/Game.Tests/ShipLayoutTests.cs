@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using CrewMembers;
 using IntroGameSystem;
 using Map;
@@ -44,6 +45,24 @@ public class ShipLayoutTests : FreshDataFolder
         Assert.Equal(6, rooms.currentRooms.Count);
         Assert.Equal(6, CompleteCrew.maxCrewSize);
         Assert.NotNull(GameObject.Find("CREW_BED_DOUBLE_24_0_3"));
+    }
+
+    [Fact]
+    public void AShowerBrokenAtEarthIsMendedByTheDockAndLooksWholeAgain()
+    {
+        Run("press IntroGameSystem.IntroCanvasScript.DefaultShipLayout true", "press IntroGameSystem.IntroCanvasScript.LaunchShip", "frames 2");
+        shipObjects.ship_object shower = rooms.currentRooms.SelectMany(room => room.currentRoomObjects).First(item => item is shipObjects.shower);
+        SpriteRenderer look = shower.getGameObject().GetComponent<SpriteRenderer>();
+        Sprite whole = look.sprite;
+
+        // Worn out, it breaks on a game minute's use; the dock at Earth restores it at the next
+        // frame, and the next game minute shows it whole.
+        shower.durability = 0;
+        rooms.useRoomObjects();
+        Assert.NotSame(whole, look.sprite);
+        Run("frames 60");
+        Assert.False(shower.isBroken());
+        Assert.Same(whole, look.sprite);
     }
 
     [Fact]
