@@ -536,9 +536,9 @@ namespace CrewMembers
                 if (currentCrew.Count < maxCrewSize)
                 {
                     currentCrew.Add(aLifeform);
+                    placeCrewMember(aLifeform, testNumber, tunnelPosition);
                 }
             }
-            placeCrewMember(aLifeform, testNumber, tunnelPosition);
         }
 
         public static int getCurrentCrewCount()
